@@ -1,0 +1,147 @@
+using System.Collections.Generic;
+using Holoville.HOTween;
+using Holoville.HOTween.Core;
+using UnityEngine;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Game.SaveGame;
+using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.Core.GameObjectManager;
+using Assets.Scripts.Core.TaskManager;
+using Assets.Scripts.Item;
+
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// Item spawner that picks one of six pickups at random when initialised. On use it grants that
+	/// pickup and flies its icon into the inventory.
+	/// </summary>
+	public class UObjItemRandomSpawnerAi : UObjectBase
+	{
+		private GameObject itemContainer;
+		TaskExecutor taskMAnager = new TaskExecutor();
+		private List<ItemTemplate.ItemTidE> _itemList = new List<ItemTemplate.ItemTidE>();
+
+		public override void Init(UnityEngine.GameObject clip)
+		{
+			base.Init(clip);
+
+			Normal.SetActive(true);
+			HighLight.SetActive(false);
+
+			AddTimer(RefreshRateSearch, SearchPlayerInRange);
+			StatusBarText = Assets.Scripts.Core.Localization.Lang.Transl("Get item");
+			// Set here, so the itemSpawner check in Use always passes for this class.
+			this.itemSpawner = true;
+
+			// Chosen once in Init, so the same item is given for the object's whole life.
+			SetRandomSawnedItem();
+		}
+
+		private void SetRandomSawnedItem()
+		{
+			_itemList.Add(ItemTemplate.ItemTidE.Clothes);
+			_itemList.Add(ItemTemplate.ItemTidE.Poison);
+			_itemList.Add(ItemTemplate.ItemTidE.BombWithRemoteControll);
+			_itemList.Add(ItemTemplate.ItemTidE.SmokeGranade);
+			_itemList.Add(ItemTemplate.ItemTidE.StunningBomb);
+			_itemList.Add(ItemTemplate.ItemTidE.Sneakers);
+
+			// Random.Range with int bounds excludes the upper bound, giving an index from 0 to 5.
+			spawnedItem = _itemList[Random.Range(0, _itemList.Count)];
+		}
+
+		public override void Use()
+		{
+			base.Use();
+
+			Normal.SetActive(false);
+			HighLight.SetActive(false);
+
+			if (this.itemSpawner)
+			{
+				// The unlock is only recorded when save data exists; the item is still granted
+				// either way.
+				if (SaveGameController.Instance.GetSaveGameData() != null)
+				{
+					SaveGameController.Instance.GetSaveGameData().OpenItem(spawnedItem);
+					SaveGameController.Instance.Save();
+				}
+
+				// Only the first item whose CheckUseCount passes is dropped, after a pause of 10;
+				// the break stops any further drops.
+				foreach (var item in NpcController.GetPlayer().GetInventory().GetInventoryList())
+				{
+					if (item == null) continue;
+					if (item.CheckUseCount())
+					{
+						taskMAnager.Pause(10);
+						taskMAnager.AddInstantTask(new TaskAction(() =>
+						{
+							NpcController.GetPlayer().BaseAiComp.DropItemSpawner(item.GetItemTid());
+						}));
+						break;
+					}
+				}
+
+				GameController.Instance.findItemController.Show(spawnedItem);
+				NpcController.GetPlayer().GetInventory().AddItem(spawnedItem);
+				MoveTo();
+
+				// The spawner's name alone decides whether this counts as taking an item from a
+				// merchant.
+				if (this.Clip.name.Equals("InvisibleItemSpawner"))
+				{
+					NpcController.Instance.TakeItemFromMerchant();
+				}
+			}
+		}
+
+		private void OnDestroy()
+		{
+			Destruct();
+		}
+
+		private void MoveTo()
+		{
+			this.itemContainer = new GameObject();
+			this.itemContainer.SetActive(true);
+
+			GOManager.SetParent(GameController.Instance.GuiContainer, this.itemContainer);
+			// The icon starts 7 units above the spawner, inside the GUI container.
+			GOManager.SetPosition(this.itemContainer, new Vector2(this.Clip.transform.position.x, this.Clip.transform.position.y + 7), false);
+
+			float Z = 0.0001f;
+			int X = 0, Y = 0;
+			// Three copies are stacked diagonally at (0,0,0.0001), (1,-1,0.0002) and
+			// (2,-2,0.0003). Rising Z keeps their draw order fixed.
+			for (int i = 0; i < 3; ++i)
+			{
+				GameObject Item = GOManager.LoadFromResources("Items/" + this.spawnedItem);
+				tk2dBaseSprite sprite = GOManager.GetChildByName(Item, "Normal").GetComponent<tk2dBaseSprite>();
+				sprite.scale = new Vector3(1f, 1f, 1f);
+				sprite.color = new Color32(255, 255, 255, 255);
+
+				GOManager.SetParent(this.itemContainer, Item);
+				GOManager.SetPosition(Item, new Vector3(X, Y, Z), true);
+				Z += 0.0001f;
+				++X;
+				--Y;
+			}
+
+			// Flies to the inventory slot in 1.5 s, accelerating. On completion the container is
+			// hidden, not destroyed.
+			HOTween.To(this.itemContainer.transform, 1.5f, new TweenParms()
+				.Prop("position", GameController.Instance.GetScreenInventory().getGlobalPosition(this.spawnedItem))
+				.Ease(EaseType.EaseInExpo)
+				.OnComplete(new TweenDelegate.TweenCallback(ShowItemInventory))
+			);
+		}
+		
+		private void ShowItemInventory()
+		{
+			GameController.Instance.GetScreenInventory().ShowItem(this.spawnedItem);
+
+			this.itemContainer.SetActive(false);
+		}
+	}
+}

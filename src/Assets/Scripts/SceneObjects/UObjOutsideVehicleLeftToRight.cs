@@ -1,0 +1,82 @@
+using System;
+using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.Core.GameObjectManager;
+using Assets.Scripts.Core.StateMashine;
+using Assets.Scripts.Npc;
+using BehaviorDesigner.Runtime.Tasks.Basic.UnityTimeline;
+using Holoville.HOTween;
+using UnityEngine;
+
+namespace Assets.Scripts.SceneObjects {
+  /// <summary>
+  /// Background vehicle that drives 1000 units right after a random wait, killing NPCs in its path,
+  /// then returns to its start.
+  /// </summary>
+  public class UObjOutsideVehicleLeftToRight : UObjectBase {
+    private GameObject particlesEmitter;
+    private Vector3 defaultPosition = Vector3.zero;
+    private GameObject wheels;
+
+    public override void Init(GameObject clip) {
+      base.Init(clip);
+      SearchMask = 6656;
+      particlesEmitter = GOManager.GetChildByName(Clip, "ParticlesEmitter");
+      wheels = GOManager.GetChildByName(Clip, "Wheels");
+      if (wheels != null)
+      {
+      wheels.SetActive(true);
+      }
+      // Waits a random 3600 to 18000 before driving.
+      AddTimer(UnityEngine.Random.Range(3600, 18000), Use);   
+      // RoadKill checks start at Init, so the vehicle can kill even while parked.
+      HitAndRunTimer();
+      Deactivate();   
+    }
+
+    public override void Use() {
+      // Start position is saved before the tween so ResetPosition can return to it.
+      defaultPosition = Clip.transform.position;
+      DriveIn();
+    }
+
+    private void OnDestroy() {
+      Destruct();
+    }
+
+    private void RoadKill()
+    {
+      Vector3 point = GetRaycastPosition();
+      // Radius 10 around the raycast point, only colliders on layer 9.
+      Collider[] array = Physics.OverlapSphere(point, 10f, 1 << 9);
+      for (int i = 0; i < array.Length; i++) {
+        if (gameObject.GetInstanceID() == array[i].gameObject.GetInstanceID()) {
+          continue;
+        }
+        NpcBase npcObj = NpcController.GetNpcFromObject(array[i].gameObject);
+        // Dead or unkillable NPCs are skipped so repeated checks never kill the same victim twice.
+        if (npcObj != null && !npcObj.StatusData.IsDead && npcObj.StatusData.IsKillable) {
+          // Flags are set before KillNpc so the death counts as a reported, covered accident.
+          npcObj.StatusData.KilledWithAccident = true;
+          npcObj.StatusData.IsReportedToCops = true;
+          npcObj.StatusData.IsCovered = true;
+          NpcController.KillNpc (npcObj);
+          npcObj.ShowHorizontalRoadBloodTraceAndHideBody ();
+        }
+      }
+    }
+
+    private void HitAndRunTimer() {
+      AddTimer(2, RoadKill);
+    }
+
+    public void DriveIn() {
+      // Linear 5 second move, +1000 on x relative to the current position.
+      HOTween.To(transform, 5f, new TweenParms().Prop("localPosition", new Vector3(1000, 0, 0), true).Ease(EaseType.Linear).OnComplete(ResetPosition));
+    }
+
+    private void ResetPosition(){
+      Clip.transform.position = defaultPosition;
+    }
+
+  }
+}
