@@ -1,0 +1,439 @@
+// Stand-in for the Unity engine's assets and the components that show them: Resources (data and
+// views from src/Resources, blank placeholders for art), TextAsset, Texture, Mesh, Material,
+// Shader, AudioClip, AudioSource, Renderer, Camera and WWW. Nothing is drawn or heard here: these
+// keep their state.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject, new()
+        {
+            return new T();
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        private readonly byte[] _bytes;
+
+        public TextAsset() : this(new byte[0])
+        {
+        }
+
+        public TextAsset(string text) : this(System.Text.Encoding.UTF8.GetBytes(text ?? string.Empty))
+        {
+        }
+
+        internal TextAsset(byte[] bytes)
+        {
+            _bytes = bytes;
+        }
+
+        public string text => System.Text.Encoding.UTF8.GetString(_bytes).TrimStart('\uFEFF');
+        public byte[] bytes => _bytes;
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        private Color[] _pixels;
+
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            _pixels = new Color[Math.Max(0, width * height)];
+        }
+
+        public Texture2D() : this(0, 0)
+        {
+        }
+
+        public void SetPixel(int x, int y, Color color)
+        {
+            _pixels[y * width + x] = color;
+        }
+
+        public Color GetPixel(int x, int y)
+        {
+            return _pixels[y * width + x];
+        }
+
+        public void Apply()
+        {
+        }
+
+        /// <summary>Takes a PNG's size from its header; the pixels are not decoded (nothing is drawn here).</summary>
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G')
+                return false;
+            width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+            height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+            _pixels = new Color[width * height];
+            return true;
+        }
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name)
+        {
+            return new Shader { name = name };
+        }
+    }
+
+    public class Material : Object
+    {
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+        }
+
+        public Material(Material source)
+        {
+            shader = source.shader;
+            color = source.color;
+            mainTexture = source.mainTexture;
+        }
+
+        public Material()
+        {
+        }
+
+        public Shader shader { get; set; }
+        public Color color { get; set; } = Color.white;
+        public Texture mainTexture { get; set; }
+    }
+
+    public class Mesh : Object
+    {
+        public Vector3[] vertices { get; set; } = new Vector3[0];
+        public int[] triangles { get; set; } = new int[0];
+        public Vector2[] uv { get; set; } = new Vector2[0];
+        public Color[] colors { get; set; } = new Color[0];
+        public Color32[] colors32 { get; set; } = new Color32[0];
+        public Vector3[] normals { get; set; } = new Vector3[0];
+        public Bounds bounds { get; set; }
+
+        public void Clear()
+        {
+            vertices = new Vector3[0];
+            triangles = new int[0];
+            uv = new Vector2[0];
+            colors = new Color[0];
+            colors32 = new Color32[0];
+            normals = new Vector3[0];
+        }
+
+        public void RecalculateBounds()
+        {
+            if (vertices.Length == 0)
+            {
+                bounds = new Bounds();
+                return;
+            }
+            var b = new Bounds(vertices[0], Vector3.zero);
+            foreach (Vector3 v in vertices)
+                b.Encapsulate(v);
+            bounds = b;
+        }
+
+        public void RecalculateNormals()
+        {
+            normals = vertices.Select(v => Vector3.back).ToArray();
+        }
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh mesh { get; set; }
+        public Mesh sharedMesh
+        {
+            get { return mesh; }
+            set { mesh = value; }
+        }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled { get; set; } = true;
+        public Material material { get; set; } = new Material();
+        public Material sharedMaterial
+        {
+            get { return material; }
+            set { material = value; }
+        }
+        public Material[] materials
+        {
+            get { return new[] { material }; }
+            set { material = value.FirstOrDefault(); }
+        }
+        public int sortingOrder { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public bool isVisible => enabled && gameObject.activeInHierarchy;
+
+        /// <summary>The world box of the mesh that the object's MeshFilter holds, or a point at the object.</summary>
+        public Bounds bounds
+        {
+            get
+            {
+                Mesh mesh = GetComponent<MeshFilter>()?.mesh;
+                if (mesh == null || mesh.vertices.Length == 0)
+                    return new Bounds(transform.position, Vector3.zero);
+                var b = new Bounds(transform.TransformPoint(mesh.vertices[0]), Vector3.zero);
+                foreach (Vector3 v in mesh.vertices)
+                    b.Encapsulate(transform.TransformPoint(v));
+                return b;
+            }
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class AudioClip : Object
+    {
+        public float length { get; set; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public bool playOnAwake { get; set; } = true;
+        public float time { get; set; }
+        public bool isPlaying { get; private set; }
+
+        public void Play()
+        {
+            isPlaying = clip != null;
+            time = 0f;
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
+
+        public void Pause()
+        {
+            isPlaying = false;
+        }
+
+        public void UnPause()
+        {
+            isPlaying = clip != null;
+        }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        {
+        }
+    }
+
+    public class Camera : Behaviour
+    {
+        public bool orthographic { get; set; } = true;
+        public float orthographicSize { get; set; } = 360f;
+        public float fieldOfView { get; set; } = 60f;
+        public Color backgroundColor { get; set; }
+        public int cullingMask { get; set; } = -1;
+        public float depth { get; set; }
+
+        /// <summary>The camera tagged MainCamera, else the first camera in the scene.</summary>
+        public static Camera main
+        {
+            get
+            {
+                Camera[] cameras = FindObjectsOfType<Camera>();
+                return cameras.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? cameras.FirstOrDefault();
+            }
+        }
+
+        public int pixelWidth => Screen.width;
+        public int pixelHeight => Screen.height;
+
+        private float UnitsPerPixel => orthographicSize * 2f / Screen.height;
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            Vector3 offset = new Vector3((position.x - Screen.width / 2f) * UnitsPerPixel, (position.y - Screen.height / 2f) * UnitsPerPixel, position.z);
+            return transform.position + transform.rotation * offset;
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            return new Vector3(local.x / UnitsPerPixel + Screen.width / 2f, local.y / UnitsPerPixel + Screen.height / 2f, local.z);
+        }
+
+        /// <summary>An orthographic ray: from the screen point on the camera's plane, along its view.</summary>
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            Vector3 origin = ScreenToWorldPoint(new Vector3(position.x, position.y, 0f));
+            return new Ray(origin, transform.forward);
+        }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone => true;
+        public float progress => 1f;
+    }
+
+    /// <summary>Loads a file or a web address in the background; a coroutine may wait on it.</summary>
+    public class WWW : IDisposable
+    {
+        private static readonly HttpClient _client = new HttpClient();
+        private readonly Task<byte[]> _task;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            _task = Fetch(url);
+        }
+
+        private static async Task<byte[]> Fetch(string url)
+        {
+            if (url.StartsWith("http://") || url.StartsWith("https://"))
+                return await _client.GetByteArrayAsync(url).ConfigureAwait(false);
+            string path = url.StartsWith("file://") ? url.Substring("file://".Length) : url;
+            return await File.ReadAllBytesAsync(path).ConfigureAwait(false);
+        }
+
+        public string url { get; }
+
+        public bool isDone => _task.IsCompleted;
+
+        public string error => _task.IsFaulted ? _task.Exception.GetBaseException().Message : null;
+
+        public byte[] bytes => _task.IsCompletedSuccessfully ? _task.Result : new byte[0];
+
+        public string text => System.Text.Encoding.UTF8.GetString(bytes);
+
+        public Texture2D texture
+        {
+            get
+            {
+                var tex = new Texture2D(8, 8);
+                tex.LoadImage(bytes);
+                return tex;
+            }
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    /// <summary>
+    /// Loads from src/Resources (copied beside the program): a TextAsset from a .xml, .txt, .json
+    /// or .bytes file; a GameObject from a view file (.prefab); for any other type, or a typed
+    /// path with no file, a blank placeholder of the requested type. An untyped path with no
+    /// file gives null, as the engine does for a missing asset.
+    /// </summary>
+    public static class Resources
+    {
+        private static readonly string[] TextExtensions = { ".xml", ".txt", ".json", ".bytes", ".csv" };
+        private static readonly Dictionary<(string, Type), Object> _cache = new Dictionary<(string, Type), Object>();
+
+        public static string Root
+        {
+            get
+            {
+                string env = Environment.GetEnvironmentVariable("UNITY_RESOURCES_PATH");
+                return string.IsNullOrEmpty(env) ? Path.Combine(AppContext.BaseDirectory, "Resources") : env;
+            }
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return Load(path, typeof(T)) as T;
+        }
+
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            var key = (path, systemTypeInstance);
+            if (_cache.TryGetValue(key, out Object cached) && cached)
+                return cached;
+            Object asset = LoadFresh(path, systemTypeInstance);
+            if (asset != null)
+                _cache[key] = asset;
+            return asset;
+        }
+
+        private static Object LoadFresh(string path, Type type)
+        {
+            string basePath = Path.Combine(Root, path);
+            if (type == typeof(Object) || type == typeof(TextAsset))
+            {
+                string file = TextExtensions.Select(e => basePath + e).FirstOrDefault(File.Exists);
+                if (file != null)
+                    return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+            }
+            if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                if (File.Exists(basePath + ".prefab"))
+                {
+                    GameObject view = ViewFile.Load(basePath + ".prefab");
+                    return typeof(Component).IsAssignableFrom(type) ? view.GetComponent(type) : view;
+                }
+            }
+            if (type == typeof(Object))
+                return null;
+            string name = Path.GetFileName(path);
+            if (type == typeof(GameObject))
+                return PlayerLoop.AsAsset(() => new GameObject(name));
+            if (typeof(Component).IsAssignableFrom(type))
+                return PlayerLoop.AsAsset(() => new GameObject(name, type)).GetComponent(type);
+            var placeholder = (Object)Activator.CreateInstance(type, true);
+            placeholder.name = name;
+            return placeholder;
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            string folder = Path.Combine(Root, path);
+            if (!Directory.Exists(folder))
+                return new T[0];
+            return Directory.GetFiles(folder)
+                .Select(f => Path.Combine(path, Path.GetFileNameWithoutExtension(f)))
+                .Distinct()
+                .Select(p => Load(p, typeof(T)) as T)
+                .Where(a => a != null)
+                .ToArray();
+        }
+
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            foreach (var entry in _cache.Where(e => ReferenceEquals(e.Value, assetToUnload)).ToList())
+                _cache.Remove(entry.Key);
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            return new AsyncOperation();
+        }
+    }
+}

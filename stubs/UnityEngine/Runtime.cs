@@ -1,0 +1,305 @@
+// Stand-in for the Unity engine's runtime services: Time, Application, Screen, Cursor, SystemInfo,
+// Debug (to the console), Gizmos (nothing is drawn here) and the script attributes.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        private static float _timeScale = 1f;
+
+        public static float timeScale
+        {
+            get { return _timeScale; }
+            set { _timeScale = Math.Max(0f, value); }
+        }
+
+        internal static bool inFixedStep;
+        public static float unscaledDeltaTime { get; private set; }
+        public static float deltaTime => inFixedStep ? fixedDeltaTime : unscaledDeltaTime * _timeScale;
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float timeSinceLevelLoad => time - _levelLoadTime;
+        public static float realtimeSinceStartup => unscaledTime;
+        public static int frameCount { get; private set; }
+        private static float _levelLoadTime;
+
+        internal static void BeginFrame(float step)
+        {
+            frameCount++;
+            unscaledDeltaTime = step;
+            unscaledTime += step;
+            time += step * _timeScale;
+        }
+
+        internal static void LevelLoaded()
+        {
+            _levelLoadTime = time;
+        }
+
+        internal static void Reset()
+        {
+            _timeScale = 1f;
+            fixedDeltaTime = 0.02f;
+            unscaledDeltaTime = 0f;
+            time = 0f;
+            unscaledTime = 0f;
+            _levelLoadTime = 0f;
+        }
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13,
+        LinuxEditor = 16
+    }
+
+    public enum SystemLanguage
+    {
+        Chinese = 6,
+        English = 10,
+        French = 14,
+        German = 15,
+        Japanese = 22,
+        Portuguese = 28,
+        Romanian = 29,
+        Russian = 30,
+        Spanish = 34,
+        Ukrainian = 37,
+        ChineseSimplified = 40,
+        Unknown = 43
+    }
+
+    public enum LogType
+    {
+        Error = 0,
+        Assert = 1,
+        Warning = 2,
+        Log = 3,
+        Exception = 4
+    }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        internal static LogCallback logCallback;
+
+        public static bool isEditor => false;
+        public static bool isPlaying => true;
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static string loadedLevelName { get; internal set; } = string.Empty;
+        public static string version => "1.0";
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+
+        /// <summary>
+        /// The folder for saves and options: the one that the environment variable
+        /// UNITY_PERSISTENT_DATA_PATH names, else a folder in the user's local application data.
+        /// </summary>
+        public static string persistentDataPath
+        {
+            get
+            {
+                string path = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+                if (string.IsNullOrEmpty(path))
+                    path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PartyGame");
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+
+        public static string dataPath => AppContext.BaseDirectory;
+
+        /// <summary>Asks the player to load the scene at the end of this frame.</summary>
+        public static void LoadLevel(string name)
+        {
+            PlayerLoop.RequestLevel(name);
+        }
+
+        public static void Quit()
+        {
+            PlayerLoop.QuitRequested = true;
+        }
+
+        public static void RegisterLogCallback(LogCallback handler)
+        {
+            logCallback = handler;
+        }
+
+        public static void OpenURL(string url)
+        {
+            Debug.Log("OpenURL " + url);
+        }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1280;
+        public static int height { get; set; } = 720;
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static bool fullScreen { get; set; }
+
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+            Screen.width = width;
+            Screen.height = height;
+            fullScreen = fullscreen;
+        }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class Cursor
+    {
+        public static bool visible { get; set; } = true;
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier => Environment.MachineName;
+        public static string operatingSystem => Environment.OSVersion.ToString();
+        public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
+    }
+
+    public static class Debug
+    {
+        private static void Write(LogType type, object message)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            if (type == LogType.Log)
+                Console.Out.WriteLine(text);
+            else
+                Console.Error.WriteLine(type + ": " + text);
+            Application.logCallback?.Invoke(text, string.Empty, type);
+        }
+
+        public static void Log(object message)
+        {
+            Write(LogType.Log, message);
+        }
+
+        public static void Log(object message, Object context)
+        {
+            Write(LogType.Log, message);
+        }
+
+        public static void LogWarning(object message)
+        {
+            Write(LogType.Warning, message);
+        }
+
+        public static void LogWarning(object message, Object context)
+        {
+            Write(LogType.Warning, message);
+        }
+
+        public static void LogError(object message)
+        {
+            Write(LogType.Error, message);
+        }
+
+        public static void LogError(object message, Object context)
+        {
+            Write(LogType.Error, message);
+        }
+
+        public static void LogException(Exception exception)
+        {
+            Write(LogType.Exception, exception);
+        }
+
+        public static void LogFormat(string format, params object[] args)
+        {
+            Write(LogType.Log, string.Format(format, args));
+        }
+
+        /// <summary>Editor drawing: nothing is drawn here.</summary>
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f)
+        {
+        }
+
+        /// <summary>Editor drawing: nothing is drawn here.</summary>
+        public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f)
+        {
+        }
+    }
+
+    /// <summary>Editor drawing: nothing is drawn here.</summary>
+    public static class Gizmos
+    {
+        public static Color color { get; set; } = Color.white;
+
+        public static void DrawLine(Vector3 from, Vector3 to)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public RequireComponent(Type type)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class TooltipAttribute : Attribute
+    {
+        public TooltipAttribute(string tooltip)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HeaderAttribute : Attribute
+    {
+        public HeaderAttribute(string header)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class RangeAttribute : Attribute
+    {
+        public RangeAttribute(float min, float max)
+        {
+        }
+    }
+}
