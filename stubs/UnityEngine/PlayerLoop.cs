@@ -31,7 +31,7 @@ namespace UnityEngine
         /// <summary>Called with the scene's name when Application.LoadLevel asks for one.</summary>
         public static event Action<string> LevelRequested;
 
-        public static bool QuitRequested { get; internal set; }
+        public static bool QuitRequested { get; set; }
 
         /// <summary>Exceptions that the engine's calls threw; logged, as the engine does, and counted.</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
@@ -302,6 +302,13 @@ namespace UnityEngine
         {
             RequestedLevel = name;
             LevelRequested?.Invoke(name);
+        }
+
+        /// <summary>Marks the scene as loaded: its name is Application.loadedLevelName from now on.</summary>
+        public static void SceneLoaded(string name)
+        {
+            Application.loadedLevelName = name;
+            Time.LevelLoaded();
         }
 
         /// <summary>Unloads the scene: every object not kept by DontDestroyOnLoad is destroyed.</summary>

@@ -1,0 +1,143 @@
+// Stand-in for the engine's player: loads a scene (its root objects that the code finds by name,
+// and the object "EnterPoint" with the scene's entry component), runs the frames, and takes
+// `key <KeyCode>`, `wait <frames>`, `dump` and `quit` lines on standard input. The renderer is not
+// rebuilt: `dump` prints the active objects with the texts of their text components.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Program
+{
+    /// <summary>Each scene: the entry component, and the root objects ("Name" or "Name: Component, ...") the code looks up.</summary>
+    private static readonly Dictionary<string, (string entry, string[] roots)> Scenes = new Dictionary<string, (string, string[])>
+    {
+        ["MainMenu"] = ("EnterPointMainMenu", new string[0]),
+        ["cutscene"] = ("EnterPointCutscene", new string[0]),
+        ["test2"] = ("EnterPoint", new string[0]),
+        ["Workshop"] = ("EnterPointWorkshop", new string[0]),
+    };
+
+    private const int FramesAtEnd = 10;
+
+    public static int Main(string[] args)
+    {
+        string scene = args.Length > 0 ? args[0] : "MainMenu";
+        if (!Load(scene))
+            return 2;
+        Frames(1);
+        string line;
+        while (!PlayerLoop.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+                continue;
+            switch (words[0])
+            {
+                case "key":
+                    if (words.Length < 2 || !Enum.TryParse(words[1], true, out KeyCode key))
+                    {
+                        Console.WriteLine("unknown key: " + line);
+                        break;
+                    }
+                    Input.PressKey(key);
+                    Frames(2);
+                    break;
+                case "wait":
+                    Frames(words.Length > 1 && int.TryParse(words[1], out int n) ? n : 1);
+                    break;
+                case "dump":
+                    Dump();
+                    break;
+                case "quit":
+                    PlayerLoop.QuitRequested = true;
+                    break;
+                default:
+                    Console.WriteLine("commands: key <KeyCode>, wait <frames>, dump, quit");
+                    break;
+            }
+        }
+        if (!PlayerLoop.QuitRequested)
+            Frames(FramesAtEnd);
+        if (PlayerLoop.Exceptions.Count > 0)
+        {
+            Console.Error.WriteLine(PlayerLoop.Exceptions.Count + " exception(s) in the game's code");
+            return 1;
+        }
+        return 0;
+    }
+
+    private static void Frames(int count)
+    {
+        for (int i = 0; i < count && !PlayerLoop.QuitRequested; i++)
+        {
+            PlayerLoop.Step();
+            if (PlayerLoop.RequestedLevel != null && !Load(PlayerLoop.RequestedLevel))
+                PlayerLoop.QuitRequested = true;
+        }
+    }
+
+    private static bool Load(string scene)
+    {
+        if (!Scenes.TryGetValue(scene, out var setup))
+        {
+            Console.Error.WriteLine("no scene " + scene + "; scenes: " + string.Join(", ", Scenes.Keys));
+            return false;
+        }
+        Type entry = FindType(setup.entry);
+        if (entry == null)
+        {
+            Console.Error.WriteLine("scene " + scene + ": its entry component " + setup.entry + " is not in the build");
+            return false;
+        }
+        PlayerLoop.ClearScene();
+        PlayerLoop.SceneLoaded(scene);
+        foreach (string root in setup.roots)
+        {
+            string[] parts = root.Split(':');
+            var go = new GameObject(parts[0].Trim());
+            if (parts.Length > 1)
+            {
+                foreach (string type in parts[1].Split(',').Select(t => t.Trim()))
+                    go.AddComponent(FindType(type));
+            }
+        }
+        new GameObject("EnterPoint").AddComponent(entry);
+        return true;
+    }
+
+    private static Type FindType(string name)
+    {
+        foreach (string assembly in new[] { "Assembly-CSharp", "Assembly-CSharp-firstpass", "UnityEngine" })
+        {
+            Type type = Assembly.Load(assembly).GetTypes().FirstOrDefault(t => t.FullName == name || t.Name == name);
+            if (type != null)
+                return type;
+        }
+        return null;
+    }
+
+    private static void Dump()
+    {
+        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null))
+            Dump(go, 0);
+    }
+
+    private static void Dump(GameObject go, int depth)
+    {
+        if (!go.activeInHierarchy)
+            return;
+        var texts = new List<string>();
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            PropertyInfo text = c.GetType().GetProperty("text", BindingFlags.Public | BindingFlags.Instance);
+            if (text != null && text.PropertyType == typeof(string) && !string.IsNullOrEmpty(text.GetValue(c) as string))
+                texts.Add((string)text.GetValue(c));
+        }
+        string shown = string.Join(" | ", texts);
+        Console.WriteLine(new string(' ', depth * 2) + go.name + (shown.Length > 0 ? ": \"" + shown + "\"" : ""));
+        for (int i = 0; i < go.transform.childCount; i++)
+            Dump(go.transform.GetChild(i).gameObject, depth + 1);
+    }
+}
