@@ -1,0 +1,45 @@
+// Stand-in for NGUI's EventDelegate: a callback kept in a component's event list (a button's
+// onClick, a toggle's onChange, an input's onSubmit, a tweener's onFinished); Execute runs a list.
+using System.Collections.Generic;
+
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    private readonly Callback _callback;
+
+    public EventDelegate(Callback callback)
+    {
+        _callback = callback;
+    }
+
+    public bool Execute()
+    {
+        if (_callback == null)
+            return false;
+        _callback();
+        return true;
+    }
+
+    /// <summary>Adds the callback to the list unless the list already holds it; returns its entry.</summary>
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+    {
+        foreach (EventDelegate existing in list)
+        {
+            if (existing._callback == callback)
+                return existing;
+        }
+        var entry = new EventDelegate(callback);
+        list.Add(entry);
+        return entry;
+    }
+
+    /// <summary>Runs every callback of the list, in order; the list may change while it runs.</summary>
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null)
+            return;
+        foreach (EventDelegate entry in list.ToArray())
+            entry?.Execute();
+    }
+}
