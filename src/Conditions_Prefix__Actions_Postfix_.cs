@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Assets.Runtime.Variables;
 using Assets.Scripts.Npc;
 using BehaviorDesigner.Runtime.Tasks;
-using Localisator;
+using static Localisator;
 using UnityEngine;
 
 /// <summary>

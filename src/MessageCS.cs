@@ -3,7 +3,7 @@ using BehaviorDesigner.Runtime.ObjectDrawers;
 using UnityEngine;
 using BehaviorDesigner.Runtime.Tasks;
 using Assets.Scripts.Cutscene.Controllers;
-using Localisator;
+using static Localisator;
 
 /// <summary>
 /// Shows one localised message in upper case, typed at FramePerChar, and waits for IsShown.

@@ -4,7 +4,7 @@ using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Npc;
 using BehaviorDesigner.Runtime.ObjectDrawers;
 using BehaviorDesigner.Runtime.Tasks;
-using Localisator;
+using static Localisator;
 using UnityEngine;
 
 /// <summary>

@@ -1,0 +1,160 @@
+using System.Globalization;
+using Assets.Scripts.AppData;
+using UnityEngine;
+
+namespace Assets.Scripts.Controllers.Engine
+{
+    /// <summary>
+    /// The player's options: language, volumes, full screen and the Twitch switches. They are kept
+    /// as XML in gameOptions.xml under Application.persistentDataPath: LoadGameOptions reads the
+    /// file (defaults when there is none), UpdateGameOptions writes it.
+    /// </summary>
+    public class GameOptionsController
+    {
+        /// <summary>The language codes that Language holds.</summary>
+        public enum LanguageE
+        {
+            en,
+            ru,
+            de,
+            ro,
+            es,
+            fr,
+            ua,
+            jp,
+            ptbr,
+            smch
+        }
+
+        /// <summary>The saved options; the defaults are those of a first start.</summary>
+        public class GameOptionsData
+        {
+            public string Language = LanguageE.en.ToString();
+            public float SoundVolume = 100f;
+            public float MusicVolume = 100f;
+            public bool Fullscreen = true;
+            public bool TwitchEnable;
+            public bool TwitchChatEnable;
+            public bool TwitchExpandedMode;
+            public bool TwitchOfflineEnable;
+            public bool TwitchPositionTopEnable;
+            /// <summary>Seconds a Twitch vote lasts.</summary>
+            public int TwitchVoteDuration = 180;
+            /// <summary>Seconds between Twitch votes.</summary>
+            public int TwitchPauseDuration = 180;
+        }
+
+        private static readonly GameOptionsController _instance = new GameOptionsController();
+
+        private const string FileName = "/gameOptions.xml";
+
+        private GameOptionsData _data = new GameOptionsData();
+
+        public static GameOptionsController Instance
+        {
+            get { return _instance; }
+        }
+
+        /// <summary>A code of LanguageE, such as "en".</summary>
+        public string Language
+        {
+            get { return _data.Language; }
+            set { _data.Language = value; }
+        }
+
+        public void LoadGameOptions()
+        {
+            GameOptionsData loaded = GetSerializator().Load();
+            _data = loaded ?? new GameOptionsData();
+        }
+
+        public void UpdateGameOptions()
+        {
+            GetSerializator().Save(_data);
+        }
+
+        /// <summary>
+        /// Saves the options after a volume change; the audio reads the volumes from here.
+        /// </summary>
+        public void UpdateAudioOptions()
+        {
+            UpdateGameOptions();
+        }
+
+        /// <summary>Sound effects volume, 0 to 100.</summary>
+        public float GetSoundVolume()
+        {
+            return _data.SoundVolume;
+        }
+
+        /// <summary>Takes the volume as the options menu shows it, such as "70".</summary>
+        public void SetSoundVolume(string volume)
+        {
+            _data.SoundVolume = float.Parse(volume, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Music volume, 0 to 100.</summary>
+        public float GetMusicVolume()
+        {
+            return _data.MusicVolume;
+        }
+
+        public void SetMusicVolume(string volume)
+        {
+            _data.MusicVolume = float.Parse(volume, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Puts the screen in the full-screen state that the options ask for, if it is not in it.
+        /// </summary>
+        public void CheckFullscreen()
+        {
+            if (Screen.fullScreen != _data.Fullscreen)
+            {
+                Screen.fullScreen = _data.Fullscreen;
+            }
+        }
+
+        public bool IsTwitchEnable()
+        {
+            return _data.TwitchEnable;
+        }
+
+        public bool IsTwitchChatEnable()
+        {
+            return _data.TwitchChatEnable;
+        }
+
+        public bool IsTwitchExpandedMode()
+        {
+            return _data.TwitchExpandedMode;
+        }
+
+        public bool IsTwitchOfflineEnable()
+        {
+            return _data.TwitchOfflineEnable;
+        }
+
+        public bool IsTwitchPositionTopEnable()
+        {
+            return _data.TwitchPositionTopEnable;
+        }
+
+        /// <summary>Seconds a Twitch vote lasts.</summary>
+        public int GetTwitchVoteDurationInt()
+        {
+            return _data.TwitchVoteDuration;
+        }
+
+        /// <summary>Seconds between Twitch votes.</summary>
+        public int GetTwitchPauseDurationInt()
+        {
+            return _data.TwitchPauseDuration;
+        }
+
+        private static Serializator<GameOptionsData> GetSerializator()
+        {
+            return new Serializator<GameOptionsData>(Application.persistentDataPath + FileName);
+        }
+    }
+}
