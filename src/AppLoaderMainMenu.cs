@@ -114,7 +114,7 @@ public static class AppLoaderMainMenu
             SteamApps.InstallDLC(new AppId_t(530180));
         }
 
-        InputManager.Gestures.Reset();
+        App.Core.InputManager.Gestures.Reset();
 
         Gui.Init();
         Gui.InitMainScreens();

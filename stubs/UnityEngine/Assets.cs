@@ -218,6 +218,8 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
+        public float minDistance { get; set; } = 1f;
+        public float maxDistance { get; set; } = 500f;
         public float time { get; set; }
         public bool isPlaying { get; private set; }
 
@@ -245,6 +247,10 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
         {
         }
+    }
+
+    public class AudioListener : Behaviour
+    {
     }
 
     public class Camera : Behaviour

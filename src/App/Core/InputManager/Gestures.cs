@@ -1,0 +1,80 @@
+// The game's registry of pointer gestures: once a frame it finds the object under the pointer
+// (a ray from the main camera, as the buttons do) and feeds pointer down and up to the gestures.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace App.Core.InputManager
+{
+    public static class Gestures
+    {
+        private static readonly List<TapGesture> _list = new List<TapGesture>();
+        private static GameObject _driver;
+
+        /// <summary>
+        /// Reads the pointer every frame while gestures are registered.
+        /// </summary>
+        private class Driver : MonoBehaviour
+        {
+            void Update()
+            {
+                Process();
+            }
+        }
+
+        public static void Add(TapGesture gesture)
+        {
+            if (gesture == null || _list.Contains(gesture))
+            {
+                return;
+            }
+            _list.Add(gesture);
+            if (_driver == null)
+            {
+                _driver = new GameObject("Gestures");
+                Object.DontDestroyOnLoad(_driver);
+                _driver.AddComponent<Driver>();
+            }
+        }
+
+        public static void Remove(TapGesture gesture)
+        {
+            _list.Remove(gesture);
+        }
+
+        /// <summary>
+        /// Forgets every gesture, as a new set of screens is built.
+        /// </summary>
+        public static void Reset()
+        {
+            _list.Clear();
+        }
+
+        private static void Process()
+        {
+            bool down = Input.GetMouseButtonDown(0);
+            bool up = Input.GetMouseButtonUp(0);
+            if (!down && !up)
+            {
+                return;
+            }
+            GameObject hit = null;
+            RaycastHit info;
+            if (Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out info, 1000))
+            {
+                hit = info.collider.gameObject;
+            }
+            // Callbacks may add or remove gestures, so a copy is walked.
+            foreach (var gesture in new List<TapGesture>(_list))
+            {
+                if (down)
+                {
+                    gesture.Down(hit, Input.mousePosition);
+                }
+                if (up)
+                {
+                    gesture.Up(hit, Input.mousePosition);
+                }
+            }
+        }
+    }
+}
