@@ -135,10 +135,24 @@ namespace Assets.Scripts.Controllers.Npc
                 game.MainScreenScore.UpdateScore();
             }
 
-            if (_instance._npcCounter <= 0 && !game.IsWinGame && !game.IsLoosedGame && _instance._player != null &&
-                !_instance._player.StatusData.IsDead && !_instance._player.StatusData.IsArrested)
+            // Checked on the next tick, once the kill has run its course, and only if nothing
+            // else (a level timer's own win) has ended the level meanwhile.
+            if (_instance._npcCounter <= 0 && _instance._player != null)
             {
-                _instance._npcCounter = 0;
+                _instance._player.AddTimer(1, CheckWin, true);
+            }
+        }
+
+        /// <summary>
+        /// The level is won when no character that counts is left and the player is still free.
+        /// </summary>
+        private static void CheckWin()
+        {
+            GameController game = GameController.Instance;
+            NpcBase player = _instance._player;
+            if (_instance._npcCounter <= 0 && !game.IsWinGame && !game.IsLoosedGame && player != null &&
+                !player.StatusData.IsDead && !player.StatusData.IsArrested)
+            {
                 game.WinGame();
             }
         }
