@@ -18,6 +18,7 @@ using UnityEngine;
 using Action = BehaviorDesigner.Runtime.Tasks.Action;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 using Random = UnityEngine.Random;
 using System;
 

@@ -70,6 +70,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The engine's older form of activeInHierarchy and SetActive.</summary>
+        public bool active
+        {
+            get { return activeInHierarchy; }
+            set { SetActive(value); }
+        }
+
         public void SetActive(bool value)
         {
             if (_activeSelf == value)

@@ -11,6 +11,7 @@ namespace App.View.Interface
     using Utils.Events.Handler;
     using View.Screens;
     using Assets.Scripts.View.Menu;
+    using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
     public class BoardSceeen : ScreenComponent
     {

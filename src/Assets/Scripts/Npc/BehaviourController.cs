@@ -7,6 +7,7 @@ using Assets.Scripts.Core;
 using Assets.Scripts.Npc;
 using BehaviorDesigner.Runtime;
 using UnityEngine;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 namespace Assets.Scripts.Npc
 {

@@ -11,6 +11,7 @@ using Assets.Scripts.Workshop.LevelManagement;
 using App.View;
 using UnityEngine;
 using Random = UnityEngine.Random;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 namespace Assets.Scripts.Controllers.Npc
 {

@@ -16,6 +16,7 @@ using UnityEngine;
 using InControl;
 using Assets.Scripts.Core.FrameManager;
 using Steamworks;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 namespace Assets.Scripts.View.Menu
 {
