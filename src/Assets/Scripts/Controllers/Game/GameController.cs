@@ -262,7 +262,7 @@ namespace Assets.Scripts.Controllers.Game
 
             if (!_instance.IsWorkshop && !_instance.IsWorkshopPlayMode)
             {
-                TriggerController.Instance.CreateTriggerListenersAccordinglyToLevel();
+                TriggerController.TriggerController.Instance.CreateTriggerListenersAccordinglyToLevel();
             }
 
             Instance.GetComboController();
@@ -1178,7 +1178,7 @@ namespace Assets.Scripts.Controllers.Game
             SaveGameController.Instance.Save();
 
             ScoreGui.ResetCounter();
-            TriggerController.Clear();
+            TriggerController.TriggerController.Clear();
 
             TwitchInteractionController.Instance.Destruct();
 
@@ -1257,7 +1257,7 @@ namespace Assets.Scripts.Controllers.Game
             _instance._cantTriggerPause = false;
             _instance.GameMessageTriggered = true;
             ScoreGui.ResetCounter();
-            TriggerController.Clear();
+            TriggerController.TriggerController.Clear();
 
             TwitchInteractionController.Instance.Destruct();
 
@@ -1373,7 +1373,7 @@ namespace Assets.Scripts.Controllers.Game
         public void Destruct()
         {
             ScoreGui.ResetCounter();
-            TriggerController.Clear();
+            TriggerController.TriggerController.Clear();
 
             TwitchInteractionController.Instance.Destruct();
 

@@ -1,0 +1,247 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Assets.Scripts.Controllers.Game.TriggerController
+{
+    /// <summary>
+    /// Keeps the level's trigger listeners. Game events (a kill, a cop killed, a phone call, a
+    /// bomb, a room fire, a Twitch vote) are reported by type and value; every listener on that
+    /// type and value counts them, and a listener whose count reaches its need runs its
+    /// TriggerActions action, after its delay in fixed ticks.
+    /// Unnamed listeners (from levels and behaviour trees) complete once, until reset. Named
+    /// listeners are the ones offered to Twitch voting: each completion records its action type,
+    /// which hides it from the vote until ClearCompletedActionType, and re-arms it.
+    /// </summary>
+    public class TriggerController
+    {
+        public const string TwitchTriggerType = "twitch";
+
+        private static readonly TriggerController _instance = new TriggerController();
+
+        private readonly List<TriggerListener> _listeners = new List<TriggerListener>();
+        private readonly List<TriggerActions.TrigerActionType> _completedActionTypes = new List<TriggerActions.TrigerActionType>();
+        private readonly List<DelayedAction> _delayedActions = new List<DelayedAction>();
+        private GameObject _runner;
+
+        public static TriggerController Instance
+        {
+            get { return _instance; }
+        }
+
+        /// <summary>
+        /// Drops every listener, pending delayed action and completed action type (level exit).
+        /// </summary>
+        public static void Clear()
+        {
+            _instance._listeners.Clear();
+            _instance._completedActionTypes.Clear();
+            _instance._delayedActions.Clear();
+            if (_instance._runner != null)
+            {
+                UnityEngine.Object.Destroy(_instance._runner);
+            }
+            _instance._runner = null;
+        }
+
+        /// <summary>
+        /// Adds a listener unless one with the same name, type, value and action already exists
+        /// (a behaviour tree creates it once per NPC in its list).
+        /// </summary>
+        public TriggerListener CreateTriggerListener(string name, string triggerType, string triggerValue, int needCount,
+            TriggerActions.TrigerActionType onCompleteAction, int delay = 0)
+        {
+            var existing = _listeners.FirstOrDefault(e => e.Name == (name ?? string.Empty)
+                                                          && e.Matches(triggerType, triggerValue)
+                                                          && e.OnCompleteAction == onCompleteAction);
+            if (existing != null)
+            {
+                return existing;
+            }
+            var listener = new TriggerListener(name, triggerType, triggerValue, needCount, onCompleteAction, delay);
+            _listeners.Add(listener);
+            return listener;
+        }
+
+        /// <summary>
+        /// Creates the listeners of the loaded level (LevelManager.Level): the rules every level
+        /// shares, the level's own, and the named ones that Twitch viewers vote on.
+        /// </summary>
+        public void CreateTriggerListenersAccordinglyToLevel()
+        {
+            var level = LevelManager.Level;
+            if (level == LevelManager.Levels.DevLv08Tutorial)
+            {
+                CreateTriggerListener("", "kill", "", 1, TriggerActions.TrigerActionType.TutorialFirstKill, 0);
+                return;
+            }
+
+            // Shared rules: killed cops call the SWAT, a fire calls the fire brigade, a phone call
+            // orders a pizza, a bomb brings special agents.
+            CreateTriggerListener("", "kill_cop", "", 3, TriggerActions.TrigerActionType.RunSWAT, 0);
+            CreateTriggerListener("", "room_fire", "", 1, TriggerActions.TrigerActionType.FireTruckPassBy, 300);
+            CreateTriggerListener("", "use_phone", "", 1, TriggerActions.TrigerActionType.RunPizzaMan, 600);
+            CreateTriggerListener("", "bomb", "", 1, TriggerActions.TrigerActionType.RunSpecialAgent, 300);
+
+            switch (level)
+            {
+                case LevelManager.Levels.Lvl02Roof:
+                case LevelManager.Levels.Lvl02RoofBonus:
+                    CreateTriggerListener("", "kill", "", 5, TriggerActions.TrigerActionType.RunKonga, 0);
+                    break;
+                case LevelManager.Levels.Lvl03Rancho:
+                case LevelManager.Levels.DevLvl03Rancho2:
+                case LevelManager.Levels.Lvl03RanchoBonus:
+                    CreateTriggerListener("", "kill", "", 10, TriggerActions.TrigerActionType.RunBear, 0);
+                    break;
+                case LevelManager.Levels.Lvl05Vegas:
+                case LevelManager.Levels.Lvl05VegasBonus:
+                    CreateTriggerListener("", "kill", "", 10, TriggerActions.TrigerActionType.RunThief, 0);
+                    break;
+                case LevelManager.Levels.DevLvl06Yacht:
+                case LevelManager.Levels.DevLvl06YachtBonus:
+                    CreateTriggerListener("", "kill", "", 10, TriggerActions.TrigerActionType.YachtSinkingStageFirst, 0);
+                    CreateTriggerListener("", "kill", "", 20, TriggerActions.TrigerActionType.YachtSinkingStageSecond, 0);
+                    break;
+                case LevelManager.Levels.DevLv09Halloween:
+                case LevelManager.Levels.DevLv09HalloweenBonus:
+                    CreateTriggerListener("", "kill", "", 10, TriggerActions.TrigerActionType.RunZombie, 0);
+                    break;
+            }
+
+            // Twitch vote: type "twitch", the value names the action.
+            CreateTwitchListener("SWAT", TriggerActions.TrigerActionType.RunSWAT);
+            CreateTwitchListener("AGENTS", TriggerActions.TrigerActionType.RunSpecialAgent);
+            CreateTwitchListener("PEST CONTROL", TriggerActions.TrigerActionType.RunPestControl);
+            CreateTwitchListener("GO-GO GIRLS", TriggerActions.TrigerActionType.RunGoGoGirls);
+            CreateTwitchListener("BIKERS", TriggerActions.TrigerActionType.RunBikersRiot);
+            CreateTwitchListener("BODYBUILDERS", TriggerActions.TrigerActionType.RunBodyBilders);
+            CreateTwitchListener("PIZZA", TriggerActions.TrigerActionType.RunPizzaMan);
+            CreateTwitchListener("SECURITY", TriggerActions.TrigerActionType.RunSecurity);
+        }
+
+        private void CreateTwitchListener(string name, TriggerActions.TrigerActionType action)
+        {
+            CreateTriggerListener(name, TwitchTriggerType, action.ToString(), 1, action, 0);
+        }
+
+        /// <summary>
+        /// Adds processValue to every listener on this type and value that has not completed.
+        /// Returns whether any listener counted it.
+        /// </summary>
+        public bool ProcessTriggerListener(string triggerType, string triggerValue = "", int processValue = 1)
+        {
+            var processed = false;
+            foreach (var listener in _listeners.Where(e => e.Matches(triggerType, triggerValue)).ToList())
+            {
+                if (listener.IsCompleted)
+                {
+                    continue;
+                }
+                processed = true;
+                listener.Count += processValue;
+                if (listener.Count >= listener.NeedCount)
+                {
+                    Complete(listener);
+                }
+            }
+            return processed;
+        }
+
+        /// <summary>
+        /// Sets the listeners on this type and value back to zero and not completed.
+        /// </summary>
+        public void ResetTriggerListener(string triggerType, string triggerValue)
+        {
+            foreach (var listener in _listeners.Where(e => e.Matches(triggerType, triggerValue)))
+            {
+                listener.Count = 0;
+                listener.IsCompleted = false;
+            }
+        }
+
+        /// <summary>
+        /// Forgets which action types have completed, so every named listener can be voted on
+        /// again.
+        /// </summary>
+        public void ClearCompletedActionType()
+        {
+            _completedActionTypes.Clear();
+        }
+
+        /// <summary>
+        /// The named listeners whose action type has not completed since the last
+        /// ClearCompletedActionType.
+        /// </summary>
+        public List<TriggerListener> GetTriggerListenerListAvailableForTwitch()
+        {
+            return _listeners.Where(e => e.Name != string.Empty && !_completedActionTypes.Contains(e.OnCompleteAction)).ToList();
+        }
+
+        private void Complete(TriggerListener listener)
+        {
+            if (!_completedActionTypes.Contains(listener.OnCompleteAction))
+            {
+                _completedActionTypes.Add(listener.OnCompleteAction);
+            }
+            if (listener.Name != string.Empty)
+            {
+                // Named listeners re-arm; the completed action type keeps them out of the vote.
+                listener.Count = 0;
+            }
+            else
+            {
+                listener.IsCompleted = true;
+            }
+
+            var action = TriggerActions.GetActionByType(listener.OnCompleteAction);
+            if (listener.Delay <= 0)
+            {
+                action();
+                return;
+            }
+            _delayedActions.Add(new DelayedAction { TicksLeft = listener.Delay, Action = action });
+            if (_runner == null)
+            {
+                _runner = new GameObject("TriggerController");
+                _runner.AddComponent<TriggerControllerRunner>();
+            }
+        }
+
+        /// <summary>
+        /// One fixed tick: runs the delayed actions whose delay has run out.
+        /// </summary>
+        internal void TickDelayedActions()
+        {
+            var due = new List<Action>();
+            foreach (var delayed in _delayedActions.ToList())
+            {
+                delayed.TicksLeft--;
+                if (delayed.TicksLeft <= 0)
+                {
+                    _delayedActions.Remove(delayed);
+                    due.Add(delayed.Action);
+                }
+            }
+            due.ForEach(e => e());
+        }
+
+        private class DelayedAction
+        {
+            public int TicksLeft;
+            public Action Action;
+        }
+    }
+
+    /// <summary>
+    /// Counts the trigger controller's delays down on FixedUpdate.
+    /// </summary>
+    public class TriggerControllerRunner : MonoBehaviour
+    {
+        void FixedUpdate()
+        {
+            TriggerController.Instance.TickDelayedActions();
+        }
+    }
+}
