@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Game.NewspaperMessage;
+using static Assets.Scripts.Controllers.Game.NewspaperMessage;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.Player;
 using Assets.Scripts.Core.Localization;
