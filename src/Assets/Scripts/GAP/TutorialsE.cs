@@ -1,12 +1,10 @@
+// The game's analytics steps of the tutorial: the first (Move) and the last (Win); the steps
+// between are sent by their numbers.
 namespace Assets.Scripts.GAP
 {
-    /// <summary>
-    /// Steps of the tutorial level as analytics reports them: moving first, then the first kill
-    /// (1) and the first trap (2) that TriggerActions reports, then the win.
-    /// </summary>
-    public static class TutorialsE
+    public enum TutorialsE
     {
-        public const int Move = 0;
-        public const int Win = 3;
+        Move = 0,
+        Win = 3
     }
 }
