@@ -72,7 +72,7 @@ namespace Assets.Scripts.Controllers.Npc
             _instance._astarPath.Scan();
         }
 
-        public static TargetMono CreateTarget(TargetSpawnerData data, bool processName)
+        public static TargetMono CreateTarget(TargetSpawnerData data, bool processName = false)
         {
             TargetMono targetMono =
                 GameObjectManager.GOManager.LoadFromResources("Targets/" + data.Path).GetComponent<TargetMono>();
