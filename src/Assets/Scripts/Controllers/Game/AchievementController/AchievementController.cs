@@ -89,7 +89,7 @@ namespace Assets.Scripts.Controllers.Game.AchievementController
         public void ProcessAchievement(GameState state, int value = 1)
         {
             Rule rule;
-            if (!_isInit || !_rules.TryGetValue(state, out rule))
+            if (!_rules.TryGetValue(state, out rule))
             {
                 return;
             }
