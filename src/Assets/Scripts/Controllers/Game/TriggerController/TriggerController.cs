@@ -65,8 +65,9 @@ namespace Assets.Scripts.Controllers.Game.TriggerController
         }
 
         /// <summary>
-        /// Creates the listeners of the loaded level (LevelManager.Level): the rules every level
-        /// shares, the level's own, and the named ones that Twitch viewers vote on.
+        /// Creates the listeners of the loaded level (LevelManager.Level): the tutorial's first
+        /// kill, or the rules that the trigger names call for and the named ones that Twitch
+        /// viewers vote on. A level's own listeners come from its behaviour trees (RunTriggerListener).
         /// </summary>
         public void CreateTriggerListenersAccordinglyToLevel()
         {
@@ -77,38 +78,12 @@ namespace Assets.Scripts.Controllers.Game.TriggerController
                 return;
             }
 
-            // Shared rules: killed cops call the SWAT, a fire calls the fire brigade, a phone call
-            // orders a pizza, a bomb brings special agents.
-            CreateTriggerListener("", "kill_cop", "", 3, TriggerActions.TrigerActionType.RunSWAT, 0);
-            CreateTriggerListener("", "room_fire", "", 1, TriggerActions.TrigerActionType.FireTruckPassBy, 300);
-            CreateTriggerListener("", "use_phone", "", 1, TriggerActions.TrigerActionType.RunPizzaMan, 600);
-            CreateTriggerListener("", "bomb", "", 1, TriggerActions.TrigerActionType.RunSpecialAgent, 300);
-
-            switch (level)
-            {
-                case LevelManager.Levels.Lvl02Roof:
-                case LevelManager.Levels.Lvl02RoofBonus:
-                    CreateTriggerListener("", "kill", "", 5, TriggerActions.TrigerActionType.RunKonga, 0);
-                    break;
-                case LevelManager.Levels.Lvl03Rancho:
-                case LevelManager.Levels.DevLvl03Rancho2:
-                case LevelManager.Levels.Lvl03RanchoBonus:
-                    CreateTriggerListener("", "kill", "", 10, TriggerActions.TrigerActionType.RunBear, 0);
-                    break;
-                case LevelManager.Levels.Lvl05Vegas:
-                case LevelManager.Levels.Lvl05VegasBonus:
-                    CreateTriggerListener("", "kill", "", 10, TriggerActions.TrigerActionType.RunThief, 0);
-                    break;
-                case LevelManager.Levels.DevLvl06Yacht:
-                case LevelManager.Levels.DevLvl06YachtBonus:
-                    CreateTriggerListener("", "kill", "", 10, TriggerActions.TrigerActionType.YachtSinkingStageFirst, 0);
-                    CreateTriggerListener("", "kill", "", 20, TriggerActions.TrigerActionType.YachtSinkingStageSecond, 0);
-                    break;
-                case LevelManager.Levels.DevLv09Halloween:
-                case LevelManager.Levels.DevLv09HalloweenBonus:
-                    CreateTriggerListener("", "kill", "", 10, TriggerActions.TrigerActionType.RunZombie, 0);
-                    break;
-            }
+            // A killed cop calls the SWAT, a fire the fire brigade, a phone call a pizza, a bomb
+            // special agents.
+            CreateTriggerListener("", "kill_cop", "", 1, TriggerActions.TrigerActionType.RunSWAT, 0);
+            CreateTriggerListener("", "room_fire", "", 1, TriggerActions.TrigerActionType.FireTruckPassBy, 0);
+            CreateTriggerListener("", "use_phone", "", 1, TriggerActions.TrigerActionType.RunPizzaMan, 0);
+            CreateTriggerListener("", "bomb", "", 1, TriggerActions.TrigerActionType.RunSpecialAgent, 0);
 
             // Twitch vote: type "twitch", the value names the action.
             CreateTwitchListener("SWAT", TriggerActions.TrigerActionType.RunSWAT);
