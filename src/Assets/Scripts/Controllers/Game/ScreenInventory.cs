@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Assets.Scripts.Controllers.Utilites;
 using Assets.Scripts.Core.Effects;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Item.ItemTemplate;
+using static Assets.Scripts.Item.ItemTemplate;
 using UnityEngine;
 
 

@@ -1,4 +1,4 @@
-using Assets.Scripts.Item.ItemTemplate;
+using static Assets.Scripts.Item.ItemTemplate;
 
 namespace Assets.Scripts.Controllers.Game.SaveGame
 {
