@@ -213,8 +213,7 @@ namespace App.View.Interface
 
         public void Continue()
         {
-            var gui = Gui;
-            gui.GamePauseScrn.Hide();
+            Gui.GamePauseScrn.Hide();
             GameController.Instance.Paused = false;
         }
 

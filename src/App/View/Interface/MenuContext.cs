@@ -85,7 +85,7 @@ namespace App.View.Interface
 			_buttonsContainer = null;
         }
 
-        protected void UpdateMenu(bool showAll)
+        protected void UpdateMenu(bool showAll = false)
         {
 			// Every button is marked visible, so showAll has no effect on the result.
 			List<bool> visibilityList = new List<bool>();

@@ -1,0 +1,59 @@
+using UnityEngine;
+
+namespace App.View
+{
+    /// <summary>
+    /// The text of an object's tk2dTextMesh: SetText writes it (and, when asked, its colour) and
+    /// commits the mesh. An absent object or one without a text mesh is tolerated, so that
+    /// optional labels (a button without a shadow label) can be wrapped alike.
+    /// </summary>
+    public class TKText
+    {
+        private GameObject _clip;
+        private tk2dTextMesh _textMesh;
+
+        /// <param name="logMissing">Log an error when the object has no text mesh.</param>
+        public TKText(GameObject clip, bool logMissing = true)
+        {
+            _clip = clip;
+            if (clip != null)
+                _textMesh = clip.GetComponent<tk2dTextMesh>();
+            if (_textMesh == null && logMissing)
+                Debug.LogError("TKText: no tk2dTextMesh on " + (clip != null ? clip.name : "null"));
+        }
+
+        public GameObject Clip
+        {
+            get { return _clip; }
+        }
+
+        public void SetText(string text, bool setColor = false, Color color = default(Color))
+        {
+            if (_textMesh == null)
+                return;
+            _textMesh.text = text;
+            if (setColor)
+                _textMesh.color = color;
+            _textMesh.Commit();
+        }
+
+        public string GetText()
+        {
+            return _textMesh != null ? _textMesh.text : string.Empty;
+        }
+
+        public void SetColor(Color color)
+        {
+            if (_textMesh == null)
+                return;
+            _textMesh.color = color;
+            _textMesh.Commit();
+        }
+
+        public void Destruct()
+        {
+            _textMesh = null;
+            _clip = null;
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using App.Core.ButtonsManager;
+using App.View;
+using App.View.Interface;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Game.SaveGame;
+
+namespace Assets.Scripts.View.Menu
+{
+    /// <summary>
+    /// The levels on the board: button i is level i + 1, open up to the saved current level.
+    /// Choosing one makes it the level to play and opens the skins menu of the board.
+    /// </summary>
+    public class BoardLevelsMenu : MenuContext
+    {
+        public override void PreInit()
+        {
+            SetBundlPrefab("menu", "BoardLevelsMenu");
+        }
+
+        protected override void OnShow()
+        {
+            if (!buttonsCreated)
+                CreateButtons();
+            int current = SaveGameController.Instance.GetSaveGameData().CurrentLevelNum;
+            for (int i = 0; i < _menuButtons.Count; i++)
+                _menuButtons[i].SetActivate(i + 1 <= current);
+            MenuInputManager.Instance.SetMenuContext(this);
+            SelectFirstActive();
+        }
+
+        protected override void CreateButtons()
+        {
+            for (int i = 0; i < _menuButtonsGO.Count; i++)
+            {
+                int level = i + 1;
+                GestureButton button = new GestureButton(_menuButtonsGO[i], () => SelectLevel(level));
+                button.SetLabel(level.ToString());
+                _menuButtons.Add(button);
+            }
+            buttonsCreated = true;
+        }
+
+        private void SelectLevel(int level)
+        {
+            SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = level;
+            Gui.BoardScrn.SelectItemsMenu();
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using App.Core.ButtonsManager;
+using App.View;
+using App.View.Interface;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Core.Localization;
+using Assets.Scripts.Cutscene;
+
+namespace Assets.Scripts.View.Menu
+{
+    /// <summary>
+    /// Replays cutscenes: button i plays cutscene i of CutsceneController.CutscenesEn (the game
+    /// comes back to this menu afterwards); the button after them is Back.
+    /// </summary>
+    public class CutsceneMenu : MenuContext
+    {
+        public override void PreInit()
+        {
+            SetBundlPrefab("menu", "CutsceneMenu");
+        }
+
+        protected override void OnShow()
+        {
+            if (!buttonsCreated)
+                CreateButtons();
+            MenuInputManager.Instance.SetMenuContext(this);
+            SelectFirstActive();
+        }
+
+        protected override void CreateButtons()
+        {
+            Array cutscenes = Enum.GetValues(typeof(CutsceneController.CutscenesEn));
+            for (int i = 0; i < cutscenes.Length && i < _menuButtonsGO.Count - 1; i++)
+            {
+                var cutscene = (CutsceneController.CutscenesEn)cutscenes.GetValue(i);
+                GestureButton button = new GestureButton(_menuButtonsGO[i], () => Play(cutscene));
+                button.SetLabel(Lang.Transl(cutscene.ToString()).ToUpper());
+                button.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
+                _menuButtons.Add(button);
+            }
+
+            GestureButton back = new GestureButton(_menuButtonsGO[_menuButtonsGO.Count - 1], OnClickBack);
+            back.SetLabel(Lang.Transl("Back").ToUpper());
+            back.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
+            _menuButtons.Add(back);
+            _backButton = back;
+            buttonsCreated = true;
+        }
+
+        private void Play(CutsceneController.CutscenesEn cutscene)
+        {
+            EnterPointCutscene.Cutscene = cutscene;
+            GameController.Instance.CutsceneFromMenu();
+        }
+
+        private void OnClickBack()
+        {
+            Hide();
+            MenuInputManager.Instance.SetMenuContext(Gui.TitleScrn.optionsMenu);
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using App.Core.ButtonsManager;
+using App.View;
+using App.View.Interface;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Core.Localization;
+using UnityEngine;
+
+namespace Assets.Scripts.View.Menu
+{
+    /// <summary>
+    /// The title screen's main list: Play opens the board of levels, Workshop the workshop
+    /// screen, Options the options menu, Exit quits.
+    /// </summary>
+    public class TitleScreenMenu : MenuContext
+    {
+        public override void PreInit()
+        {
+            SetBundlPrefab("menu", "TitleScreenMenu");
+        }
+
+        protected override void OnShow()
+        {
+            if (!buttonsCreated)
+                CreateButtons();
+            MenuInputManager.Instance.SetMenuContext(this);
+            UpdateMenu(false);
+        }
+
+        protected override void CreateButtons()
+        {
+            AddButton(0, "Play", () => Gui.ShowScreen(Gui.ScreenType.BoardSceeen));
+            AddButton(1, "Workshop", () => Gui.ShowScreen(Gui.ScreenType.WorkshopMainScreen));
+            AddButton(2, "Options", () => Gui.TitleScrn.ShowOptions());
+            AddButton(3, "Exit", Application.Quit);
+            buttonsCreated = true;
+        }
+
+        private void AddButton(int index, string label, System.Action onClick)
+        {
+            GestureButton button = new GestureButton(_menuButtonsGO[index], onClick);
+            button.SetLabel(Lang.Transl(label).ToUpper());
+            button.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
+            _menuButtons.Add(button);
+        }
+    }
+}

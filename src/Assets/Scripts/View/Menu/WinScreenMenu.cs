@@ -1,0 +1,47 @@
+using App.Core.ButtonsManager;
+using App.View;
+using App.View.Interface;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Core.Localization;
+
+namespace Assets.Scripts.View.Menu
+{
+    /// <summary>The win screen's Continue: it runs the win screen's OnContinue.</summary>
+    public class WinScreenMenu : MenuContext
+    {
+        public override void PreInit()
+        {
+            SetBundlPrefab("menu", "WinScreenMenu");
+        }
+
+        protected override void OnShow()
+        {
+            if (!buttonsCreated)
+                CreateButtons();
+            MenuInputManager.Instance.SetMenuContext(this);
+            SelectFirstActive();
+        }
+
+        protected override void OnHide()
+        {
+            MenuInputManager.Instance.SetMenuContext(null);
+        }
+
+        protected override void CreateButtons()
+        {
+            GestureButton button = new GestureButton(_menuButtonsGO[0], OnClickContinue);
+            button.SetLabel(Lang.Transl("Continue").ToUpper());
+            button.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
+            _menuButtons.Add(button);
+            _forvardButton = button;
+            buttonsCreated = true;
+        }
+
+        private void OnClickContinue()
+        {
+            Hide();
+            if (Gui.WinScrn.OnContinue != null)
+                Gui.WinScrn.OnContinue();
+        }
+    }
+}
