@@ -11,6 +11,7 @@ using Assets.Scripts.Workshop.LevelManagement;
 using App.View;
 using UnityEngine;
 using Random = UnityEngine.Random;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 namespace Assets.Scripts.Controllers.Npc
 {
@@ -72,7 +73,7 @@ namespace Assets.Scripts.Controllers.Npc
             _instance._astarPath.Scan();
         }
 
-        public static TargetMono CreateTarget(TargetSpawnerData data, bool processName)
+        public static TargetMono CreateTarget(TargetSpawnerData data, bool processName = false)
         {
             TargetMono targetMono =
                 GameObjectManager.GOManager.LoadFromResources("Targets/" + data.Path).GetComponent<TargetMono>();
