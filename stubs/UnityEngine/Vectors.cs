@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's vector and rotation types: Vector2, Vector3, Vector4 and
-// Quaternion, with the engine's operators and its approximate equality.
+// Stand-in for the Unity engine's vector and rotation types: Vector2, Vector3, Vector4,
+// Quaternion and Matrix4x4, with the engine's operators and its approximate equality.
 using System;
 using System.Globalization;
 
@@ -381,6 +381,42 @@ namespace UnityEngine
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
+        }
+    }
+
+    /// <summary>A 4x4 transform matrix; mRC is row R, column C.</summary>
+    [Serializable]
+    public struct Matrix4x4
+    {
+        public float m00, m01, m02, m03;
+        public float m10, m11, m12, m13;
+        public float m20, m21, m22, m23;
+        public float m30, m31, m32, m33;
+
+        public static Matrix4x4 identity => new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f };
+
+        /// <summary>Makes this the matrix that scales, then rotates, then moves by the position.</summary>
+        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s)
+        {
+            Vector3 x = q * new Vector3(s.x, 0f, 0f);
+            Vector3 y = q * new Vector3(0f, s.y, 0f);
+            Vector3 z = q * new Vector3(0f, 0f, s.z);
+            m00 = x.x;
+            m01 = y.x;
+            m02 = z.x;
+            m03 = pos.x;
+            m10 = x.y;
+            m11 = y.y;
+            m12 = z.y;
+            m13 = pos.y;
+            m20 = x.z;
+            m21 = y.z;
+            m22 = z.z;
+            m23 = pos.z;
+            m30 = 0f;
+            m31 = 0f;
+            m32 = 0f;
+            m33 = 1f;
         }
     }
 }

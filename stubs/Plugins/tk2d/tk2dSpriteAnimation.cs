@@ -1,0 +1,46 @@
+// Stand-in for 2D Toolkit's animation library (tk2dSpriteAnimation, tk2dSpriteAnimationClip,
+// tk2dSpriteAnimationFrame): a library is a list of named clips; a clip is a list of frames (a
+// sprite of a collection each, some marked to trigger an event), played at its frames per second,
+// once or in a loop. Libraries are art, which is not here: one loaded as a blank placeholder holds
+// no clips.
+using System;
+using UnityEngine;
+
+public class tk2dSpriteAnimation : MonoBehaviour
+{
+    public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
+
+    /// <summary>The first clip of that name, or null when the library has none.</summary>
+    public tk2dSpriteAnimationClip GetClipByName(string name)
+    {
+        foreach (tk2dSpriteAnimationClip clip in clips)
+        {
+            if (clip != null && clip.name == name)
+                return clip;
+        }
+        return null;
+    }
+}
+
+[Serializable]
+public class tk2dSpriteAnimationClip
+{
+    public enum WrapMode
+    {
+        Loop,
+        Once
+    }
+
+    public string name = string.Empty;
+    public tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
+    public float fps = 30f;
+    public WrapMode wrapMode = WrapMode.Loop;
+}
+
+[Serializable]
+public class tk2dSpriteAnimationFrame
+{
+    public tk2dSpriteCollectionData spriteCollection;
+    public int spriteId;
+    public bool triggerEvent;
+}
