@@ -145,7 +145,7 @@ namespace Assets.Scripts.Core.Effects
             }
         }
 
-        public void FadeIn(double finishAlpha, int frames, bool zero = true, int delay = 0)
+        public void FadeIn(double finishAlpha, int frames = 10, bool zero = true, int delay = 0)
         {
             if (zero) SetAlpha(0);
             // With zero set this compares against 0, so a fade in to 0 queues nothing and never
@@ -185,7 +185,7 @@ namespace Assets.Scripts.Core.Effects
             }
         }
 
-        public void FadeOut(double finishAlpha, int frames, int delay = 0)
+        public void FadeOut(double finishAlpha, int frames = 10, int delay = 0)
         {
             if (finishAlpha == _alpha) return;
 

@@ -1,4 +1,4 @@
-using static Assets.Scripts.Item.ItemTemplate;
+using Assets.Scripts.Item;
 using Assets.Scripts.Npc;
 using UnityEngine;
 

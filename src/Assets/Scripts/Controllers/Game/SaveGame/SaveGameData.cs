@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using App.Scripts.Controllers.Game;
 using App.Scripts.Data.Levels;
 using App.Scripts.View.LevelView;
-using static Assets.Scripts.Item.ItemTemplate;
+using Assets.Scripts.Item;
 using Assets.Scripts.Npc;
 using ExitGames.Client.Photon.LoadBalancing;
 using UnityEngine;

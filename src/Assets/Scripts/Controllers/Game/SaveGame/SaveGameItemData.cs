@@ -1,4 +1,4 @@
-using static Assets.Scripts.Item.ItemTemplate;
+using Assets.Scripts.Item;
 
 namespace Assets.Scripts.Controllers.Game.SaveGame
 {
