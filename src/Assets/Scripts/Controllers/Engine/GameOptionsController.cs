@@ -42,6 +42,10 @@ namespace Assets.Scripts.Controllers.Engine
             public int TwitchVoteDuration = 180;
             /// <summary>Seconds between Twitch votes.</summary>
             public int TwitchPauseDuration = 180;
+            /// <summary>The streamer's Twitch channel, also the name the chat client logs in with.</summary>
+            public string TwitchChannel = string.Empty;
+            /// <summary>The chat login token of that channel ("oauth:..." or the bare token).</summary>
+            public string TwitchOauth = string.Empty;
         }
 
         private static readonly GameOptionsController _instance = new GameOptionsController();
@@ -150,6 +154,16 @@ namespace Assets.Scripts.Controllers.Engine
         public int GetTwitchPauseDurationInt()
         {
             return _data.TwitchPauseDuration;
+        }
+
+        public string GetTwitchChannel()
+        {
+            return _data.TwitchChannel;
+        }
+
+        public string GetTwitchOauth()
+        {
+            return _data.TwitchOauth;
         }
 
         private static Serializator<GameOptionsData> GetSerializator()
