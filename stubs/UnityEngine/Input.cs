@@ -64,12 +64,21 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => _held.Contains(key) && _downFrame[key] <= Time.frameCount;
         public static bool GetKeyDown(KeyCode key) => _downFrame.TryGetValue(key, out int f) && f == Time.frameCount;
+        /// <summary>The key by the engine's name for it ("escape", "left shift", "a").</summary>
+        public static bool GetKeyDown(string name) => GetKeyDown(KeyByName(name));
         public static bool GetKeyUp(KeyCode key) => _upFrame.TryGetValue(key, out int f) && f == Time.frameCount;
         public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
         public static bool anyKey => _held.Any(GetKey);
         public static bool anyKeyDown => _downFrame.Values.Any(f => f == Time.frameCount);
+
+        private static KeyCode KeyByName(string name)
+        {
+            if (System.Enum.TryParse(name.Replace(" ", string.Empty), true, out KeyCode key))
+                return key;
+            throw new System.ArgumentException("Input Key named: " + name + " is unknown");
+        }
     }
 
     /// <summary>The engine's key codes, with its numbers.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for HOTween's TweenParms and SequenceParms: what a tween animates (properties and end
-// values), its ease, delay, loops and completion callback, set by chained calls.
+// values), its ease, delay, loops, update and completion callbacks, set by chained calls.
 using System.Collections.Generic;
 using Holoville.HOTween.Core;
 
@@ -20,6 +20,7 @@ namespace Holoville.HOTween
         internal int loops = 1;
         internal LoopType loopType = LoopType.Restart;
         internal TweenDelegate.TweenCallback onComplete;
+        internal TweenDelegate.TweenCallback onUpdate;
 
         public TweenParms Prop(string propName, object endValue)
         {
@@ -54,6 +55,13 @@ namespace Holoville.HOTween
         public TweenParms OnComplete(TweenDelegate.TweenCallback callback)
         {
             onComplete = callback;
+            return this;
+        }
+
+        /// <summary>Called each time the tween sets new values.</summary>
+        public TweenParms OnUpdate(TweenDelegate.TweenCallback callback)
+        {
+            onUpdate = callback;
             return this;
         }
     }

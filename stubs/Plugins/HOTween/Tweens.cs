@@ -63,6 +63,7 @@ namespace Holoville.HOTween
         private readonly float _delay;
         private readonly int _loops;
         private readonly TweenDelegate.TweenCallback _onComplete;
+        private readonly TweenDelegate.TweenCallback _onUpdate;
         private readonly List<PropTween> _props = new List<PropTween>();
         private readonly bool _isFrom;
         private bool _started;
@@ -75,6 +76,7 @@ namespace Holoville.HOTween
             _delay = parms.delay;
             _loops = parms.loops == 0 ? 1 : parms.loops;
             _onComplete = parms.onComplete;
+            _onUpdate = parms.onUpdate;
             _isFrom = isFrom;
             foreach (TweenParms.PropParms p in parms.props)
             {
@@ -136,6 +138,7 @@ namespace Holoville.HOTween
                 part = 1f;
             foreach (PropTween p in _props)
                 Apply(p, part);
+            _onUpdate?.Invoke();
             if (!complete)
                 return false;
             done = true;
