@@ -25,6 +25,17 @@ namespace App.View
                 _label.text = text;
         }
 
+        /// <summary>
+        /// Sets the text and, unless the label is to keep its colour, the given colour; an empty
+        /// colour (new Color()) leaves the colour as it is.
+        /// </summary>
+        public void SetText(string text, bool keepColor, Color color)
+        {
+            SetText(text);
+            if (_label != null && !keepColor && color != default(Color))
+                _label.color = color;
+        }
+
         public string GetText()
         {
             return _label != null ? _label.text : string.Empty;

@@ -42,6 +42,24 @@ namespace App.View
             return _textMesh != null ? _textMesh.text : string.Empty;
         }
 
+        /// <summary>The most characters the text mesh shows.</summary>
+        public void SetMaxChars(int maxChars)
+        {
+            if (_textMesh != null)
+                _textMesh.maxChars = maxChars;
+        }
+
+        public tk2dTextMesh GetTextMesh()
+        {
+            return _textMesh;
+        }
+
+        public void SetActive(bool active)
+        {
+            if (_clip != null)
+                _clip.SetActive(active);
+        }
+
         public void SetColor(Color color)
         {
             if (_textMesh == null)

@@ -12,6 +12,7 @@ namespace App.View.Interface
     using View.Screens;
     using Assets.Scripts.View.Menu;
     using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
+    using FrameManager = Assets.Scripts.Core.FrameManager;
 
     public class BoardSceeen : ScreenComponent
     {

@@ -128,6 +128,13 @@ namespace App.View.Screens
             OnHide();
         }
 
+        /// <summary>Switches the view's object on or off, as shown or not.</summary>
+        public void SetActive(bool active)
+        {
+            if (_clip != null)
+                _clip.SetActive(active);
+        }
+
         /// <summary>Puts the view under another object, keeping its depth.</summary>
         public void SetParent(GameObject parent)
         {

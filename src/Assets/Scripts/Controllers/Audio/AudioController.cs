@@ -316,7 +316,7 @@ namespace Assets.Scripts.Controllers.Audio
         /// <summary>
         /// Fades the sound down to silence, then stops it; with destruct it is then removed too.
         /// </summary>
-        public void FadeOutChannel(string[] sound, bool destruct)
+        public void FadeOutChannel(string[] sound, bool destruct = false)
         {
             var s = Find(sound);
             if (s == null)

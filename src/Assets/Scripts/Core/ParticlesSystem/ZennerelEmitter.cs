@@ -28,7 +28,18 @@ namespace Assets.Scripts.Core.ParticlesSystem
         public bool Painted;
         public Color PaintColor = Color.white;
 
+        /// <summary>
+        /// Called each time the emitter stops playing.
+        /// </summary>
+        public System.Action OnStopAction;
+
+        /// <summary>
+        /// Called once after a play, when the emitter has stopped and its last particle is gone.
+        /// </summary>
+        public System.Action OnClearParticlesAction;
+
         private bool _playing;
+        private bool _clearPending;
         private int _emitCounter;
         private readonly List<Zennerel_particle> _particles = new List<Zennerel_particle>();
 
@@ -40,15 +51,33 @@ namespace Assets.Scripts.Core.ParticlesSystem
             }
         }
 
+        /// <summary>
+        /// The settings of the particles it makes: those of its template, which each new particle
+        /// copies.
+        /// </summary>
+        public ParticleData PartData
+        {
+            get { return ParticleTemplate.PartData; }
+        }
+
         public void PlayEmitter()
         {
             _playing = true;
+            _clearPending = true;
             _emitCounter = EmitTime;
         }
 
         public void StopEmitter()
         {
+            if (!_playing)
+            {
+                return;
+            }
             _playing = false;
+            if (OnStopAction != null)
+            {
+                OnStopAction();
+            }
         }
 
         /// <summary>
@@ -57,6 +86,14 @@ namespace Assets.Scripts.Core.ParticlesSystem
         public void FlipParams()
         {
             Fliped = !Fliped;
+        }
+
+        /// <summary>
+        /// Sets whether the particles made from now on go mirrored.
+        /// </summary>
+        public void FlipParams(bool flipped)
+        {
+            Fliped = flipped;
         }
 
         /// <summary>
@@ -90,7 +127,20 @@ namespace Assets.Scripts.Core.ParticlesSystem
 
         void FixedUpdate()
         {
-            if (!_playing || EmitterGlobalData.FreezeEmmiter || ParticleTemplate == null)
+            if (!_playing)
+            {
+                DecreaseParticleCount();
+                if (_clearPending && _particles.Count == 0)
+                {
+                    _clearPending = false;
+                    if (OnClearParticlesAction != null)
+                    {
+                        OnClearParticlesAction();
+                    }
+                }
+                return;
+            }
+            if (EmitterGlobalData.FreezeEmmiter || ParticleTemplate == null)
             {
                 return;
             }
@@ -100,7 +150,7 @@ namespace Assets.Scripts.Core.ParticlesSystem
             }
             if (EmitTime > 0 && --_emitCounter <= 0)
             {
-                _playing = false;
+                StopEmitter();
             }
         }
 

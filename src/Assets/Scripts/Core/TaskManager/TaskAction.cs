@@ -29,6 +29,15 @@ namespace Assets.Scripts.Core.TaskManager
             _target = action;
         }
 
+        /// <summary>
+        /// A call of a method that takes a completion callback (none by default).
+        /// </summary>
+        public TaskAction(Action<Action> action, Action onComplete = null)
+        {
+            _action = () => action(onComplete);
+            _target = action;
+        }
+
         public void Invoke()
         {
             if (_action != null)
