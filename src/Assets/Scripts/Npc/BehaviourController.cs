@@ -72,7 +72,8 @@ namespace Assets.Scripts.Npc
             TwitchDanceBeh,
             VampireSearchingAround,
             PickBodyHellhound,
-            DefaultHellhound
+            DefaultHellhound,
+            Random
         };
 
         /// <summary>

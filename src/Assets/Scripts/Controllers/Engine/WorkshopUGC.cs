@@ -1,6 +1,6 @@
 using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Engine.SteamWorkshop;
-using App.View.Gui;
+using static App.View.Gui;
 using Assets.Scripts.Core.TaskManager;
 using Steamworks;
 using System;

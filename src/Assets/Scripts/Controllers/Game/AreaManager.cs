@@ -108,7 +108,8 @@ namespace Assets.Scripts.Controllers.Game
             CyberPunk_Banquet = 152,
             CyberPunk_MainCorridor = 153,
             CyberPunk_Corridor = 154,
-            CyberPunk_Railway = 155
+            CyberPunk_Railway = 155,
+            Me
         }
 
         public enum AreaActions

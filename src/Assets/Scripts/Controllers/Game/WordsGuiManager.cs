@@ -296,7 +296,7 @@ namespace Assets.Scripts.Controllers.Game
 
         public void SetContinueMessage(string text)
         {
-            var message = new TKText(GOManager.GetChildByName(_clip, "ContinueText"));
+            var message = new App.View.TKText(GOManager.GetChildByName(_clip, "ContinueText"));
             message.SetText(text);
         }
     }

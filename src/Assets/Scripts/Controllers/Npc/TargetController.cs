@@ -12,6 +12,7 @@ using App.View;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
+using FrameManager = Assets.Scripts.Core.FrameManager;
 
 namespace Assets.Scripts.Controllers.Npc
 {

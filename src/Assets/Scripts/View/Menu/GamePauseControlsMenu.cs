@@ -1,5 +1,5 @@
 using App.Core.ButtonsManager;
-using App.View.Gui;
+using static App.View.Gui;
 using App.View.Interface;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;

@@ -1,7 +1,7 @@
 using System;
 using Assets.Scripts.Controllers.Engine;
 using App.Core.ButtonsManager;
-using App.View.Gui;
+using static App.View.Gui;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Gui.ButtonsLogic;
 using UnityEngine;
@@ -59,8 +59,8 @@ namespace Assets.Scripts.View.Menu
             AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
             // Both input contexts are cleared before LoadLevel so input is not routed to menus
             // being destroyed.
-            MenuInputManager.Instance.SetSubmenuContext(null);
-            MenuInputManager.Instance.SetMenuContext(null);
+            Controllers.Game.MenuInputManager.Instance.SetSubmenuContext(null);
+            Controllers.Game.MenuInputManager.Instance.SetMenuContext(null);
             Application.LoadLevel("MainMenu");
         }
 

@@ -1,6 +1,6 @@
 using App.Core.ButtonsManager;
 using App.Core.Events;
-using App.View.Gui;
+using static App.View.Gui;
 using App.View.Interface;
 using App.View.Screens;
 using Assets.Scripts.Controllers.Engine;

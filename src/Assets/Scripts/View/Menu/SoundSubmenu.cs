@@ -1,6 +1,6 @@
 using Assets.Scripts.Controllers.Engine;
 using App.Core.ButtonsManager;
-using App.View.Gui;
+using static App.View.Gui;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Gui.ButtonsLogic;
 using UnityEngine;
