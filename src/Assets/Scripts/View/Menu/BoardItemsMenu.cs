@@ -1,6 +1,6 @@
 using App.Core.ButtonsManager;
 using App.View.Interface;
-using App.View.Interface.WorkshopMainScreen;
+using static App.View.Interface.WorkshopMainScreen;
 using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;

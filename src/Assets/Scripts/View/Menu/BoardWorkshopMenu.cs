@@ -4,7 +4,7 @@ using System.Linq;
 using App.Core.ImageManager;
 using App.View;
 using App.View.Interface;
-using App.View.Interface.WorkshopMainScreen;
+using static App.View.Interface.WorkshopMainScreen;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Engine.SteamWorkshop;
 using Assets.Scripts.Controllers.Game;
