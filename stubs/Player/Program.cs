@@ -16,7 +16,7 @@ public static class Program
         ["MainMenu"] = ("EnterPointMainMenu", new string[0]),
         ["cutscene"] = ("EnterPointCutscene", new string[0]),
         ["test2"] = ("EnterPoint", new string[0]),
-        ["Workshop"] = ("EnterPointWorkshop", new string[0]),
+        ["Workshop"] = ("EnterPointWorkshop", new[] { "AssetRoot", "Main Camera: Camera" }),
     };
 
     private const int FramesAtEnd = 10;

@@ -131,6 +131,61 @@ namespace UnityEngine
             PlayerLoop.QuitRequested = true;
         }
 
+        /// <summary>
+        /// Writes the screen as a PNG file. Nothing is rendered here, so the picture is the
+        /// screen's size in black.
+        /// </summary>
+        public static void CaptureScreenshot(string filename)
+        {
+            int width = Screen.width, height = Screen.height;
+            var raw = new MemoryStream();
+            using (var zlib = new System.IO.Compression.ZLibStream(raw, System.IO.Compression.CompressionLevel.Fastest, true))
+            {
+                var row = new byte[1 + width * 3];
+                for (int y = 0; y < height; y++)
+                    zlib.Write(row, 0, row.Length);
+            }
+            var png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+            var header = new byte[13];
+            WriteBigEndian(header, 0, (uint)width);
+            WriteBigEndian(header, 4, (uint)height);
+            header[8] = 8;
+            header[9] = 2;
+            WritePngChunk(png, "IHDR", header);
+            WritePngChunk(png, "IDAT", raw.ToArray());
+            WritePngChunk(png, "IEND", new byte[0]);
+            File.WriteAllBytes(filename, png.ToArray());
+        }
+
+        private static void WritePngChunk(Stream png, string type, byte[] data)
+        {
+            var head = new byte[8];
+            WriteBigEndian(head, 0, (uint)data.Length);
+            for (int i = 0; i < 4; i++)
+                head[4 + i] = (byte)type[i];
+            png.Write(head, 0, 8);
+            png.Write(data, 0, data.Length);
+            uint crc = 0xFFFFFFFF;
+            for (int i = 4; i < 8 + data.Length; i++)
+            {
+                crc ^= i < 8 ? head[i] : data[i - 8];
+                for (int k = 0; k < 8; k++)
+                    crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+            }
+            var tail = new byte[4];
+            WriteBigEndian(tail, 0, crc ^ 0xFFFFFFFF);
+            png.Write(tail, 0, 4);
+        }
+
+        private static void WriteBigEndian(byte[] buffer, int offset, uint value)
+        {
+            buffer[offset] = (byte)(value >> 24);
+            buffer[offset + 1] = (byte)(value >> 16);
+            buffer[offset + 2] = (byte)(value >> 8);
+            buffer[offset + 3] = (byte)value;
+        }
+
         public static void RegisterLogCallback(LogCallback handler)
         {
             logCallback = handler;

@@ -1,0 +1,66 @@
+using Assets.Scripts.Controllers.Audio;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.Controllers.UObjects;
+using Assets.Scripts.Core.FrameManager;
+using Assets.Scripts.Core.GameObjectManager;
+using Assets.Scripts.Workshop;
+using UnityEngine;
+
+/// <summary>
+/// Start of the "Workshop" scene, the level editor: sets the game's controllers going in editor
+/// mode on the chosen background, then loads the level to edit (the file of workshopLevelPath,
+/// else the text asset WorkshopTextAsset, else none) and puts its items on the field. The menu
+/// sets these before it loads the scene; they keep their values across scenes.
+/// </summary>
+public static class ApploaderWorkshop
+{
+    public static LevelManager.Levels Level = LevelManager.Levels.BasicWorkshop;
+    public static string workshopLevelPath = string.Empty;
+    public static TextAsset WorkshopTextAsset;
+
+    public static bool Init()
+    {
+        Debug.Log("ApploaderWorkshop");
+        Localisator.Init();
+        FrameCreator.Init();
+        GOManager.Init();
+        AudioController.Instance.Init();
+
+        GameController.Instance.IsWorkshop = true;
+        GameController.Instance.IsWorkshopPlayMode = false;
+        WorkshopController.Init();
+        WorkshopInputController.Init();
+        GameObject.Find("EnterPoint").AddComponent<WorkshopInputController>();
+
+        // The level's data names its background, so it is read before the background loads.
+        if (workshopLevelPath != string.Empty)
+        {
+            LevelManager.LoadWorkshopXmlObjects(workshopLevelPath);
+        }
+        else if (WorkshopTextAsset != null)
+        {
+            LevelManager.LoadWorkshopXmlObjects(WorkshopTextAsset);
+        }
+        LevelManager.LoadLevel(Level);
+
+        AreaManager.Init();
+        TargetController.Init();
+        NpcController.Init();
+        UObjectsController.Init();
+        SpawnerController.Init();
+        GameController.Init();
+
+        LevelManager.GeneretaWsItems();
+        return true;
+    }
+
+    /// <summary>
+    /// Puts the level being edited on another background; its items stay where they are.
+    /// </summary>
+    public static void ChangeBackground(LevelManager.Levels level)
+    {
+        Level = level;
+        LevelManager.LoadLevel(level);
+    }
+}
