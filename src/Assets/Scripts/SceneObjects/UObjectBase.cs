@@ -11,7 +11,7 @@ using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Core.TaskManager;
-using static Assets.Scripts.Item.ItemTemplate;
+using Assets.Scripts.Item;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Weapons;
 using Assets.Scripts.Workshop;
