@@ -15,8 +15,6 @@ using Assets.Scripts.Item;
 using App.Core.InputManager;
 using App.View;
 using Assets.Scripts.Controllers.Audio;
-using Assets.Scripts.Core.DataManager;
-using Assets.Scripts.Core.DataManager.DataLoaders;
 using Steamworks;
 
 public static class AppLoader  

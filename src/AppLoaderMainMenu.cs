@@ -1,5 +1,3 @@
-using Assets.Scripts.Core.DataManager;
-using Assets.Scripts.Core.DataManager.DataLoaders;
 using UnityEngine;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Scripts.Cutscene;
-using Assets.Scripts.Menu;
 using BehaviorDesigner.Runtime.Tasks;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.Scripts.Cutscene;
 using BehaviorDesigner.Runtime.Tasks;
-using Assets.Scripts.Menu;
 
 /// <summary>
 /// Ends the cutscene and loads LevelName once.

@@ -3,14 +3,12 @@ using System.Linq;
 using Assets.Runtime.Variables;
 using BehaviorDesigner.Runtime.Tasks;
 using Assets.Scripts.Controllers.UObjects;
-using Assets.Scripts.Core.UObjectConfig;
 using Assets.Scripts.Npc;
 using Assets.Scripts.SceneObjects;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 using Assets.Scripts.Core;
-using Assets.Scripts.Core.Behaviour;
 
 /// <summary>
 /// Tree task that locks or targets closable teleports from the global lock list held by

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Assets.Runtime.Variables;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Localization;
 using Assets.Scripts.Controllers.TargetTween;
-using Assets.Scripts.Core.CoreComponents;
 using Assets.Scripts.Npc;
 using BehaviorDesigner.Runtime.Tasks;
 using Action = BehaviorDesigner.Runtime.Tasks.Action;

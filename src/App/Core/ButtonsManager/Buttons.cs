@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using App.View;
 using Assets.Scripts.Core.FrameManager;
-using Assets.Scripts.UI.Screens;
 using UnityEngine;
 using System.Linq;
-using Assets.Scripts.Core.DataManager;
 
 namespace App.Core.ButtonsManager
 {

@@ -3,12 +3,10 @@ namespace App.View.Interface
     using Assets.Scripts.Controllers.Game;
     using Assets.Scripts.Controllers.Game.SaveGame;
     using Assets.Scripts.Core;
-    using Assets.Scripts.View.Windows;
     using Holoville.HOTween;
     using System;
     using System.Collections.Generic;
     using UnityEngine;
-    using Utils.Events.Handler;
     using View.Screens;
     using Assets.Scripts.View.Menu;
     using GameObjectManager = Assets.Scripts.Core.GameObjectManager;

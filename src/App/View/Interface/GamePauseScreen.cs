@@ -5,10 +5,7 @@ using App.View.Screens;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.Sound;
-using Assets.Scripts.Core.Sound.Managers;
 using Assets.Scripts.View.Menu;
-using Assets.Scripts.View.Windows;
 using UnityEngine;
 
 namespace App.View.Interface

@@ -3,16 +3,10 @@ using App.Core.ButtonsManager;
 using System.Collections.Generic;
 using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Ingame;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.FrameManager;
-using Assets.Scripts.View.Gui;
 using Assets.Scripts.View.Menu;
-using Assets.Scripts.Gui.ButtonsLogic;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Controllers.Ingame.HUD;
-using Assets.Scripts.InputPointer;
-using Affdex;
 using App.View.Screens;
 using App.Core;
 

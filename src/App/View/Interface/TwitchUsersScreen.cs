@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Controllers.API.Core;
 using Assets.Scripts.Core.AlignManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Core.TaskManager;
-using Assets.Scripts.Service.Debug;
 using Holoville.HOTween;
 using App.Data;
 using App.View.Screens;
-using App.View.Screens.Core;
 
 using UnityEngine;
 

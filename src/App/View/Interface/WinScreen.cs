@@ -1,20 +1,13 @@
 using UnityEngine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.SaveGame;
-using Assets.Scripts.Core.Gui;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.View.Windows;
 using Assets.Scripts.Core.TaskManager;
 using Holoville.HOTween;
 using Assets.Scripts.Core.Effects;
-using Assets.Scripts.Controllers.Achievements;
 using Assets.Scripts.Controllers.Audio;
-using Assets.Scripts.Data.DLC;
-using Assets.Scripts.Controllers.Steam;
 using System;
-using Assets.Scripts.Controllers.Scenes;
-using Assets.Scripts.Core.Screens;
 using Assets.Scripts.View.Menu;
 using App.View.Screens;
 

@@ -1,7 +1,6 @@
 using Assets.Scripts.Controllers.InputButton;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.AlignManager;
-using Assets.Scripts.Core.DataManager;
 using Assets.Scripts.Core.DisplayManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.FrameManager;

@@ -1,19 +1,11 @@
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.UI;
-using Assets.Scripts.Player;
-using Assets.Scripts.UserProfiles;
-using DarkTonic.MasterAudio;
 using UnityEngine;
 using App.Server;
 using App.View;
 using App.Errors;
 using Assets.Scripts.Core;
 using Random = System.Random;
-using Assets.Scripts.GameObjects;
-using Assets.Scripts.Entourage;
-using Assets.Scripts.MechanicObjects.DestructiveObjects;
-using Assets.Scripts.CamConstraint;
 using Assets.Scripts.Config;
 
 namespace Assets.Scripts.Cutscene

@@ -17,7 +17,6 @@ using Assets.Scripts.Weapons;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Utilites.Debug;
-using Pathfinding.Serialization.JsonFx;
 using Assets.Scripts.Utilites.Math;
 using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 using TriggerController = Assets.Scripts.Controllers.Game.TriggerController;

@@ -6,7 +6,6 @@ using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.ParticlesSystem;
-using Assets.Scripts.Managers.Levels;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
 using System;

@@ -1,8 +1,6 @@
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Controllers.Common;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Menu;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Weapons;

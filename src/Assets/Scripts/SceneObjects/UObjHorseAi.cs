@@ -1,6 +1,5 @@
 using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Game.AchievementController;
-using Assets.Scripts.Controllers.Level;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Weapons;
 

@@ -1,10 +1,7 @@
 using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.StateMashine;
 using Assets.Scripts.Weapons;
-using BehaviorDesigner.Runtime.Tasks.Basic.UnityTimeline;
-using Pathfinding;
 using UnityEngine;
 
 namespace Assets.Scripts.SceneObjects {

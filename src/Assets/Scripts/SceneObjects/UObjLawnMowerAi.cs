@@ -3,10 +3,8 @@ using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.StateMashine;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Weapons;
-using BehaviorDesigner.Runtime.Tasks.Basic.UnityTimeline;
 using Holoville.HOTween;
 using UnityEngine;
 

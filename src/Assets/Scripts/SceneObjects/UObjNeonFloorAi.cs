@@ -2,9 +2,7 @@ using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.Objects.NeonDancefloor;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.StateMashine;
 using Assets.Scripts.Weapons;
-using BehaviorDesigner.Runtime.Tasks.Basic.UnityTimeline;
 using UnityEngine;
 
 namespace Assets.Scripts.SceneObjects {

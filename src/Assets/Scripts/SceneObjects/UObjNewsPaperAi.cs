@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using Assets.Scripts.Controllers.Game;
 using static Assets.Scripts.Controllers.Game.NewspaperMessage;
 using Assets.Scripts.Controllers.Npc;
-using Assets.Scripts.Controllers.Player;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.StateMashine;
 using UnityEngine;
 
 namespace Assets.Scripts.SceneObjects {

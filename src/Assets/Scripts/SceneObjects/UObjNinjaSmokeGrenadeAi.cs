@@ -1,11 +1,8 @@
-using Assets.Scripts.Controllers.Level;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.ParticlesSystem;
-using Assets.Scripts.Core.StateMashine;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Weapons;
-using BehaviorDesigner.Runtime.Tasks.Basic.UnityTimeline;
 using UnityEngine;
 
 namespace Assets.Scripts.SceneObjects {

@@ -1,9 +1,7 @@
 using System;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Core.StateMashine;
 using Assets.Scripts.Npc;
-using BehaviorDesigner.Runtime.Tasks.Basic.UnityTimeline;
 using Holoville.HOTween;
 using UnityEngine;
 

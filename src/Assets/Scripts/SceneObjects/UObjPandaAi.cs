@@ -1,7 +1,6 @@
 using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Npc;
-using Assets.Scripts.Controllers.Ui;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Npc;

@@ -4,7 +4,6 @@ using Assets.Scripts.Controllers.Game;
 using UnityEngine;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Weapons;
-using Assets.Scripts.Npc.Npcs;
 using Assets.Scripts.Core.Localization;
 
 namespace Assets.Scripts.SceneObjects

@@ -5,7 +5,6 @@ using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Weapons;
 using Assets.Scripts.Controllers.Audio;
-using Assets.Scripts.Npc.Npcs;
 using Assets.Scripts.Core.GameObjectManager;
 
 namespace Assets.Scripts.SceneObjects

@@ -1,11 +1,9 @@
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Controllers.Npc;
-using Assets.Scripts.Core.Buttons;
 using Assets.Scripts.Controllers.UObjects;
 using UnityEngine;
 using Assets.Scripts.Core;
-using Assets.Scripts.UI.Panels.General;
 
 namespace Assets.Scripts.SceneObjects
 {

@@ -1,7 +1,6 @@
 using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.Controllers.Audio;
 
-using Assets.Scripts.Controllers.Utility;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.GameObjectManager;

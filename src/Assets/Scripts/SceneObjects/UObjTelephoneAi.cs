@@ -4,7 +4,6 @@ using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Controllers.Gore;
 
 using UnityEngine;
 

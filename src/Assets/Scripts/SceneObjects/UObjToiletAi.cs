@@ -1,9 +1,7 @@
-using Assets.Scripts.Controllers.Audio.Sounds;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.UI.Panels.General;
 using Assets.Scripts.Weapons;
 
 using UnityEngine;

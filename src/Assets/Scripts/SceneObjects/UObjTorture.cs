@@ -1,4 +1,3 @@
-using Assets.Scripts.Controllers.Utility;
 
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Weapons;

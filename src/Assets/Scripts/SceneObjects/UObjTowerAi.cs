@@ -1,9 +1,7 @@
-using Assets.Scripts.Controllers.Utility;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Controllers.UObjects;
-using Assets.Scripts.Controllers.Gore;
 using Assets.Scripts.Weapons;
 
 

@@ -2,7 +2,6 @@ using Assets.Scripts.Core.Effects;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.Npc;
-using App.Model;
 using UnityEngine;
 namespace Assets.Scripts.Controllers.Game
 {

@@ -2,8 +2,6 @@ using Holoville.HOTween;
 using UnityEngine;
 using Assets.Scripts.Core.Effects;
 using Assets.Scripts.Core.GameObjectManager;
-using App.Model;
-using App.Model.Common;
 
 namespace Assets.Scripts.Controllers.Game
 {

@@ -1,7 +1,5 @@
 using Assets.Scripts.Core.Effects;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Core.ResourseManager;
-using Assets.Scripts.Core.SoundManager;
 using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.Npc;
 using App.View;

@@ -20,7 +20,6 @@ using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.Cutscene;
 using Assets.Scripts.GAP;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Presentation.GUI;
 using Assets.Scripts.SceneObjects;
 using Assets.Scripts.Weapons;
 using Holoville.HOTween;

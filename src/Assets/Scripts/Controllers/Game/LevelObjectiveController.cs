@@ -3,8 +3,6 @@ using Assets.Scripts.Core;
 using Assets.Scripts.Core.Effects;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.TaskManager;
-using Assets.Scripts.Core.Tools;
-using Assets.Scripts.Core.UMG;
 using UnityEngine;
 
 namespace Assets.Scripts.Controllers.Game

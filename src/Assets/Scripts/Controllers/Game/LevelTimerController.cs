@@ -1,8 +1,6 @@
 using System;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.Timers;
-using Assets.Scripts.Core.UMG;
 using UnityEngine;
 
 namespace Assets.Scripts.Controllers.Game

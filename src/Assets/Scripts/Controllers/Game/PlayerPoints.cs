@@ -4,10 +4,8 @@ using App.View;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.Effects;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Core.Interfaces;
 using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Sound;
 
 using Holoville.HOTween;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Core.Interfaces;
 using Assets.Scripts.Npc;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Controllers.Utilites;
 using Assets.Scripts.Core.Effects;
 using Assets.Scripts.Core.GameObjectManager;
 using static Assets.Scripts.Item.ItemTemplate;

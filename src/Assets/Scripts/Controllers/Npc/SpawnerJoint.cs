@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Utils;
 using UnityEngine;
 
 using Random = UnityEngine.Random;

@@ -4,16 +4,12 @@ using System.Linq;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
-using Assets.Scripts.Controllers.Workshop.Map;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Npc;
-using Assets.Scripts.SceneObjects.Item;
-using Assets.Scripts.Utils;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.LevelManagement;
 using BehaviorDesigner.Runtime;
 using UnityEngine;
-using UnityEngine.Networking;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 

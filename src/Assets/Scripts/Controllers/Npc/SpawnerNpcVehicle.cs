@@ -5,16 +5,10 @@ using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.SceneObjects;
-using Assets.Scripts.SceneObjects.People;
-using Assets.Scripts.SceneObjects.UObjects;
-using Assets.Scripts.Utils;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.LevelManagement;
 using BehaviorDesigner.Runtime;
-using Pathfinding.Util;
-using Pathfinding;
 using UnityEngine;
-using UnityEngine.Networking;
 using Object = UnityEngine.Object;
 
 namespace Assets.Scripts.Controllers.Npc

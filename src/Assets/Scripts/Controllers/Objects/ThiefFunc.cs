@@ -2,7 +2,6 @@ using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.ParticlesSystem;
 using Assets.Scripts.Core.SpriteManager;
 using UnityEngine;
-using Assets.Scripts.Core.Utils;
 
 namespace Assets.Scripts.Controllers.Objects
 {

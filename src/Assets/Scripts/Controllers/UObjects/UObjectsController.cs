@@ -6,8 +6,6 @@ using Assets.Scripts.Controllers.Game.AchievementController;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.Objects;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Controllers.UPopUps;
-using Assets.Scripts.Controllers.UPopUps.Ingame;
 using Assets.Scripts.Item;
 using Assets.Scripts.Npc;
 using Assets.Scripts.SceneObjects;

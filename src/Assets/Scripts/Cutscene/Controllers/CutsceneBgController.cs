@@ -2,10 +2,8 @@ using UnityEngine;
 using System;
 using Assets.Scripts.Cutscene;
 using Holoville.HOTween;
-using Assets.Scripts.Cutscene.Core;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.SpriteManager;
-using Assets.Scripts.Core.EventManager;
 using Assets.Scripts.Core.Effects;
 
 namespace Assets.Scripts.Cutscene.Controllers

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Cutscene.Controllers;
 using Assets.Scripts.Core.Effects;
-using Assets.Scripts.Core.EventManager;
 using System.Linq;
 using Assets.Scripts.Core.SpriteManager;
 

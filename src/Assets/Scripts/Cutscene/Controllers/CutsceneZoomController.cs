@@ -1,6 +1,5 @@
 namespace Assets.Scripts.Cutscene.Controllers
 {
-    using App.CommonLogic;
     using Assets.Scripts.Core.GameObjectManager;
     using Assets.Scripts.Core.SpriteManager;
     using Holoville.HOTween;

@@ -12,7 +12,6 @@ using Holoville.HOTween;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Scripts.Core.AutoLighting;
 
 namespace Assets.Scripts.View.Menu
 {

@@ -3,11 +3,8 @@ using static App.View.Gui;
 using App.View.Interface;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Ingame.HUD;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Gui.ButtonsLogic;
-using Assets.Scripts.Utils;
 using UnityEngine;
 
 namespace Assets.Scripts.View.Menu

@@ -8,7 +8,6 @@ using App.View;
 using App.View.Interface;
 using System;
 using UnityEngine;
-using Assets.Scripts.Core.AutoLighting;
 
 namespace Assets.Scripts.View.Menu
 {

@@ -6,7 +6,6 @@ using App.View.Interface;
 using Assets.Scripts.Controllers.InputButton;
 using System;
 using UnityEngine;
-using Assets.Scripts.Core.AutoLighting;
 
 namespace Assets.Scripts.View.Menu
 {

@@ -1,13 +1,11 @@
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Repositories.Prefs;
 using App.Core.ButtonsManager;
 using App.View;
 using App.View.Interface;
 using System;
 using UnityEngine;
-using Assets.Scripts.Core.AutoLighting;
 
 namespace Assets.Scripts.View.Menu
 {

@@ -1,5 +1,4 @@
 using App.Core.ButtonsManager;
-using App.Core.Events;
 using static App.View.Gui;
 using App.View.Interface;
 using App.View.Screens;
@@ -7,10 +6,7 @@ using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.InputPointer;
-using Assets.Scripts.View.Key;
 using Assets.Scripts.Controllers.Audio;
-using App.Utils;
 
 namespace Assets.Scripts.View.Menu
 {

@@ -2,14 +2,10 @@ using Assets.Scripts.Controllers.Engine;
 using App.Core.ButtonsManager;
 using static App.View.Gui;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Gui.ButtonsLogic;
 using UnityEngine;
 using App.Core;
 using App.View.Screens;
-using App.Core.Events;
-using App.Utils;
 using App.Data;
-using Assets.Scripts.View.Controls;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Controllers.Audio;
 

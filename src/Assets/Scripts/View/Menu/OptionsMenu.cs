@@ -1,19 +1,13 @@
 using UnityEngine;
 using App.Core.ButtonsManager;
-using App.Core.Events;
 using static App.View.Gui;
 using App.View.Interface;
 using App.View.Screens;
 using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Ingame;
-using Assets.Scripts.Controllers.Tutorial;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Data.Achievements.Rewards;
-using Assets.Scripts.InputPointer;
-using Assets.Scripts.View.Key;
 using Assets.Scripts.Controllers.InputButton;
 using tk2dRuntime;
 

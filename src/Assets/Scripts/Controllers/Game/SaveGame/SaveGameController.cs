@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
-using App.Scripts.View.LevelView;
 using Assets.Scripts.Npc;
 using UnityEngine;
 

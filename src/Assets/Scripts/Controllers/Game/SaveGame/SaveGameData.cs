@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using App.Scripts.Controllers.Game;
-using App.Scripts.Data.Levels;
-using App.Scripts.View.LevelView;
 using Assets.Scripts.Item;
 using Assets.Scripts.Npc;
-using ExitGames.Client.Photon.LoadBalancing;
 using UnityEngine;
 
 namespace Assets.Scripts.Controllers.Game.SaveGame

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using App.Scripts.View.LevelView;
 using Assets.Scripts.Npc;
 
 namespace Assets.Scripts.Controllers.Game.SaveGame

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using App.Server;
 using App.View;
-using Assets.Resources.src.Languages;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
