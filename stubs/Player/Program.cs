@@ -10,10 +10,11 @@ using UnityEngine;
 
 public static class Program
 {
-    /// <summary>Each scene: the entry component, and the root objects ("Name" or "Name: Component, ...") the code looks up.</summary>
+    /// <summary>Each scene: the entry component, and the root objects that the code looks up by name
+    /// or tag ("Name", "Name#Tag", then ": Component, ..." for their components).</summary>
     private static readonly Dictionary<string, (string entry, string[] roots)> Scenes = new Dictionary<string, (string, string[])>
     {
-        ["MainMenu"] = ("EnterPointMainMenu", new string[0]),
+        ["MainMenu"] = ("EnterPointMainMenu", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
         ["cutscene"] = ("EnterPointCutscene", new string[0]),
         ["test2"] = ("EnterPoint", new string[0]),
         ["Workshop"] = ("EnterPointWorkshop", new[] { "AssetRoot", "Main Camera: Camera" }),
@@ -96,7 +97,10 @@ public static class Program
         foreach (string root in setup.roots)
         {
             string[] parts = root.Split(':');
-            var go = new GameObject(parts[0].Trim());
+            string[] nameAndTag = parts[0].Trim().Split('#');
+            var go = new GameObject(nameAndTag[0]);
+            if (nameAndTag.Length > 1)
+                go.tag = nameAndTag[1];
             if (parts.Length > 1)
             {
                 foreach (string type in parts[1].Split(',').Select(t => t.Trim()))

@@ -1,6 +1,7 @@
 using System;
 using App.View.Interface;
 using App.View.Screens;
+using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.GameObjectManager;
 using UnityEngine;
 
@@ -58,6 +59,7 @@ namespace App.View
             Root = new GameObject("Gui");
             GOManager.SetParent(GameObject.Find("EnterPoint"), Root, true);
             CurrentScreen = null;
+            MenuInputManager.Instance.Init();
         }
 
         /// <summary>
