@@ -11,12 +11,13 @@ using UnityEngine;
 public static class Program
 {
     /// <summary>Each scene: the entry component, and the root objects that the code looks up by name
-    /// or tag ("Name", "Name#Tag", then ": Component, ..." for their components).</summary>
+    /// or tag ("Name", "Name#Tag", then ": Component, ..." for their components). Roots whose
+    /// children the code looks up too are views in src/Resources/Scenes/&lt;scene&gt;/.</summary>
     private static readonly Dictionary<string, (string entry, string[] roots)> Scenes = new Dictionary<string, (string, string[])>
     {
         ["MainMenu"] = ("EnterPointMainMenu", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
-        ["cutscene"] = ("EnterPointCutscene", new string[0]),
-        ["test2"] = ("EnterPoint", new string[0]),
+        ["cutscene"] = ("EnterPointCutscene", new[] { "AssetRootCutscene: CutsceneController", "CameraZoom#MainCamera: Camera, tk2dCamera", "Logo" }),
+        ["test2"] = ("EnterPoint", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
         ["Workshop"] = ("EnterPointWorkshop", new[] { "AssetRoot", "Main Camera: Camera" }),
     };
 
@@ -79,7 +80,7 @@ public static class Program
         }
     }
 
-    private static bool Load(string scene)
+    public static bool Load(string scene)
     {
         if (!Scenes.TryGetValue(scene, out var setup))
         {
@@ -107,6 +108,8 @@ public static class Program
                     go.AddComponent(FindType(type));
             }
         }
+        foreach (GameObject view in Resources.LoadAll<GameObject>("Scenes/" + scene))
+            UnityEngine.Object.Instantiate(view).name = view.name;
         new GameObject("EnterPoint").AddComponent(entry);
         return true;
     }

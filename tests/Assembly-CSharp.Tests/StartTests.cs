@@ -1,0 +1,22 @@
+using App.View;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class StartTests : EngineTest
+    {
+        [Fact]
+        public void MainMenuSceneShowsTheSplashThenTheTitleScreen()
+        {
+            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.ShowSplash;
+
+            Assert.True(Program.Load("MainMenu"));
+            Assert.True(PlayerLoop.RunUntil(() => Gui.SplashScrn.IsShow(), 100));
+
+            Assert.True(PlayerLoop.RunUntil(() => Gui.TitleScrn.IsShow(), 400));
+            Assert.False(Gui.SplashScrn.IsShow());
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+    }
+}
