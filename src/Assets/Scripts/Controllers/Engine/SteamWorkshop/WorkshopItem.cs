@@ -66,14 +66,13 @@ namespace Assets.Scripts.Controllers.Engine.SteamWorkshop
         /// </summary>
         public void SetCurrentState(EItemState state, string path)
         {
-            // A null path keeps the previous itemPath. The check for the installed level uses a
-            // Windows-style path separator.
+            // A null path keeps the previous itemPath.
             if (path != null)
             {
                 itemPath = path;
             }
 
-            bool itemInstalled = File.Exists(itemPath + "\\level");
+            bool itemInstalled = File.Exists(itemPath + "/level");
 
             // An update is requested only when the old level file exists. This rule runs before
             // the Installed rule, so an item that is installed but needs an update is downloaded

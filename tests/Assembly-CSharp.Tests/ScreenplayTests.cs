@@ -1,0 +1,55 @@
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Cutscene;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class ScreenplayTests : EngineTest
+    {
+        [Fact]
+        public void ScreenplayWaitsOutItsPauseThenTakesControlFromThePlayer()
+        {
+            GameController.Instance.PlayerCanControll = true;
+            new GameObject("CutsceneController").AddComponent<CutsceneController>();
+            var screenplay = ScriptableObject.CreateInstance<ExternalBehavior>();
+            screenplay.Tasks.Add(new PauseCS { Time = 5 });
+            screenplay.Tasks.Add(new SwitchPlayerControll { CanControll = false });
+            var cutscene = new GameObject("Cutscene").AddComponent<CutsceneComponent>();
+            cutscene.Screenplay = screenplay;
+
+            cutscene.StartBeh();
+            PlayerLoop.Run(4);
+            Assert.False(CutsceneController.IsPaused);
+            Assert.True(GameController.Instance.PlayerCanControll);
+
+            PlayerLoop.Run(2);
+            Assert.True(CutsceneController.IsPaused);
+            Assert.False(GameController.Instance.PlayerCanControll);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void RedFlashRampsUpThenFadesOutAndHides()
+        {
+            var game = GameController.Instance;
+            game.RedFlashSprite = new GameObject("RedLight").AddComponent<tk2dSprite>();
+            game.RedFlashSprite.color = new Color(1f, 0f, 0f, 0f);
+            game.RedFlashSprite.gameObject.SetActive(false);
+
+            game.ActivateRedFlash();
+            Assert.True(game.RedFlashSprite.gameObject.activeSelf);
+            PlayerLoop.Run(5);
+            Assert.InRange(game.RedFlashSprite.color.a, 0.3f, 0.7f);
+            PlayerLoop.Run(5);
+            Assert.Equal(1f, game.RedFlashSprite.color.a, 3);
+
+            PlayerLoop.Run(55);
+            Assert.Equal(0f, game.RedFlashSprite.color.a, 3);
+            Assert.False(game.RedFlashSprite.gameObject.activeSelf);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.IO;
+using Assets.Scripts.Controllers.Engine;
+using Assets.Scripts.Controllers.Engine.SteamWorkshop;
+using Steamworks;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class WorkshopPublishingTests : EngineTest
+    {
+        [Fact]
+        public void PublishedLevelIsFoundInstalledByTheWorkshopQuery()
+        {
+            string folder = Path.Combine(Application.persistentDataPath, "Workshop", "beach-party");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "level"), "<WorkshopLevelData />");
+            File.WriteAllBytes(Path.Combine(folder, "preview.png"), new byte[] { 137, 80, 78, 71 });
+
+            // The workshop's menu loads the lists before the editor can publish.
+            bool loaded = false;
+            WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
+            Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
+            Assert.Empty(WorkshopContentController.GetWorkshopUGCList());
+
+            var published = PublishedFileId_t.Invalid;
+            bool updated = false;
+            WorkshopContentController.SetOnCreateItemAction(() => published = WorkshopContentController.GetPublishedFileId());
+            WorkshopContentController.SetOnUpdateItemAction(() => updated = true);
+            WorkshopContentController.CreateNewItemAndUpdate(folder, new[] { "Beach" }, "Beach party", "Sand and screams");
+            // The sequence ends by subscribing to the new item and forgetting its id.
+            Assert.True(PlayerLoop.RunUntil(() => updated && WorkshopContentController.GetPublishedFileId() == PublishedFileId_t.Invalid, 20));
+
+            loaded = false;
+            WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
+            Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
+
+            WorkshopItem item = Assert.Single(WorkshopContentController.GetWorkshopUGCList());
+            Assert.Equal(published, item.publishedFileId);
+            Assert.Equal("Beach party", item.title);
+            Assert.Equal("Sand and screams", item.description);
+            Assert.True(item.IsReadyToUse());
+            Assert.True(File.Exists(Path.Combine(item.itemPath, "level")));
+            Assert.Contains(WorkshopContentController.GetSubscribedWorkshopUGCList(), i => i.publishedFileId == item.publishedFileId);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+    }
+}
