@@ -52,9 +52,9 @@ namespace Assets.Scripts.Core.FrameManager {
         /// reports the fixed step through that property.
         /// </summary>
         public static void InvokeFixed() {
-            // A callback must not add or remove entries in this same list while it runs.
-            // List.ForEach throws if the list changes during the walk.
-            Instance._actionListFixed.ForEach((act) => {
+            // Walked by index as the engine's Mono List.ForEach does (it does not throw when a
+            // callback adds or removes entries; .NET's does): an entry added now runs this pass.
+            for (int i = 0; i < Instance._actionListFixed.Count; i++) { var act = Instance._actionListFixed[i];
                 act.CurrDelayCnt += Time.deltaTime;
                 // With the default delay of 0 the callback fires on every tick. With a delay of
                 // 0.5 at 60 fps it fires about every 30 frames, because the counter resets to zero
@@ -67,11 +67,11 @@ namespace Assets.Scripts.Core.FrameManager {
                     act.Act();
                     act.CurrDelayCnt = 0;
                 }
-            });
+            }
         }
 
         public static void InvokeNormal() {
-            Instance._actionListNormal.ForEach((act) => {
+            for (int i = 0; i < Instance._actionListNormal.Count; i++) { var act = Instance._actionListNormal[i];
                 act.CurrDelayCnt += Time.deltaTime;
                 if (act.Delay <= act.CurrDelayCnt) {
                     if (act.DoDebug) {
@@ -81,11 +81,11 @@ namespace Assets.Scripts.Core.FrameManager {
                     act.Act();
                     act.CurrDelayCnt = 0;
                 }
-            });
+            }
         }
 
         public static void InvokeLateUpdate() {
-            Instance._actionListLateUpdate.ForEach((act) => {
+            for (int i = 0; i < Instance._actionListLateUpdate.Count; i++) { var act = Instance._actionListLateUpdate[i];
                 act.CurrDelayCnt += Time.deltaTime;
                 if (act.Delay <= act.CurrDelayCnt) {
                     if (act.DoDebug) {
@@ -94,7 +94,7 @@ namespace Assets.Scripts.Core.FrameManager {
                     act.Act();
                     act.CurrDelayCnt = 0;
                 }
-            });
+            }
         }
 
         /// <summary>

@@ -1,0 +1,94 @@
+using App.View;
+using Assets.Scripts.Controllers.Engine;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.View.Menu;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class GuiTests : EngineTest
+    {
+        /// <summary>The main menu scene as the Player loads it, opening on the given screen.</summary>
+        private static void LoadMainMenu(AppLoaderMainMenu.AppLoaderAction action)
+        {
+            AppLoaderMainMenu.appLoaderAction = action;
+            Assert.True(Program.Load("MainMenu"));
+        }
+
+        /// <summary>Presses the keys one after another, each past the key mapper's repeat delay for menu keys (15 frames).</summary>
+        private static void Press(params KeyCode[] keys)
+        {
+            foreach (KeyCode key in keys)
+            {
+                Input.PressKey(key);
+                PlayerLoop.Run(17);
+            }
+        }
+
+        [Fact]
+        public void AKeyCutsTheSplashShortForTheTitleScreen()
+        {
+            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.ShowSplash);
+            Assert.True(PlayerLoop.RunUntil(() => Gui.CurrentScreen == Gui.SplashScrn, 20));
+            PlayerLoop.Run(40);
+            Assert.True(Gui.SplashScrn.IsShow());
+
+            Input.PressKey(KeyCode.Space);
+            Assert.True(PlayerLoop.RunUntil(() => Gui.CurrentScreen == Gui.TitleScrn, 20));
+            Assert.True(Gui.TitleScrn.IsShow());
+            Assert.False(Gui.SplashScrn.IsShow());
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void PauseStopsGameTimeAndBackResumesIt()
+        {
+            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
+            Gui.GamePauseScrn.Init();
+            Gui.GamePauseScrn.Show();
+            Assert.Equal(0f, Time.timeScale);
+            float paused = Time.time;
+            PlayerLoop.Run(10);
+            Assert.Equal(paused, Time.time);
+
+            Press(KeyCode.Escape);
+            Assert.False(Gui.GamePauseScrn.IsShow());
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Null(MenuInputManager.Instance.menu);
+            PlayerLoop.Run(10);
+            Assert.True(Time.time > paused);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void VolumePickersStepTheirValuesIntoTheOptions()
+        {
+            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
+            GameOptionsController options = GameOptionsController.Instance;
+            options.SetMusicVolume("50");
+            options.SetSoundVolume("100");
+            Gui.GamePauseScrn.Init();
+            Gui.GamePauseScrn.Show();
+
+            Press(KeyCode.S, KeyCode.S, KeyCode.Return);
+            Assert.IsType<MusicSubmenu>(MenuInputManager.Instance.subMenu);
+            Press(KeyCode.D, KeyCode.RightArrow, KeyCode.A);
+            Assert.Equal(60, (int)options.GetMusicVolume());
+
+            Press(KeyCode.S);
+            Assert.IsType<SoundSubmenu>(MenuInputManager.Instance.subMenu);
+            Press(KeyCode.D, KeyCode.A, KeyCode.A);
+            Assert.Equal(90, (int)options.GetSoundVolume());
+
+            options.LoadGameOptions();
+            Assert.Equal(60, (int)options.GetMusicVolume());
+            Assert.Equal(90, (int)options.GetSoundVolume());
+
+            Press(KeyCode.Escape);
+            Assert.Same(Gui.GamePauseScrn.gamePauseMenu, MenuInputManager.Instance.menu);
+            Assert.False(Gui.GamePauseScrn.optionsMenu.IsShow());
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+    }
+}
