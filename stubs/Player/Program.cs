@@ -11,13 +11,14 @@ using UnityEngine;
 public static class Program
 {
     /// <summary>Each scene: the entry component, and the root objects that the code looks up by name
-    /// or tag ("Name", "Name#Tag", then ": Component, ..." for their components).</summary>
+    /// or tag ("Name", "Name#Tag", then ": Component, ..." for their components); "Root/Child" names a
+    /// child that the code looks up under a root.</summary>
     private static readonly Dictionary<string, (string entry, string[] roots)> Scenes = new Dictionary<string, (string, string[])>
     {
         ["MainMenu"] = ("EnterPointMainMenu", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
         ["cutscene"] = ("EnterPointCutscene", new string[0]),
         ["test2"] = ("EnterPoint", new string[0]),
-        ["Workshop"] = ("EnterPointWorkshop", new[] { "AssetRoot", "Main Camera: Camera" }),
+        ["Workshop"] = ("EnterPointWorkshop", new[] { "AssetRoot/Gui/LogoBg", "AssetRoot/Gui/GuiScore/digit0: tk2dSprite", "AssetRoot/Gui/GuiScore/digit1: tk2dSprite", "AssetRoot/Gui/GuiScore/digit2: tk2dSprite", "AssetRoot/Gui/GuiScore/digit3: tk2dSprite", "AssetRoot/Gui/GuiScore/digit4: tk2dSprite", "AssetRoot/Gui/GuiScore: ScoreGui", "AssetRoot/Gui/Flash: tk2dSprite", "AssetRoot/Gui/RedLight: tk2dSprite", "AssetRoot/Gui/NewspaperWindow/PaperBaseImage: tk2dSprite", "AssetRoot/Gui/NewspaperWindow/PaperBase: tk2dSprite", "AssetRoot/Gui/NewspaperWindow/Shadow: tk2dSprite", "AssetRoot/Gui/NewspaperWindow/ItemIcon: tk2dSprite", "AssetRoot/Gui/NewspaperWindow/TitleText: tk2dTextMesh", "AssetRoot/Gui/StatusBarContainer: StatusBarController", "AssetRoot/Gui/FindItemWindow", "AssetRoot/Gui/ComboMult/Title/TitleText: tk2dTextMesh", "AssetRoot/Gui/ComboMult/Title/TitleShadow: tk2dTextMesh", "AssetRoot/Gui/ComboMult/Score/ScoreText: tk2dTextMesh", "AssetRoot/Gui/ComboMult/Score/ScoreShadow: tk2dTextMesh", "AssetRoot/Gui/ComboMult/PrevScore/ScoreText: tk2dTextMesh", "AssetRoot/Gui/ComboMult/PrevScore/ScoreShadow: tk2dTextMesh", "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
     };
 
     private const int FramesAtEnd = 10;
@@ -98,7 +99,17 @@ public static class Program
         {
             string[] parts = root.Split(':');
             string[] nameAndTag = parts[0].Trim().Split('#');
-            var go = new GameObject(nameAndTag[0]);
+            GameObject go = null;
+            foreach (string name in nameAndTag[0].Split('/'))
+            {
+                Transform found = go == null ? GameObject.Find(name)?.transform : go.transform.Find(name);
+                if (found == null)
+                {
+                    found = new GameObject(name).transform;
+                    found.SetParent(go?.transform, false);
+                }
+                go = found.gameObject;
+            }
             if (nameAndTag.Length > 1)
                 go.tag = nameAndTag[1];
             if (parts.Length > 1)
