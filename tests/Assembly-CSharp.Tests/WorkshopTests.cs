@@ -12,47 +12,18 @@ namespace AssemblyCSharp.Tests
 {
     public class WorkshopTests : EngineTest
     {
-        /// <summary>Loads the editor's scene: the scene's game objects that the code looks up, then its entry.</summary>
+        /// <summary>Loads the editor's scene as the Player does: the objects that the code looks up, then its entry.</summary>
         private static void OpenWorkshop()
         {
             PlayerLoop.ClearScene();
             PlayerLoop.SceneLoaded("Workshop");
-            var assetRoot = new GameObject("AssetRoot");
-            Add(assetRoot, "Gui/LogoBg");
-            for (int i = 0; i < 5; i++)
-                Add(assetRoot, "Gui/GuiScore/digit" + i, typeof(tk2dSprite));
-            Add(assetRoot, "Gui/GuiScore", typeof(ScoreGui));
-            Add(assetRoot, "Gui/Flash", typeof(tk2dSprite));
-            Add(assetRoot, "Gui/RedLight", typeof(tk2dSprite));
-            foreach (string part in new[] { "PaperBaseImage", "PaperBase", "Shadow", "ItemIcon" })
-                Add(assetRoot, "Gui/NewspaperWindow/" + part, typeof(tk2dSprite));
-            Add(assetRoot, "Gui/NewspaperWindow/TitleText", typeof(tk2dTextMesh));
-            Add(assetRoot, "Gui/StatusBarContainer", typeof(StatusBarController));
-            Add(assetRoot, "Gui/FindItemWindow");
-            foreach (string text in new[] { "Title/TitleText", "Title/TitleShadow", "Score/ScoreText", "Score/ScoreShadow", "PrevScore/ScoreText", "PrevScore/ScoreShadow" })
-                Add(assetRoot, "Gui/ComboMult/" + text, typeof(tk2dTextMesh));
-            new GameObject("tk2dCamera") { tag = "MainCamera" }.AddComponent<tk2dCamera>();
+            Object.Instantiate(Resources.Load<GameObject>("Scenes/Workshop/AssetRoot")).name = "AssetRoot";
+            var camera = new GameObject("tk2dCamera") { tag = "MainCamera" };
+            camera.AddComponent<Camera>();
+            camera.AddComponent<tk2dCamera>();
             new GameObject("KeyboardMapper") { tag = "KeyboardMapper" }.AddComponent<KeyboardInputMapper>();
             new GameObject("EnterPoint").AddComponent<EnterPointWorkshop>();
             PlayerLoop.Run(2);
-        }
-
-        private static GameObject Add(GameObject parent, string path, params System.Type[] components)
-        {
-            GameObject go = parent;
-            foreach (string name in path.Split('/'))
-            {
-                Transform child = go.transform.Find(name);
-                if (child == null)
-                {
-                    child = new GameObject(name).transform;
-                    child.SetParent(go.transform, false);
-                }
-                go = child.gameObject;
-            }
-            foreach (System.Type type in components)
-                go.AddComponent(type);
-            return go;
         }
 
         [Fact]
