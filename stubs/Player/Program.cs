@@ -18,7 +18,7 @@ public static class Program
         ["MainMenu"] = ("EnterPointMainMenu", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
         ["cutscene"] = ("EnterPointCutscene", new[] { "AssetRootCutscene: CutsceneController", "CameraZoom#MainCamera: Camera, tk2dCamera", "Logo" }),
         ["test2"] = ("EnterPoint", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
-        ["Workshop"] = ("EnterPointWorkshop", new[] { "AssetRoot", "Main Camera: Camera" }),
+        ["Workshop"] = ("EnterPointWorkshop", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
     };
 
     private const int FramesAtEnd = 10;
