@@ -3,7 +3,8 @@
 // gives the same jobs: arrows for the d-pad and the left stick, Return for Action1 (select),
 // Escape for Action2 (back) and the menu button, E for Action3 (attack), Space for Action4 (use),
 // F for the right bumper (use item), Shift for the right trigger (sprint), Control for the left
-// trigger (show suspects). InputDevice.Null is the device with nothing attached.
+// trigger (show suspects). No pad is attached on this machine, so the keyboard device reports
+// IsAttached false (the game shows keyboard signs); InputDevice.Null reads no keys.
 using System.Linq;
 using UnityEngine;
 
@@ -36,10 +37,9 @@ namespace InControl
         private readonly InputControl _menu;
         private readonly InputControl[] _buttons;
 
-        private InputDevice(bool attached)
+        private InputDevice(bool readsKeys)
         {
-            IsAttached = attached;
-            KeyCode[] Keys(params KeyCode[] keys) => attached ? keys : new KeyCode[0];
+            KeyCode[] Keys(params KeyCode[] keys) => readsKeys ? keys : new KeyCode[0];
             Action1 = new InputControl(Keys(KeyCode.Return));
             Action2 = new InputControl(Keys(KeyCode.Escape));
             Action3 = new InputControl(Keys(KeyCode.E));
