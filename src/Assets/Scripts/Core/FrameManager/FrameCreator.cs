@@ -52,9 +52,8 @@ namespace Assets.Scripts.Core.FrameManager {
         /// reports the fixed step through that property.
         /// </summary>
         public static void InvokeFixed() {
-            // A callback must not add or remove entries in this same list while it runs.
-            // List.ForEach throws if the list changes during the walk.
-            Instance._actionListFixed.ForEach((act) => {
+            // A callback may add or remove entries in this same list while it runs (see ForEachLive).
+            ForEachLive(Instance._actionListFixed, (act) => {
                 act.CurrDelayCnt += Time.deltaTime;
                 // With the default delay of 0 the callback fires on every tick. With a delay of
                 // 0.5 at 60 fps it fires about every 30 frames, because the counter resets to zero
@@ -71,7 +70,7 @@ namespace Assets.Scripts.Core.FrameManager {
         }
 
         public static void InvokeNormal() {
-            Instance._actionListNormal.ForEach((act) => {
+            ForEachLive(Instance._actionListNormal, (act) => {
                 act.CurrDelayCnt += Time.deltaTime;
                 if (act.Delay <= act.CurrDelayCnt) {
                     if (act.DoDebug) {
@@ -85,7 +84,7 @@ namespace Assets.Scripts.Core.FrameManager {
         }
 
         public static void InvokeLateUpdate() {
-            Instance._actionListLateUpdate.ForEach((act) => {
+            ForEachLive(Instance._actionListLateUpdate, (act) => {
                 act.CurrDelayCnt += Time.deltaTime;
                 if (act.Delay <= act.CurrDelayCnt) {
                     if (act.DoDebug) {
@@ -173,5 +172,15 @@ namespace Assets.Scripts.Core.FrameManager {
         }
 
         private static float _timeLeft = 0.0f;
+
+        /// <summary>
+        /// Walks the list by index, as List.ForEach does on the engine's Mono: entries that a
+        /// callback adds are reached in the same walk, and .NET's check for a changed list is not made.
+        /// </summary>
+        private static void ForEachLive(List<ActionMethod> list, Action<ActionMethod> action) {
+            for (int i = 0; i < list.Count; i++) {
+                action(list[i]);
+            }
+        }
     }
 }

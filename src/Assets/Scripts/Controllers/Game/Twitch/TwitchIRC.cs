@@ -67,7 +67,7 @@ namespace Assets.Scripts.Controllers.Game.Twitch
         }
 
         /// <summary>Says the text in the channel's chat; nothing when not connected.</summary>
-        public new void SendMessage(string message)
+        public void SendMessage(string message)
         {
             lock (writeLock)
             {
