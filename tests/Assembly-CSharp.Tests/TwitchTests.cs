@@ -10,6 +10,7 @@ using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.TriggerController;
 using Assets.Scripts.Controllers.Game.Twitch;
+using Assets.Scripts.Core.AlignManager;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.View.Interface;
@@ -171,7 +172,7 @@ namespace AssemblyCSharp.Tests
         private GameObject StartUsersScreen()
         {
             StartLevelCore();
-            new GameObject("tk2dCamera").AddComponent<tk2dCamera>().gameObject.AddComponent<Assets.Scripts.Core.AlignManager.Aligner>();
+            new GameObject("tk2dCamera").AddComponent<tk2dCamera>().gameObject.AddComponent<Aligner>();
             new GameObject("tk2dGuiCamera").AddComponent<tk2dCamera>();
             if (GameObject.Find("TwitchInteractionPanel") == null)
             {
@@ -179,6 +180,9 @@ namespace AssemblyCSharp.Tests
             }
             new GameObject("LowerBorder");
             new GameObject("UpperBorder");
+            GameObject mapper = new GameObject("KeyboardMapper");
+            mapper.tag = "KeyboardMapper";
+            mapper.AddComponent<KeyboardInputMapper>();
             Gui.Init();
             Gui.InitMainScreens();
             Gui.TwitchUsersScrn.Show();
