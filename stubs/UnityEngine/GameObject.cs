@@ -104,6 +104,11 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
+            foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                if (GetComponent(required.m_Type0) == null)
+                    AddComponent(required.m_Type0);
+            }
             var component = PlayerLoop.Construct(componentType, this);
             components.Add(component);
             PlayerLoop.ComponentAdded(component);

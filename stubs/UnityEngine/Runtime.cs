@@ -318,11 +318,15 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    /// <summary>AddComponent adds the required component first when the object lacks it.</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
+        public readonly Type m_Type0;
+
         public RequireComponent(Type type)
         {
+            m_Type0 = type;
         }
     }
 

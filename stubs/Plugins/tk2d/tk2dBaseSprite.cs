@@ -7,6 +7,8 @@
 // as 2D Toolkit does when a sprite is missing.
 using UnityEngine;
 
+[RequireComponent(typeof(MeshFilter))]
+[RequireComponent(typeof(MeshRenderer))]
 public class tk2dBaseSprite : MonoBehaviour
 {
     public enum Anchor

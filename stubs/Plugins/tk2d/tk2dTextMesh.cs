@@ -4,6 +4,8 @@
 // type and declared nowhere in it, so it is here.
 using UnityEngine;
 
+[RequireComponent(typeof(MeshFilter))]
+[RequireComponent(typeof(MeshRenderer))]
 public class tk2dTextMesh : MonoBehaviour
 {
     [SerializeField] private string _text = string.Empty;

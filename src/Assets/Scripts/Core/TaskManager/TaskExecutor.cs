@@ -129,6 +129,15 @@ namespace Assets.Scripts.Core.TaskManager
         /// One frame for every busy queue. The list is copied first, since steps add and stop
         /// queues while it runs.
         /// </summary>
+        /// <summary>The frame runner is gone (the application ends): every queue goes with it.</summary>
+        internal static void DestructAll()
+        {
+            foreach (TaskExecutor executor in _busy.ToArray())
+            {
+                executor.Destruct();
+            }
+        }
+
         internal static void InvokeAll()
         {
             foreach (TaskExecutor executor in _busy.ToArray())

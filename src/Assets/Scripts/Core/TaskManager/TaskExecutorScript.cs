@@ -13,5 +13,10 @@ namespace Assets.Scripts.Core.TaskManager
         {
             TaskExecutor.InvokeAll();
         }
+
+        void OnDestroy()
+        {
+            TaskExecutor.DestructAll();
+        }
     }
 }
