@@ -6,6 +6,7 @@ using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Core.AlignManager;
+using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.View.Interface;
 using UnityEngine;
 using Xunit;
@@ -14,12 +15,19 @@ namespace AssemblyCSharp.Tests
 {
     public class GameRulesTests : EngineTest
     {
-        private static void StartLevel()
+        /// <summary>
+        /// Starts level 1 as the main menu's StartGame does, with the player's and the guests'
+        /// spawners placed in the level (spawnerName: position, role, count).
+        /// </summary>
+        private static void StartLevel(params (string name, Vector3 at, NpcAiController.NpcAiTypeE role, int count)[] spawners)
         {
             var assetRoot = new GameObject("AssetRoot");
             Add(assetRoot, "Gui/LogoBg");
             for (int i = 0; i < 5; i++)
+            {
                 Add(assetRoot, "Gui/GuiScore/digit" + i, typeof(tk2dSprite));
+                Add(assetRoot, "Gui/GuiScore/count/digit" + i, typeof(tk2dSprite));
+            }
             Add(assetRoot, "Gui/GuiScore").AddComponent<ScoreGui>();
             Add(assetRoot, "Gui/Flash", typeof(tk2dSprite));
             Add(assetRoot, "Gui/RedLight", typeof(tk2dSprite));
@@ -46,9 +54,24 @@ namespace AssemblyCSharp.Tests
             NpcController.Init();
             UObjectsController.Init();
             NpcVehicleController.Instance.Init();
+            // The look's animation library is art, which the view cannot name: a blank library.
+            GameObject look = GOManager.Load("Npc/Guest");
+            look.transform.Find("Face").GetComponent<tk2dSpriteAnimator>().Library = Resources.Load<tk2dSpriteAnimation>("Animations/saGuest");
+            GameObject level = GameObject.Find("AssetRoot/Level/Spawners");
+            foreach (var spawner in spawners)
+            {
+                var spawnerNpc = Add(level, spawner.name).AddComponent<SpawnerNpc>();
+                spawnerNpc.transform.position = spawner.at;
+                spawnerNpc.Pathes = new[] { "Npc/Guest" };
+                spawnerNpc.SpawnArea = Vector2.zero;
+                spawnerNpc.NpcAiType = spawner.role;
+                spawnerNpc.SpawnCycles = spawner.count;
+            }
             SpawnerController.Init();
             GameController.Instance.IsWorkshop = false;
             GameController.Init();
+            LevelManager.GeneretaWsItems();
+            SpawnerController.Instance.LaunchAllAutoSpawn();
         }
 
         /// <summary>The scene object at the path under the parent, made with its components.</summary>
@@ -73,7 +96,9 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void Experiment()
         {
-            StartLevel();
+            StartLevel(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
+                ("Guests", new Vector3(100, 0, 0), NpcAiController.NpcAiTypeE.Normal, 2));
+            Assert.Equal(3, NpcController.GetNpcList().Count);
             PlayerLoop.Run(5);
             Assert.Empty(PlayerLoop.Exceptions);
         }
