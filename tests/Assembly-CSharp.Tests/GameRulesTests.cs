@@ -1,11 +1,14 @@
 using System.Linq;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Game.Twitch;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
+using Assets.Scripts.Char;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Core.AlignManager;
+using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.View.Interface;
 using UnityEngine;
@@ -21,6 +24,14 @@ namespace AssemblyCSharp.Tests
         /// </summary>
         private static void StartLevel(params (string name, Vector3 at, NpcAiController.NpcAiTypeE role, int count)[] spawners)
         {
+            // The main menu's Init has run: the frame runner (its callbacks are a new process's).
+            FrameCreator.CleanFixed();
+            FrameCreator.CleanNormal();
+            FrameCreator.CleanLateUpdate();
+            new GameObject("EnterPoint");
+            FrameCreator.Init();
+            App.View.Gui.Init();
+            App.View.Gui.InitMainScreens();
             var assetRoot = new GameObject("AssetRoot");
             Add(assetRoot, "Gui/LogoBg");
             for (int i = 0; i < 5; i++)
@@ -48,7 +59,12 @@ namespace AssemblyCSharp.Tests
             new GameObject("TwitchController").AddComponent<TwitchIRC>();
             new GameObject("KeyboardMapper") { tag = "KeyboardMapper" }.AddComponent<KeyboardInputMapper>();
 
-            LevelManager.LoadLevel(LevelManager.Levels.Lvl01);
+            // The board chose the first level after the tutorial.
+            SaveGameController.Instance.Load();
+            SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
+            LevelManager.LoadLevel(SaveGameController.Instance.GetSaveGameData().GetLevel());
+            // The height comes from the backdrop's art, which is not here.
+            LevelManager.LevelHeigh = 720;
             AreaManager.Init();
             TargetController.Init();
             NpcController.Init();
@@ -56,6 +72,7 @@ namespace AssemblyCSharp.Tests
             NpcVehicleController.Instance.Init();
             // The look's animation library is art, which the view cannot name: a blank library.
             GameObject look = GOManager.Load("Npc/Guest");
+            look.layer = 9;
             look.transform.Find("Face").GetComponent<tk2dSpriteAnimator>().Library = Resources.Load<tk2dSpriteAnimation>("Animations/saGuest");
             GameObject level = GameObject.Find("AssetRoot/Level/Spawners");
             foreach (var spawner in spawners)
@@ -93,13 +110,38 @@ namespace AssemblyCSharp.Tests
             return go;
         }
 
+        private static NpcBase Guest(string spawner)
+        {
+            return NpcController.GetNpcList().First(npc => npc.SpawnedSource.name == spawner);
+        }
+
         [Fact]
-        public void Experiment()
+        public void PlayersKillIsCountedAndLeavesABodyToPick()
         {
             StartLevel(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
-                ("Guests", new Vector3(100, 0, 0), NpcAiController.NpcAiTypeE.Normal, 2));
-            Assert.Equal(3, NpcController.GetNpcList().Count);
-            PlayerLoop.Run(5);
+                ("Near", new Vector3(8, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1),
+                ("Far", new Vector3(200, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1));
+            NpcBase player = NpcController.GetPlayer();
+            NpcBase near = Guest("Near");
+            PlayerLoop.Run(2);
+
+            // The attack key starts the blow; it lands on the attack clip's event frame.
+            Input.PressKey(KeyCode.E);
+            PlayerLoop.Run(2);
+            tk2dSpriteAnimator animator = player.GetNpcCompsData().AnimatorComp;
+            animator.AnimationEventTriggered(animator, animator.CurrentClip, 0);
+
+            Assert.True(near.StatusData.IsDead);
+            Assert.False(Guest("Far").StatusData.IsDead);
+            Assert.Equal(1, NpcController.GetLiveKillableNpcCount());
+            Assert.Equal(40, GameController.Instance.GetScore());
+            Assert.Equal(1, GameController.Instance.GetKilled());
+
+            PlayerLoop.Run(20);
+            Assert.Same(near, NpcController.GetBodytoPick());
+            Input.PressKey(KeyCode.R);
+            PlayerLoop.Run(3);
+            Assert.Same(near, player.StatusData.CarriedBody);
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }
