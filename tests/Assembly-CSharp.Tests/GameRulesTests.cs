@@ -11,6 +11,7 @@ using Assets.Scripts.Core.AlignManager;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.View.Interface;
+using BehaviorDesigner.Runtime;
 using UnityEngine;
 using Xunit;
 
@@ -70,10 +71,23 @@ namespace AssemblyCSharp.Tests
             NpcController.Init();
             UObjectsController.Init();
             NpcVehicleController.Instance.Init();
-            // The look's animation library is art, which the view cannot name: a blank library.
+            // The look's layer and animation library are content that a view does not carry: the
+            // characters' layer, and a library with a one-frame clip (its event frame, a fifth of a second) for each
+            // animation the code plays, but for dying (a body goes straight to lying dead).
             GameObject look = GOManager.Load("Npc/Guest");
             look.layer = 9;
-            look.transform.Find("Face").GetComponent<tk2dSpriteAnimator>().Library = Resources.Load<tk2dSpriteAnimation>("Animations/saGuest");
+            var library = Resources.Load<tk2dSpriteAnimation>("Animations/saGuest");
+            library.clips = System.Enum.GetNames(typeof(NpcBase.AnimationTypeE))
+                .Where(name => name != "Dying")
+                .Select(name => new tk2dSpriteAnimationClip
+                {
+                    name = name,
+                    frames = new[] { new tk2dSpriteAnimationFrame { triggerEvent = true } },
+                    fps = 5,
+                    wrapMode = name == "Walk" || name == "Stand" ? tk2dSpriteAnimationClip.WrapMode.Loop : tk2dSpriteAnimationClip.WrapMode.Once
+                })
+                .ToArray();
+            look.transform.Find("Face").GetComponent<tk2dSpriteAnimator>().Library = library;
             GameObject level = GameObject.Find("AssetRoot/Level/Spawners");
             foreach (var spawner in spawners)
             {
@@ -83,6 +97,8 @@ namespace AssemblyCSharp.Tests
                 spawnerNpc.SpawnArea = Vector2.zero;
                 spawnerNpc.NpcAiType = spawner.role;
                 spawnerNpc.SpawnCycles = spawner.count;
+                // The guests' authored behaviour, which is content: a blank tree.
+                spawnerNpc.StartBehaviour = spawnerNpc.DefaultBehaviour = Resources.Load<ExternalBehavior>("BehaviorScripts/DefaultForAllBeh");
             }
             SpawnerController.Init();
             GameController.Instance.IsWorkshop = false;
@@ -127,9 +143,7 @@ namespace AssemblyCSharp.Tests
 
             // The attack key starts the blow; it lands on the attack clip's event frame.
             Input.PressKey(KeyCode.E);
-            PlayerLoop.Run(2);
-            tk2dSpriteAnimator animator = player.GetNpcCompsData().AnimatorComp;
-            animator.AnimationEventTriggered(animator, animator.CurrentClip, 0);
+            PlayerLoop.Run(15);
 
             Assert.True(near.StatusData.IsDead);
             Assert.False(Guest("Far").StatusData.IsDead);
@@ -140,7 +154,7 @@ namespace AssemblyCSharp.Tests
             PlayerLoop.Run(20);
             Assert.Same(near, NpcController.GetBodytoPick());
             Input.PressKey(KeyCode.R);
-            PlayerLoop.Run(3);
+            PlayerLoop.Run(15);
             Assert.Same(near, player.StatusData.CarriedBody);
             Assert.Empty(PlayerLoop.Exceptions);
         }
