@@ -10,13 +10,15 @@ using UnityEngine;
 
 public static class Program
 {
-    /// <summary>Each scene: the entry component, and the root objects ("Name" or "Name: Component, ...") the code looks up.</summary>
+    /// <summary>Each scene: the entry component, and the root objects that the code looks up by name
+    /// or tag ("Name", "Name#Tag", then ": Component, ..." for their components). Roots whose
+    /// children the code looks up too are views in src/Resources/Scenes/&lt;scene&gt;/.</summary>
     private static readonly Dictionary<string, (string entry, string[] roots)> Scenes = new Dictionary<string, (string, string[])>
     {
-        ["MainMenu"] = ("EnterPointMainMenu", new string[0]),
-        ["cutscene"] = ("EnterPointCutscene", new string[0]),
-        ["test2"] = ("EnterPoint", new string[0]),
-        ["Workshop"] = ("EnterPointWorkshop", new[] { "AssetRoot", "Main Camera: Camera" }),
+        ["MainMenu"] = ("EnterPointMainMenu", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
+        ["cutscene"] = ("EnterPointCutscene", new[] { "AssetRootCutscene: CutsceneController", "CameraZoom#MainCamera: Camera, tk2dCamera", "Logo" }),
+        ["test2"] = ("EnterPoint", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
+        ["Workshop"] = ("EnterPointWorkshop", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
     };
 
     private const int FramesAtEnd = 10;
@@ -78,7 +80,7 @@ public static class Program
         }
     }
 
-    private static bool Load(string scene)
+    public static bool Load(string scene)
     {
         if (!Scenes.TryGetValue(scene, out var setup))
         {
@@ -96,13 +98,18 @@ public static class Program
         foreach (string root in setup.roots)
         {
             string[] parts = root.Split(':');
-            var go = new GameObject(parts[0].Trim());
+            string[] nameAndTag = parts[0].Trim().Split('#');
+            var go = new GameObject(nameAndTag[0]);
+            if (nameAndTag.Length > 1)
+                go.tag = nameAndTag[1];
             if (parts.Length > 1)
             {
                 foreach (string type in parts[1].Split(',').Select(t => t.Trim()))
                     go.AddComponent(FindType(type));
             }
         }
+        foreach (GameObject view in Resources.LoadAll<GameObject>("Scenes/" + scene))
+            UnityEngine.Object.Instantiate(view).name = view.name;
         new GameObject("EnterPoint").AddComponent(entry);
         return true;
     }
