@@ -205,6 +205,9 @@ namespace UnityEngine
             var hits = new List<RaycastHit>();
             foreach (Collider c in Colliders(layerMask))
             {
+                // As the engine's, a ray does not hit a collider that it starts inside.
+                if (c.bounds.Contains(ray.origin))
+                    continue;
                 if (c.bounds.IntersectRay(ray, out float d) && d <= maxDistance)
                     hits.Add(new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) });
             }

@@ -5,8 +5,8 @@ using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Game.Twitch;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
-using Assets.Scripts.Char;
 using Assets.Scripts.Npc;
+using Assets.Scripts.Weapons;
 using Assets.Scripts.Core.AlignManager;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
@@ -25,11 +25,13 @@ namespace AssemblyCSharp.Tests
         /// </summary>
         private static void StartLevel(params (string name, Vector3 at, NpcAiController.NpcAiTypeE role, int count)[] spawners)
         {
-            // The main menu's Init has run: the frame runner (its callbacks are a new process's).
+            // A new process (no frame callbacks, no workshop level loaded) whose main menu's Init has run.
             FrameCreator.CleanFixed();
             FrameCreator.CleanNormal();
             FrameCreator.CleanLateUpdate();
+            LevelManager.LastLoadedData = null;
             new GameObject("EnterPoint");
+            new GameObject("KeyboardMapper") { tag = "KeyboardMapper" }.AddComponent<KeyboardInputMapper>();
             FrameCreator.Init();
             App.View.Gui.Init();
             App.View.Gui.InitMainScreens();
@@ -58,7 +60,6 @@ namespace AssemblyCSharp.Tests
                 Add(assetRoot, "Gui/ComboMult/" + text, typeof(tk2dTextMesh));
             new GameObject("tk2dCamera").AddComponent<tk2dCamera>();
             new GameObject("TwitchController").AddComponent<TwitchIRC>();
-            new GameObject("KeyboardMapper") { tag = "KeyboardMapper" }.AddComponent<KeyboardInputMapper>();
 
             // The board chose the first level after the tutorial.
             SaveGameController.Instance.Load();
@@ -72,8 +73,9 @@ namespace AssemblyCSharp.Tests
             UObjectsController.Init();
             NpcVehicleController.Instance.Init();
             // The look's layer and animation library are content that a view does not carry: the
-            // characters' layer, and a library with a one-frame clip (its event frame, a fifth of a second) for each
-            // animation the code plays, but for dying (a body goes straight to lying dead).
+            // characters' layer, and a library with a one-frame clip (its event frame, a fifth of
+            // a second) for each animation the code plays, but dying (a body goes straight to
+            // lying dead).
             GameObject look = GOManager.Load("Npc/Guest");
             look.layer = 9;
             var library = Resources.Load<tk2dSpriteAnimation>("Animations/saGuest");
@@ -156,6 +158,89 @@ namespace AssemblyCSharp.Tests
             Input.PressKey(KeyCode.R);
             PlayerLoop.Run(15);
             Assert.Same(near, player.StatusData.CarriedBody);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        /// <summary>The player's blow, dealt as the attack key does (the blow lands on the clip's event frame).</summary>
+        private static void Attack()
+        {
+            Input.PressKey(KeyCode.E);
+            PlayerLoop.Run(15);
+        }
+
+        [Fact]
+        public void WitnessOfABodyGrowsSuspiciousAndCallsThePolice()
+        {
+            StartLevel(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
+                ("Victim", new Vector3(8, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1),
+                ("Witness", new Vector3(50, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1),
+                ("Faraway", new Vector3(0, 300, 0), NpcAiController.NpcAiTypeE.Normal, 1));
+            NpcBase victim = Guest("Victim");
+            NpcBase witness = Guest("Witness");
+            NpcBase faraway = Guest("Faraway");
+            PlayerLoop.Run(2);
+            Attack();
+            Assert.True(victim.StatusData.IsDead);
+
+            // What the guests' authored trees do (the trees are not here): their actions
+            // LaunchIteratedBodySearch, then SearchNearbyBodies.
+            faraway.StatusData.CanSearchBodies = witness.StatusData.CanSearchBodies = true;
+            faraway.BaseAiComp.SearchBody();
+            Assert.False(NpcController.IsSomeoneCallingCops());
+            witness.BaseAiComp.SearchBody();
+
+            Assert.Same(victim, witness.StatusData.SpotedBodyList.Single());
+            Assert.True(witness.StatusData.IsCallingCops);
+            Assert.Equal(30, witness.StatusData.SuspVal);
+            Assert.True(victim.StatusData.IsReportedToCops);
+            Assert.Equal(0, faraway.StatusData.SuspVal);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void TrapHitsOnlyTheVictimsItCanReach()
+        {
+            StartLevel(("Player", new Vector3(-200, 0, 0), NpcAiController.NpcAiTypeE.Player, 1),
+                ("Inside", new Vector3(110, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1),
+                ("Cop", new Vector3(95, 0, 0), NpcAiController.NpcAiTypeE.Cop, 1),
+                ("Outside", new Vector3(130, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1));
+            PlayerLoop.Run(2);
+
+            // A trap's blow, as UObjInflictDamageInstantAi deals it at the trap.
+            var weapon = new Weapon(Weapon.WeaponTypeE.InflictDamage);
+            DamageController.PlayDamageInPosition(new Vector3(100, 0, 0), weapon);
+
+            Assert.True(Guest("Inside").StatusData.IsDead);
+            Assert.True(Guest("Inside").StatusData.KilledWithAccident);
+            Assert.True(Guest("Cop").StatusData.IsDead);
+            Assert.False(Guest("Outside").StatusData.IsDead);
+            Assert.Equal(2, weapon.KilledCount);
+            Assert.Equal(1, NpcController.GetLiveKillableNpcCount());
+
+            // Bodies already down are not killed twice.
+            DamageController.PlayDamageInPosition(new Vector3(100, 0, 0), weapon);
+            Assert.Equal(0, weapon.KilledCount);
+            // Only the guests that count towards the level count as kills; the cop does not.
+            Assert.Equal(1, GameController.Instance.GetKilled());
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void KillingEveryKillableGuestWinsTheLevel()
+        {
+            StartLevel(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
+                ("Guests", new Vector3(8, 0, 0), NpcAiController.NpcAiTypeE.Normal, 2),
+                ("Doctor", new Vector3(300, 0, 0), NpcAiController.NpcAiTypeE.Doctor, 1));
+            Assert.Equal(2, NpcController.GetLiveKillableNpcCount());
+            PlayerLoop.Run(2);
+
+            Attack();
+            Assert.Equal(1, NpcController.GetLiveKillableNpcCount());
+            Assert.False(GameController.Instance.IsWinGame);
+
+            Attack();
+            Assert.Equal(0, NpcController.GetLiveKillableNpcCount());
+            Assert.True(GameController.Instance.IsWinGame);
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }

@@ -247,7 +247,7 @@ namespace Assets.Scripts.Npc
         {
             // Timers tick before the null check, so pending actions still fire even when the clip
             // has gone.
-            _timerList.ForEach(e => e.ProcessTimer());
+            _timerList.ToList().ForEach(e => e.ProcessTimer());
 
             if (_npcCompsData.Clip == null)
             {
