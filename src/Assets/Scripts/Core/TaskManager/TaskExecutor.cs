@@ -92,8 +92,6 @@ namespace Assets.Scripts.Core.TaskManager
 
             if (_runner == null)
             {
-                // A runner gone (every object torn down, as between tests) took its queues with it.
-                _busy.FindAll(e => e != this).ForEach(e => e.Destruct());
                 var runnerObject = new GameObject("TaskExecutor");
                 UnityEngine.Object.DontDestroyOnLoad(runnerObject);
                 _runner = runnerObject.AddComponent<TaskExecutorScript>();
