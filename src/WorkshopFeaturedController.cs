@@ -60,12 +60,12 @@ public class WorkshopFeaturedController
     }
 
     /// <summary>
-    /// The ids of the featured levels whose date has come; null when there is none.
+    /// The ids of the featured levels whose date has come; an empty list when there is none (an
+    /// absent list is an empty one), whose details query then loads no items.
     /// </summary>
     public static List<ulong> GetPublishedFileIdWithDateFilter()
     {
-        var ids = _instance._featured.FindAll(e => e.Date <= DateTime.Today).ConvertAll(e => e.PublishedFileId);
-        return ids.Count > 0 ? ids : null;
+        return _instance._featured.FindAll(e => e.Date <= DateTime.Today).ConvertAll(e => e.PublishedFileId);
     }
 
     /// <summary>

@@ -1,14 +1,16 @@
 // The game's loader of one picture from an address (a web address or a file) through the
-// engine's WWW; the picture becomes the texture of this object's renderer.
+// engine's WWW; the picture becomes a sprite, the child "WebImage" of this object, which the
+// previews look up.
 using System;
 using UnityEngine;
 
 namespace App.Core.ImageManager
 {
     /// <summary>
-    /// Load starts the download; each frame checks it, and once it is done the texture is put
-    /// on the renderer (one is added if the object has none) and the complete action runs once.
-    /// A failed download logs its error and still runs the action.
+    /// Load starts the download; each frame checks it, and once it is done the picture becomes
+    /// the sprite "WebImage" under this object (in place of an earlier one) and the complete
+    /// action runs once. A failed download logs its error, makes no sprite and still runs the
+    /// action.
     /// </summary>
     public class WebLoadRequest : MonoBehaviour
     {
@@ -46,12 +48,17 @@ namespace App.Core.ImageManager
             else
             {
                 Texture = www.texture;
-                var rend = GetComponent<Renderer>();
-                if (rend == null)
+                var old = transform.Find("WebImage");
+                if (old != null)
                 {
-                    rend = gameObject.AddComponent<MeshRenderer>();
+                    DestroyImmediate(old.gameObject);
                 }
-                rend.material.mainTexture = Texture;
+                var rect = new Rect(0, 0, Texture.width, Texture.height);
+                var image = tk2dSprite.CreateFromTexture(Texture, tk2dSpriteCollectionSize.ForTk2dCamera(), rect, Vector2.zero);
+                image.name = "WebImage";
+                image.transform.parent = transform;
+                image.transform.localPosition = Vector3.zero;
+                image.transform.localScale = Vector3.one;
             }
             www.Dispose();
             if (_onComplete != null)
