@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.Linq;
+using App.View;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.View.Menu;
+using Assets.Scripts.Workshop;
+using Assets.Scripts.Workshop.LevelManagement;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class WorkshopScreenTests : EngineTest
+    {
+        /// <summary>A level made in the editor and saved: an empty one, titled as given.</summary>
+        private static string SaveLocalLevel(string title, string description)
+        {
+            WorkshopController.Init();
+            WorkshopController.Instance.workshopUGCData = new WorkshopUGCData();
+            TrackController.SetTrackList(new List<WorkshopTrackData>());
+            WorkshopFileController.Save(title, description);
+            return WorkshopController.Instance.workshopUGCData.path;
+        }
+
+        /// <summary>Presses the keys one after another, each past the key mapper's repeat delay for menu keys.</summary>
+        private static void Press(params KeyCode[] keys)
+        {
+            foreach (KeyCode key in keys)
+            {
+                Input.PressKey(key);
+                PlayerLoop.Run(17);
+            }
+        }
+
+        /// <summary>The main menu scene as the Player loads it, then WORKSHOP (second on the title menu) until its lists are loaded.</summary>
+        private static void OpenWorkshopScreenFromTheTitle()
+        {
+            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
+            Assert.True(Program.Load("MainMenu"));
+            Assert.True(PlayerLoop.RunUntil(() => Gui.TitleScrn.IsShow(), 50));
+            Press(KeyCode.DownArrow, KeyCode.Return);
+            Assert.True(PlayerLoop.RunUntil(() => Gui.WorkshopMainScrn.completeLoad, 200));
+        }
+
+        /// <summary>Clicks the object, as NGUI's event system does for the widget under the pointer.</summary>
+        private static void Click(string name)
+        {
+            UICamera.Notify(GameObject.Find(name), "OnClick", null);
+            PlayerLoop.Run(2);
+        }
+
+        private static List<string> ListedRows()
+        {
+            return Object.FindObjectOfType<UIGrid>().GetChildList()
+                .Where(row => row.gameObject.activeSelf && row.GetComponent<UIToggle>() != null)
+                .Select(row => row.Find("Label").GetComponent<UILabel>().text).ToList();
+        }
+
+        /// <summary>Loads the scene that the game asked for, as the Player does.</summary>
+        private static void LoadRequestedScene(string scene)
+        {
+            Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.RequestedLevel != null, 100));
+            Assert.Equal(scene, PlayerLoop.RequestedLevel);
+            Assert.True(Program.Load(PlayerLoop.RequestedLevel));
+            PlayerLoop.Run(5);
+        }
+
+        [Fact]
+        public void WorkshopFromTheTitleListsTheLocalLevelAndBackReturnsToTheTitle()
+        {
+            SaveLocalLevel("Pool party", "Splash");
+
+            OpenWorkshopScreenFromTheTitle();
+            Assert.Same(Gui.WorkshopMainScrn, Gui.CurrentScreen);
+            Assert.Empty(ListedRows());
+
+            // Local levels are listed among the subscribed ones, marked as local.
+            Click("SubscribedListButton");
+            Assert.Equal(new[] { " 1. [LOCAL] POOL PARTY" }, ListedRows());
+
+            Press(KeyCode.Escape);
+            Assert.True(PlayerLoop.RunUntil(() => Gui.TitleScrn.IsShow(), 100));
+            Assert.Same(Gui.TitleScrn, Gui.CurrentScreen);
+            Assert.False(Gui.WorkshopMainScrn.IsShow());
+            Assert.IsType<TitleScreenMenu>(MenuInputManager.Instance.menu);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void EditOnTheSelectedLocalLevelOpensItInTheEditor()
+        {
+            string id = SaveLocalLevel("Pool party", "Splash");
+            OpenWorkshopScreenFromTheTitle();
+            Click("SubscribedListButton");
+
+            Click("1_SubscribeItem2");
+            Assert.Equal("POOL PARTY", GameObject.Find("AuthorText").GetComponent<UILabel>().text);
+            Click("EditButton");
+            LoadRequestedScene("Workshop");
+
+            Assert.Equal("Workshop", Application.loadedLevelName);
+            Assert.Equal(WorkshopFileController.Instance.workshopFilesDataPath + id, ApploaderWorkshop.workshopLevelPath);
+            WorkshopUGCData edited = WorkshopController.Instance.workshopUGCData;
+            Assert.Equal(id, edited.path);
+            Assert.False(edited.isNew);
+            Assert.Equal("Pool party", edited.title);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void CreateOpensTheEditorOnTheSampleLevel()
+        {
+            OpenWorkshopScreenFromTheTitle();
+
+            Click("CreateButton");
+            LoadRequestedScene("Workshop");
+
+            Assert.Equal("Workshop", Application.loadedLevelName);
+            Assert.True(WorkshopController.Instance.workshopUGCData.isNew);
+            Assert.Equal(6, WorkshopController.GetItemsList().Count);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+    }
+}
