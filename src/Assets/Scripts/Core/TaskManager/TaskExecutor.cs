@@ -92,6 +92,8 @@ namespace Assets.Scripts.Core.TaskManager
 
             if (_runner == null)
             {
+                // A runner gone (every object torn down, as between tests) took its queues with it.
+                _busy.FindAll(e => e != this).ForEach(e => e.Destruct());
                 var runnerObject = new GameObject("TaskExecutor");
                 UnityEngine.Object.DontDestroyOnLoad(runnerObject);
                 _runner = runnerObject.AddComponent<TaskExecutorScript>();
@@ -129,6 +131,15 @@ namespace Assets.Scripts.Core.TaskManager
         /// One frame for every busy queue. The list is copied first, since steps add and stop
         /// queues while it runs.
         /// </summary>
+        /// <summary>The frame runner is gone (the application ends): every queue goes with it.</summary>
+        internal static void DestructAll()
+        {
+            foreach (TaskExecutor executor in _busy.ToArray())
+            {
+                executor.Destruct();
+            }
+        }
+
         internal static void InvokeAll()
         {
             foreach (TaskExecutor executor in _busy.ToArray())
