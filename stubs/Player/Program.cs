@@ -10,14 +10,15 @@ using UnityEngine;
 
 public static class Program
 {
-    /// <summary>Each scene: the entry component, and the root objects that the code looks up by name
+    /// <summary>Each scene: the entry component (with the values that the scene gives its fields,
+    /// "Field=Value"), and the root objects that the code looks up by name
     /// or tag ("Name", "Name#Tag", then ": Component, ..." for their components). Roots whose
     /// children the code looks up too are views in src/Resources/Scenes/&lt;scene&gt;/.</summary>
     private static readonly Dictionary<string, (string entry, string[] roots)> Scenes = new Dictionary<string, (string, string[])>
     {
         ["MainMenu"] = ("EnterPointMainMenu", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
         ["cutscene"] = ("EnterPointCutscene", new[] { "AssetRootCutscene: CutsceneController", "CameraZoom#MainCamera: Camera, tk2dCamera", "Logo" }),
-        ["test2"] = ("EnterPoint", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
+        ["test2"] = ("EnterPoint Level=Lvl01", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
         ["Workshop"] = ("EnterPointWorkshop", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
     };
 
@@ -87,10 +88,11 @@ public static class Program
             Console.Error.WriteLine("no scene " + scene + "; scenes: " + string.Join(", ", Scenes.Keys));
             return false;
         }
-        Type entry = FindType(setup.entry);
+        string[] entrySpec = setup.entry.Split(' ');
+        Type entry = FindType(entrySpec[0]);
         if (entry == null)
         {
-            Console.Error.WriteLine("scene " + scene + ": its entry component " + setup.entry + " is not in the build");
+            Console.Error.WriteLine("scene " + scene + ": its entry component " + entrySpec[0] + " is not in the build");
             return false;
         }
         PlayerLoop.ClearScene();
@@ -110,7 +112,16 @@ public static class Program
         }
         foreach (GameObject view in Resources.LoadAll<GameObject>("Scenes/" + scene))
             UnityEngine.Object.Instantiate(view).name = view.name;
-        new GameObject("EnterPoint").AddComponent(entry);
+        var enterPoint = new GameObject("EnterPoint");
+        enterPoint.SetActive(false);
+        Component component = enterPoint.AddComponent(entry);
+        foreach (string setting in entrySpec.Skip(1))
+        {
+            string[] pair = setting.Split('=');
+            FieldInfo field = entry.GetField(pair[0]);
+            field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, pair[1]) : Convert.ChangeType(pair[1], field.FieldType));
+        }
+        enterPoint.SetActive(true);
         return true;
     }
 
