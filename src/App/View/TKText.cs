@@ -22,11 +22,6 @@ namespace App.View
                 Debug.LogError("TKText: no tk2dTextMesh on " + (clip != null ? clip.name : "null"));
         }
 
-        public GameObject Clip
-        {
-            get { return _clip; }
-        }
-
         public void SetText(string text, bool setColor = false, Color color = default(Color))
         {
             if (_textMesh == null)

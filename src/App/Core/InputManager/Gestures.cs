@@ -23,10 +23,6 @@ namespace App.Core.InputManager
 
         public static void Add(TapGesture gesture)
         {
-            if (gesture == null || _list.Contains(gesture))
-            {
-                return;
-            }
             _list.Add(gesture);
             if (_driver == null)
             {

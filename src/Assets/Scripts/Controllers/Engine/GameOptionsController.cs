@@ -11,22 +11,18 @@ namespace Assets.Scripts.Controllers.Engine
     /// </summary>
     public class GameOptionsController
     {
-        /// <summary>The language codes that Language holds.</summary>
+        /// <summary>The language codes that the language menu offers.</summary>
         public enum LanguageE
         {
             en,
             ru,
-            de,
-            ro,
-            es,
-            fr,
-            ua,
-            jp,
-            ptbr,
-            smch
+            de
         }
 
-        /// <summary>The saved options; the defaults are those of a first start.</summary>
+        /// <summary>
+        /// The saved options. The defaults of a first start are plain ones: English, full volumes,
+        /// full screen, Twitch off, three minutes a vote and between votes.
+        /// </summary>
         public class GameOptionsData
         {
             public string Language = LanguageE.en.ToString();
@@ -108,15 +104,10 @@ namespace Assets.Scripts.Controllers.Engine
             _data.MusicVolume = float.Parse(volume, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>
-        /// Puts the screen in the full-screen state that the options ask for, if it is not in it.
-        /// </summary>
+        /// <summary>Puts the screen in the full-screen state that the options ask for.</summary>
         public void CheckFullscreen()
         {
-            if (Screen.fullScreen != _data.Fullscreen)
-            {
-                Screen.fullScreen = _data.Fullscreen;
-            }
+            Screen.fullScreen = _data.Fullscreen;
         }
 
         public bool IsTwitchEnable()

@@ -1,9 +1,9 @@
 namespace Assets.Scripts.Core.GameObjectManager
 {
     /// <summary>
-    /// Layer masks for the physics searches (Physics.OverlapSphere and ray casts). NPCs are on
-    /// layer 9 (the 512 that the NPC searches use) and the player on layer 11, so both together
-    /// are 2560, the default mask of the scene objects' NPC searches.
+    /// Layer masks for the scene objects' searches of NPCs and the player. NPCs are on layer 9 (the
+    /// mask 512 of the game's NPC searches); the player's layer 11 is a plain choice among the
+    /// layers (9, 11, 12) of the traps' search mask 6656.
     /// </summary>
     public static class Layers
     {
