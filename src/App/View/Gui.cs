@@ -24,15 +24,17 @@ namespace App.View
             WorkshopMainScreen
         }
 
-        public static readonly Color GuiTextGreen = new Color(0.76f, 0.93f, 0.25f);
-        public static readonly Color GuiTextBlue = new Color(0.12f, 0.2f, 0.45f);
-        public static readonly Color GuiTextRed = new Color(0.93f, 0.2f, 0.25f);
-        public static readonly Color GuiTextUltramarine = new Color(0.07f, 0.04f, 0.45f);
-        public static readonly Color GuiGamePauseMenu = new Color(1f, 1f, 1f);
-        public static readonly Color GuiGamePauseMenuShadow = new Color(0.3f, 0.12f, 0.4f);
-        public static readonly Color GuiGamePauseMenuActiveShadow = new Color(0.45f, 0.05f, 0.1f);
-        public static readonly Color GuiPupUpRedShadow = new Color(0.93f, 0.2f, 0.25f);
-        public static readonly Color GuiPupUpUltramarineShadow = new Color(0.07f, 0.04f, 0.45f);
+        // The menus' text colours: plain defaults, each the plain colour its name gives (black
+        // for a shadow and white for a text whose name gives none).
+        public static readonly Color GuiTextGreen = Color.green;
+        public static readonly Color GuiTextBlue = Color.blue;
+        public static readonly Color GuiTextRed = Color.red;
+        public static readonly Color GuiTextUltramarine = Color.blue;
+        public static readonly Color GuiGamePauseMenu = Color.white;
+        public static readonly Color GuiGamePauseMenuShadow = Color.black;
+        public static readonly Color GuiGamePauseMenuActiveShadow = Color.black;
+        public static readonly Color GuiPupUpRedShadow = Color.red;
+        public static readonly Color GuiPupUpUltramarineShadow = Color.blue;
 
         public static GameObject Root;
 

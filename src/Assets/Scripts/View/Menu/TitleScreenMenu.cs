@@ -3,13 +3,12 @@ using App.View;
 using App.View.Interface;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.Localization;
-using UnityEngine;
 
 namespace Assets.Scripts.View.Menu
 {
     /// <summary>
     /// The title screen's main list: Play opens the board of levels, Workshop the workshop
-    /// screen, Options the options menu, Exit quits.
+    /// screen, Options the options menu.
     /// </summary>
     public class TitleScreenMenu : MenuContext
     {
@@ -31,7 +30,6 @@ namespace Assets.Scripts.View.Menu
             AddButton(0, "Play", () => Gui.ShowScreen(Gui.ScreenType.BoardSceeen));
             AddButton(1, "Workshop", () => Gui.ShowScreen(Gui.ScreenType.WorkshopMainScreen));
             AddButton(2, "Options", () => Gui.TitleScrn.ShowOptions());
-            AddButton(3, "Exit", Application.Quit);
             buttonsCreated = true;
         }
 

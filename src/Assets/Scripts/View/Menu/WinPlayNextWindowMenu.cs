@@ -33,9 +33,9 @@ namespace Assets.Scripts.View.Menu
 
         protected override void CreateButtons()
         {
-            _backButton = new GestureButton(_menuButtonsGO[0], () => { if (onClickButton0 != null) onClickButton0(); });
+            _backButton = new GestureButton(_menuButtonsGO[0], () => onClickButton0());
             _menuButtons.Add(_backButton);
-            _forvardButton = new GestureButton(_menuButtonsGO[1], () => { if (onClickButton1 != null) onClickButton1(); });
+            _forvardButton = new GestureButton(_menuButtonsGO[1], () => onClickButton1());
             _menuButtons.Add(_forvardButton);
             buttonsCreated = true;
         }
