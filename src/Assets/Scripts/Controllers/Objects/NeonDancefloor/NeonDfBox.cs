@@ -81,33 +81,43 @@ namespace Assets.Scripts.Controllers.Objects.NeonDancefloor
             return ((value % mod) + mod) % mod;
         }
 
+        /// <summary>
+        /// The plain colour each light's name gives (magenta for pink); a dimmed light is that
+        /// colour at the named share of full alpha; a dark box is clear (alpha 0).
+        /// </summary>
         private static Color ColorOf(LightEn light)
         {
             switch (light)
             {
                 case LightEn.White:
-                    return new Color(1f, 1f, 1f, 1f);
+                    return Color.white;
                 case LightEn.Pink:
-                    return new Color(1f, 0.2f, 0.7f, 1f);
+                    return Color.magenta;
                 case LightEn.Pink25:
-                    return new Color(1f, 0.2f, 0.7f, 0.25f);
+                    return Dimmed(Color.magenta, 0.25f);
                 case LightEn.Pink50:
-                    return new Color(1f, 0.2f, 0.7f, 0.5f);
+                    return Dimmed(Color.magenta, 0.5f);
                 case LightEn.Pink75:
-                    return new Color(1f, 0.2f, 0.7f, 0.75f);
+                    return Dimmed(Color.magenta, 0.75f);
                 case LightEn.Green:
-                    return new Color(0.2f, 1f, 0.3f, 1f);
+                    return Color.green;
                 case LightEn.Green25:
-                    return new Color(0.2f, 1f, 0.3f, 0.25f);
+                    return Dimmed(Color.green, 0.25f);
                 case LightEn.Green50:
-                    return new Color(0.2f, 1f, 0.3f, 0.5f);
+                    return Dimmed(Color.green, 0.5f);
                 case LightEn.Green75:
-                    return new Color(0.2f, 1f, 0.3f, 0.75f);
+                    return Dimmed(Color.green, 0.75f);
                 case LightEn.Blue:
-                    return new Color(0.2f, 0.4f, 1f, 1f);
+                    return Color.blue;
                 default:
                     return new Color(0f, 0f, 0f, 0f);
             }
+        }
+
+        private static Color Dimmed(Color color, float alpha)
+        {
+            color.a = alpha;
+            return color;
         }
     }
 }

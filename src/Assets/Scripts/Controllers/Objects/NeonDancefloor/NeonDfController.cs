@@ -6,8 +6,8 @@ namespace Assets.Scripts.Controllers.Objects.NeonDancefloor
 {
     /// <summary>
     /// Plays the neon dance floor: its 49 NeonDfBox children, row by row, show the frames of the
-    /// animations of NeonDfData one after another, each animation picked at random and now and
-    /// then with its colours switched, at the animation's rate in frames per second. TurnOff
+    /// animations of NeonDfData one after another, in the list's order and again from the first,
+    /// at the animation's rate in frames per second. TurnOff
     /// darkens every floor and stops it (a trap under the floor), TurnOff(false) lets it play on.
     /// </summary>
     public class NeonDfController : MonoBehaviour
@@ -21,6 +21,7 @@ namespace Assets.Scripts.Controllers.Objects.NeonDancefloor
         private NeonDfBox[] _boxes;
         private List<NeonDfAnim> _anims;
         private NeonDfAnim _current;
+        private int _anim = -1;
         private int _frame;
         private float _elapsed;
 
@@ -76,13 +77,8 @@ namespace Assets.Scripts.Controllers.Objects.NeonDancefloor
 
         private void NextAnim()
         {
-            var anim = _anims[Random.Range(0, _anims.Count)];
-            // Every other pick plays with its colours moved one to three hues.
-            if (Random.Range(0, 2) == 1)
-            {
-                anim = anim.SwithColors(Random.Range(1, 4));
-            }
-            _current = anim;
+            _anim = (_anim + 1) % _anims.Count;
+            _current = _anims[_anim];
             _frame = 0;
             _elapsed = 0;
             if (_current.FramesCount() > 0)
