@@ -15,12 +15,13 @@ namespace Assets.Scripts.Weapons
     public static class DamageController
     {
         /// <summary>
-        /// Fixed ticks a stunning blow keeps its victim down.
+        /// Fixed ticks a stunning blow keeps its victim down: the 200 that the game's other
+        /// stuns (StoonNpc(200)) use.
         /// </summary>
-        public const int StunTime = 300;
+        public const int StunTime = 200;
         /// <summary>
         /// How far from the line between the player and a trap a victim may stand and still be
-        /// caught by the trap.
+        /// caught by the trap: a plain default.
         /// </summary>
         public const float TrapLineWidth = 10f;
 

@@ -42,10 +42,12 @@ namespace Assets.Scripts.Weapons
         }
 
         /// <summary>
-        /// Radius of a blow dealt by hand: the player's weapons reach about as far as the range in
-        /// which CharLogic marks a character as in reach.
+        /// Radius of a blow dealt by hand: the distance (10) within which CharLogic picks a body.
         /// </summary>
-        public const float MeleeRadius = 12f;
+        public const float MeleeRadius = 10f;
+        /// <summary>
+        /// Radius of a trap's blow: a plain default.
+        /// </summary>
         public const float TrapRadius = 20f;
 
         public WeaponTypeE WeaponType;
