@@ -5,7 +5,7 @@ using UnityEngine;
 namespace App.View.Interface
 {
     /// <summary>
-    /// The splash shown at the start: it stays for SHOW_FRAMES frames, or until a key or button
+    /// The splash shown at the start: it stays for SHOW_FRAMES frames (a plain default), or until a key or button
     /// is pressed, then the title screen takes its place behind the shadow.
     /// </summary>
     public class SplashScreen : ScreenComponent

@@ -158,7 +158,6 @@ namespace Assets.Scripts.Controllers.Audio
             {
                 _channelVolumes[channel] = 1f;
             }
-            _channelVolumes[ChannelTypeE.Music] = 0.5f;
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace Assets.Scripts.Controllers.Game
 {
     /// <summary>
     /// The "item found" window of the game screen (GUI child "FindItemWindow"): Show puts the
-    /// found item's icon (Items/&lt;tid&gt;) in it and shows it for ShowFrames frames.
+    /// found item's icon (Items/&lt;tid&gt;) in it and shows it for ShowFrames frames (a plain default).
     /// </summary>
     public class FindItemController
     {

@@ -29,7 +29,7 @@ namespace Assets.Scripts.Controllers.Npc
         /// </summary>
         public const int MaxSuspicion = 100;
         /// <summary>
-        /// How much longer the cops chase after the player got away from one.
+        /// How much longer the cops chase after the player got away from one: a plain default.
         /// </summary>
         public const int CopChaseIncrease = 100;
 

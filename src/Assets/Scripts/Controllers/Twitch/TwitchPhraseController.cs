@@ -5,7 +5,7 @@ namespace Assets.Scripts.Controllers.Twitch
 {
     /// <summary>
     /// The phrases that viewers send through the game's server: queued as they come and shown one
-    /// at a time in the message panel of the Twitch users screen, every PhrasePeriod seconds.
+    /// at a time in the message panel of the Twitch users screen, every PhrasePeriod seconds (a plain default).
     /// </summary>
     public class TwitchPhraseController
     {

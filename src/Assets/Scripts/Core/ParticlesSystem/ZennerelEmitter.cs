@@ -14,6 +14,7 @@ namespace Assets.Scripts.Core.ParticlesSystem
         /// </summary>
         public int EmitRate = 1;
 
+        /// <summary>The most live particles at once: a plain default.</summary>
         public int MaxParticles = 50;
 
         /// <summary>
