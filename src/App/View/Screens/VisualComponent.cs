@@ -148,16 +148,5 @@ namespace App.View.Screens
         {
             GOManager.SetZ(_clip, z, true);
         }
-
-        public void Destruct()
-        {
-            if (!_isInit)
-                return;
-            Hide();
-            DestructChilds();
-            GOManager.Destroy(_clip);
-            _clip = null;
-            _isInit = false;
-        }
     }
 }
