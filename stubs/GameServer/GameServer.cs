@@ -70,16 +70,6 @@ namespace GameServer
             _listener.Close();
         }
 
-        /// <summary>The points of the viewer, -1 for one not known.</summary>
-        public int PointsOf(string name)
-        {
-            lock (_lock)
-            {
-                Viewer viewer;
-                return _viewers.TryGetValue(name, out viewer) ? viewer.Points : -1;
-            }
-        }
-
         /// <summary>
         /// A viewer's action on the stream: "join NAME", "say NAME TEXT", "move NAME TARGET",
         /// "follow|dance|kill|kick|killrandom NAME", "skin NAME SKIN", "badge NAME N",

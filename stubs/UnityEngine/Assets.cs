@@ -27,17 +27,12 @@ namespace UnityEngine
         {
         }
 
-        public TextAsset(string text) : this(System.Text.Encoding.UTF8.GetBytes(text ?? string.Empty))
-        {
-        }
-
         internal TextAsset(byte[] bytes)
         {
             _bytes = bytes;
         }
 
         public string text => System.Text.Encoding.UTF8.GetString(_bytes).TrimStart('\uFEFF');
-        public byte[] bytes => _bytes;
     }
 
     public class Texture : Object
@@ -48,30 +43,13 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        private Color[] _pixels;
-
         public Texture2D(int width, int height)
         {
             this.width = width;
             this.height = height;
-            _pixels = new Color[Math.Max(0, width * height)];
         }
 
         public Texture2D() : this(0, 0)
-        {
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            _pixels[y * width + x] = color;
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            return _pixels[y * width + x];
-        }
-
-        public void Apply()
         {
         }
 
@@ -82,7 +60,6 @@ namespace UnityEngine
                 return false;
             width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
             height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
-            _pixels = new Color[width * height];
             return true;
         }
     }
@@ -97,46 +74,19 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Material(Shader shader)
-        {
-            this.shader = shader;
-        }
-
-        public Material(Material source)
-        {
-            shader = source.shader;
-            color = source.color;
-            mainTexture = source.mainTexture;
-        }
-
         public Material()
         {
         }
 
         public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
         public Texture mainTexture { get; set; }
     }
 
     public class Mesh : Object
     {
         public Vector3[] vertices { get; set; } = new Vector3[0];
-        public int[] triangles { get; set; } = new int[0];
-        public Vector2[] uv { get; set; } = new Vector2[0];
         public Color[] colors { get; set; } = new Color[0];
-        public Color32[] colors32 { get; set; } = new Color32[0];
-        public Vector3[] normals { get; set; } = new Vector3[0];
         public Bounds bounds { get; set; }
-
-        public void Clear()
-        {
-            vertices = new Vector3[0];
-            triangles = new int[0];
-            uv = new Vector2[0];
-            colors = new Color[0];
-            colors32 = new Color32[0];
-            normals = new Vector3[0];
-        }
 
         public void RecalculateBounds()
         {
@@ -149,11 +99,6 @@ namespace UnityEngine
             foreach (Vector3 v in vertices)
                 b.Encapsulate(v);
             bounds = b;
-        }
-
-        public void RecalculateNormals()
-        {
-            normals = vertices.Select(v => Vector3.back).ToArray();
         }
     }
 
@@ -171,19 +116,6 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public Material material { get; set; } = new Material();
-        public Material sharedMaterial
-        {
-            get { return material; }
-            set { material = value; }
-        }
-        public Material[] materials
-        {
-            get { return new[] { material }; }
-            set { material = value.FirstOrDefault(); }
-        }
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
 
         /// <summary>The world box of the mesh that the object's MeshFilter holds, or a point at the object.</summary>
         public Bounds bounds
@@ -214,9 +146,7 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
@@ -243,10 +173,6 @@ namespace UnityEngine
         {
             isPlaying = clip != null;
         }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-        {
-        }
     }
 
     public class AudioListener : Behaviour
@@ -255,12 +181,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 360f;
-        public float fieldOfView { get; set; } = 60f;
-        public Color backgroundColor { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public float depth { get; set; }
 
         /// <summary>The camera tagged MainCamera, else the first camera in the scene.</summary>
         public static Camera main
@@ -272,21 +193,12 @@ namespace UnityEngine
             }
         }
 
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
-
         private float UnitsPerPixel => orthographicSize * 2f / Screen.height;
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             Vector3 offset = new Vector3((position.x - Screen.width / 2f) * UnitsPerPixel, (position.y - Screen.height / 2f) * UnitsPerPixel, position.z);
             return transform.position + transform.rotation * offset;
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            return new Vector3(local.x / UnitsPerPixel + Screen.width / 2f, local.y / UnitsPerPixel + Screen.height / 2f, local.z);
         }
 
         /// <summary>An orthographic ray: from the screen point on the camera's plane, along its view.</summary>
@@ -299,8 +211,6 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone => true;
-        public float progress => 1f;
     }
 
     /// <summary>Loads a file or a web address in the background; a coroutine may wait on it.</summary>
@@ -311,7 +221,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             _task = Fetch(url);
         }
 
@@ -322,8 +231,6 @@ namespace UnityEngine
             string path = url.StartsWith("file://") ? url.Substring("file://".Length) : url;
             return await File.ReadAllBytesAsync(path).ConfigureAwait(false);
         }
-
-        public string url { get; }
 
         public bool isDone => _task.IsCompleted;
 

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's Component, Behaviour and MonoBehaviour: a part of a GameObject;
 // a behaviour can be enabled; a MonoBehaviour gets the engine's calls (Awake, OnEnable, Start,
-// FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy) from PlayerLoop and runs coroutines and
-// Invoke.
+// FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy) from PlayerLoop and runs coroutines.
 using System;
 using System.Collections;
 
@@ -38,12 +37,6 @@ namespace UnityEngine
             }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
         public bool CompareTag(string tag)
         {
             return owner.CompareTag(tag);
@@ -54,26 +47,6 @@ namespace UnityEngine
             return owner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
-        }
-
-        public Component GetComponent(string type)
-        {
-            return owner.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return owner.GetComponentInChildren<T>();
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             return owner.GetComponentInChildren<T>(includeInactive);
@@ -82,26 +55,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>()
         {
             return owner.GetComponentsInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return owner.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return owner.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.BroadcastMessage(methodName, value, options);
         }
     }
 
@@ -157,73 +110,11 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; } = true;
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return PlayerLoop.StartCoroutine(this, routine);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            var method = PlayerLoop.FindMethod(GetType(), methodName);
-            object[] args = method.GetParameters().Length == 0 ? null : new[] { value };
-            return StartCoroutine((IEnumerator)method.Invoke(this, args));
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            PlayerLoop.StopCoroutines(this, c => c.routine == routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            PlayerLoop.StopCoroutines(this, c => c == routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            PlayerLoop.StopCoroutines(this, c => true);
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            PlayerLoop.AddInvoke(this, methodName, time, -1f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            PlayerLoop.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            PlayerLoop.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return PlayerLoop.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

@@ -125,11 +125,6 @@ namespace UnityEngine
             return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
         }
 
-        public Component GetComponent(string type)
-        {
-            return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
-        }
-
         public T[] GetComponents<T>()
         {
             return GetComponents(typeof(T)).Cast<T>().ToArray();
@@ -182,17 +177,6 @@ namespace UnityEngine
                 Collect(child.gameObject, type, includeInactive, found);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = _transform; t != null; t = t.parent)
-            {
-                Component c = t.gameObject.GetComponent(typeof(T));
-                if (c != null)
-                    return (T)(object)c;
-            }
-            return default(T);
-        }
-
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool received = false;
@@ -203,18 +187,6 @@ namespace UnityEngine
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in _transform.children.ToList())
-                child.gameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
         }
 
         /// <summary>
@@ -248,11 +220,6 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return FindGameObjectsWithTag(tag).FirstOrDefault();
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

@@ -38,11 +38,6 @@ namespace UnityEngine
             _releaseFrame[key] = Time.frameCount + 2;
         }
 
-        public static void SetMouseButton(int button, bool down)
-        {
-            SetKey(KeyCode.Mouse0 + button, down);
-        }
-
         internal static void BeginFrame()
         {
             foreach (var release in _releaseFrame.Where(r => r.Value <= Time.frameCount).ToList())

@@ -7,15 +7,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum HideFlags
-    {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSave = 52,
-        HideAndDontSave = 61
-    }
-
     public class Object
     {
         private static int _nextId;
@@ -28,8 +19,6 @@ namespace UnityEngine
             get { return _name; }
             set { _name = value ?? string.Empty; }
         }
-
-        public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID()
         {
@@ -100,11 +89,6 @@ namespace UnityEngine
                 PlayerLoop.DestroyNow(obj);
         }
 
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            DestroyImmediate(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             PlayerLoop.KeepOnLoad(target);
@@ -113,16 +97,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Cloner.Clone(original, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent);
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)

@@ -52,20 +52,12 @@ namespace UnityEngine
 
     public class ControllerColliderHit
     {
-        public CharacterController controller { get; internal set; }
-        public Collider collider { get; internal set; }
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Vector3 point { get; internal set; }
-        public Vector3 moveDirection { get; internal set; }
     }
 
     public enum CollisionFlags
     {
         None = 0,
-        Sides = 1,
-        Above = 2,
-        Below = 4
+        Sides = 1
     }
 
     public class CharacterController : Collider
@@ -73,8 +65,6 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
-        public bool isGrounded => true;
-        public Vector3 velocity { get; private set; }
 
         public override Bounds bounds => WorldBox(center, new Vector3(radius * 2f, height, radius * 2f));
 
@@ -85,7 +75,6 @@ namespace UnityEngine
         public CollisionFlags Move(Vector3 motion)
         {
             CollisionFlags flags = CollisionFlags.None;
-            Vector3 start = transform.position;
             for (int axis = 0; axis < 3; axis++)
             {
                 if (motion[axis] == 0f)
@@ -98,18 +87,10 @@ namespace UnityEngine
                 {
                     transform.position -= step;
                     flags |= CollisionFlags.Sides;
-                    var hit = new ControllerColliderHit { controller = this, collider = blocker, point = blocker.bounds.center, moveDirection = motion.normalized };
-                    gameObject.SendMessage("OnControllerColliderHit", hit, SendMessageOptions.DontRequireReceiver);
+                    gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit(), SendMessageOptions.DontRequireReceiver);
                 }
             }
-            velocity = Time.deltaTime > 0f ? (transform.position - start) / Time.deltaTime : Vector3.zero;
             return flags;
-        }
-
-        public bool SimpleMove(Vector3 speed)
-        {
-            Move(speed * Time.deltaTime);
-            return true;
         }
     }
 
@@ -140,17 +121,8 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
         public Transform transform => collider?.transform;
-    }
-
-    public struct LayerMask
-    {
-        public int value;
-
-        public static implicit operator int(LayerMask mask) => mask.value;
-        public static implicit operator LayerMask(int value) => new LayerMask { value = value };
     }
 
     public static class Physics
@@ -209,7 +181,7 @@ namespace UnityEngine
                 if (c.bounds.Contains(ray.origin))
                     continue;
                 if (c.bounds.IntersectRay(ray, out float d) && d <= maxDistance)
-                    hits.Add(new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) });
+                    hits.Add(new RaycastHit { collider = c, distance = d });
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }
@@ -219,21 +191,6 @@ namespace UnityEngine
             RaycastHit[] hits = RaycastAll(ray, maxDistance, layerMask);
             hitInfo = hits.FirstOrDefault();
             return hits.Length > 0;
-        }
-
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Raycast(ray, out RaycastHit _, maxDistance, layerMask);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Raycast(new Ray(origin, direction), out RaycastHit _, maxDistance, layerMask);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
         }
     }
 }

@@ -18,7 +18,6 @@ namespace UnityEngine
         private static readonly HashSet<Object> _keep = new HashSet<Object>();
         private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
         private static readonly List<(Object obj, double at)> _destroyQueue = new List<(Object, double)>();
-        private static readonly List<Invocation> _invokes = new List<Invocation>();
         private static readonly Dictionary<(Type, string), MethodInfo> _methods = new Dictionary<(Type, string), MethodInfo>();
         private static double _fixedAccumulator;
 
@@ -35,14 +34,6 @@ namespace UnityEngine
 
         /// <summary>Exceptions that the engine's calls threw; logged, as the engine does, and counted.</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
-
-        private class Invocation
-        {
-            public MonoBehaviour target;
-            public string method;
-            public double at;
-            public float repeat;
-        }
 
         internal static IEnumerable<GameObject> SceneObjects()
         {
@@ -160,7 +151,7 @@ namespace UnityEngine
             if (b.enabled && b.awoken && b is MonoBehaviour mb)
             {
                 Call(mb, "OnDisable");
-                StopCoroutines(mb, c => true);
+                StopCoroutines(mb);
             }
         }
 
@@ -227,7 +218,7 @@ namespace UnityEngine
 
         // ---- frames ----
 
-        /// <summary>One frame: Start where due, FixedUpdate by the fixed step, Update, coroutines, Invoke, LateUpdate, then the destroys that are due.</summary>
+        /// <summary>One frame: Start where due, FixedUpdate by the fixed step, Update, coroutines, LateUpdate, then the destroys that are due.</summary>
         public static void Step()
         {
             Time.BeginFrame(FrameTime);
@@ -262,7 +253,6 @@ namespace UnityEngine
             }
 
             RunCoroutines();
-            RunInvokes();
 
             foreach (MonoBehaviour mb in LiveBehaviours())
             {
@@ -308,7 +298,6 @@ namespace UnityEngine
         public static void SceneLoaded(string name)
         {
             Application.loadedLevelName = name;
-            Time.LevelLoaded();
         }
 
         /// <summary>Unloads the scene: every object not kept by DontDestroyOnLoad is destroyed.</summary>
@@ -330,7 +319,6 @@ namespace UnityEngine
             ClearScene();
             _coroutines.Clear();
             _destroyQueue.Clear();
-            _invokes.Clear();
             Exceptions.Clear();
             QuitRequested = false;
             LevelRequested = null;
@@ -387,13 +375,12 @@ namespace UnityEngine
                     Call(mb, "OnDisable");
                 if (mb.awoken)
                     Call(mb, "OnDestroy");
-                StopCoroutines(mb, r => true);
-                _invokes.RemoveAll(i => i.target == mb);
+                StopCoroutines(mb);
             }
             c.destroyed = true;
         }
 
-        // ---- coroutines and Invoke ----
+        // ---- coroutines ----
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -403,9 +390,9 @@ namespace UnityEngine
             return coroutine;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
+        private static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (Coroutine c in _coroutines.Where(c => c.owner == owner && which(c)).ToList())
+            foreach (Coroutine c in _coroutines.Where(c => c.owner == owner).ToList())
             {
                 c.done = true;
                 _coroutines.Remove(c);
@@ -455,34 +442,6 @@ namespace UnityEngine
                 if (c.waitingOn is WWW www && !www.isDone)
                     continue;
                 Advance(c);
-            }
-        }
-
-        internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
-        {
-            _invokes.Add(new Invocation { target = target, method = method, at = Time.time + time, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour target, string method)
-        {
-            _invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return _invokes.Any(i => i.target == target && i.method == method);
-        }
-
-        private static void RunInvokes()
-        {
-            foreach (Invocation i in _invokes.Where(i => i.at <= Time.time).ToList())
-            {
-                if (i.repeat > 0f)
-                    i.at += i.repeat;
-                else
-                    _invokes.Remove(i);
-                if (Runs(i.target))
-                    Call(i.target, i.method);
             }
         }
     }

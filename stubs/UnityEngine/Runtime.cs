@@ -21,10 +21,8 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float timeSinceLevelLoad => time - _levelLoadTime;
         public static float realtimeSinceStartup => unscaledTime;
         public static int frameCount { get; private set; }
-        private static float _levelLoadTime;
 
         internal static void BeginFrame(float step)
         {
@@ -34,11 +32,6 @@ namespace UnityEngine
             time += step * _timeScale;
         }
 
-        internal static void LevelLoaded()
-        {
-            _levelLoadTime = time;
-        }
-
         internal static void Reset()
         {
             _timeScale = 1f;
@@ -46,43 +39,22 @@ namespace UnityEngine
             unscaledDeltaTime = 0f;
             time = 0f;
             unscaledTime = 0f;
-            _levelLoadTime = 0f;
         }
     }
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        LinuxPlayer = 13
     }
 
     public enum SystemLanguage
     {
-        Chinese = 6,
-        English = 10,
-        French = 14,
-        German = 15,
-        Japanese = 22,
-        Portuguese = 28,
-        Romanian = 29,
-        Russian = 30,
-        Spanish = 34,
-        Ukrainian = 37,
-        ChineseSimplified = 40,
-        Unknown = 43
+        English = 10
     }
 
     public enum LogType
     {
         Error = 0,
-        Assert = 1,
-        Warning = 2,
         Log = 3,
         Exception = 4
     }
@@ -98,9 +70,6 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static string loadedLevelName { get; internal set; } = string.Empty;
-        public static string version => "1.0";
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         /// <summary>
         /// The folder for saves and options: the one that the environment variable
@@ -117,8 +86,6 @@ namespace UnityEngine
                 return path;
             }
         }
-
-        public static string dataPath => AppContext.BaseDirectory;
 
         /// <summary>Asks the player to load the scene at the end of this frame.</summary>
         public static void LoadLevel(string name)
@@ -190,11 +157,6 @@ namespace UnityEngine
         {
             logCallback = handler;
         }
-
-        public static void OpenURL(string url)
-        {
-            Debug.Log("OpenURL " + url);
-        }
     }
 
     public static class Screen
@@ -203,13 +165,6 @@ namespace UnityEngine
         public static int height { get; set; } = 720;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static bool fullScreen { get; set; }
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
-        }
     }
 
     public static class SleepTimeout
@@ -247,27 +202,7 @@ namespace UnityEngine
             Write(LogType.Log, message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write(LogType.Log, message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Write(LogType.Warning, message);
-        }
-
-        public static void LogWarning(object message, Object context)
-        {
-            Write(LogType.Warning, message);
-        }
-
         public static void LogError(object message)
-        {
-            Write(LogType.Error, message);
-        }
-
-        public static void LogError(object message, Object context)
         {
             Write(LogType.Error, message);
         }
@@ -277,18 +212,8 @@ namespace UnityEngine
             Write(LogType.Exception, exception);
         }
 
-        public static void LogFormat(string format, params object[] args)
-        {
-            Write(LogType.Log, string.Format(format, args));
-        }
-
         /// <summary>Editor drawing: nothing is drawn here.</summary>
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f)
-        {
-        }
-
-        /// <summary>Editor drawing: nothing is drawn here.</summary>
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f)
         {
         }
     }
@@ -308,11 +233,6 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ExecuteInEditMode : Attribute
     {
@@ -327,38 +247,6 @@ namespace UnityEngine
         public RequireComponent(Type type)
         {
             m_Type0 = type;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class AddComponentMenu : Attribute
-    {
-        public AddComponentMenu(string menuName)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute
-    {
-        public RangeAttribute(float min, float max)
-        {
         }
     }
 }

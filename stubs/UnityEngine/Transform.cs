@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public enum Space
     {
-        World = 0,
         Self = 1
     }
 
@@ -47,34 +46,6 @@ namespace UnityEngine
             return children.ToList().GetEnumerator();
         }
 
-        public int GetSiblingIndex()
-        {
-            return _parent == null ? 0 : _parent.children.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (_parent == null)
-                return;
-            _parent.children.Remove(this);
-            _parent.children.Insert(Mathf.Clamp(index, 0, _parent.children.Count), this);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
-        }
-
         /// <summary>Moves under the new parent, keeping the world placement when asked.</summary>
         public void SetParent(Transform parent, bool worldPositionStays)
         {
@@ -107,12 +78,6 @@ namespace UnityEngine
         private static float Div(float a, float b)
         {
             return b == 0f ? a : a / b;
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in children.ToList())
-                child.SetParent(null, true);
         }
 
         public bool IsChildOf(Transform parent)
@@ -156,16 +121,6 @@ namespace UnityEngine
             return new Vector3(Div(p.x, localScale.x), Div(p.y, localScale.y), Div(p.z, localScale.z));
         }
 
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
         public Vector3 position
         {
             get { return _parent == null ? localPosition : _parent.TransformPoint(localPosition); }
@@ -204,29 +159,9 @@ namespace UnityEngine
             get { return rotation * Vector3.right; }
         }
 
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-        }
-
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.World ? translation : TransformDirection(translation);
-        }
-
-        public void Translate(float x, float y, float z)
-        {
-            Translate(new Vector3(x, y, z));
         }
 
         public void Rotate(Vector3 eulers)
@@ -246,11 +181,6 @@ namespace UnityEngine
         public void Rotate(float xAngle, float yAngle, float zAngle)
         {
             Rotate(new Vector3(xAngle, yAngle, zAngle));
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position);
         }
 
         public void LookAt(Vector3 worldPosition)

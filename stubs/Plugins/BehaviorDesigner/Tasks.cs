@@ -29,11 +29,6 @@ namespace BehaviorDesigner.Runtime.Tasks
             get { return owner.gameObject; }
         }
 
-        public Transform transform
-        {
-            get { return owner.transform; }
-        }
-
         public NodeData NodeData
         {
             get { return _nodeData; }

@@ -9,7 +9,6 @@ public class UIButtonColor : MonoBehaviour
     public enum State
     {
         Normal,
-        Hover,
         Pressed,
         Disabled,
     }

@@ -5,7 +5,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     [SerializeField] private Color _color = Color.white;
-    [SerializeField] private int _width = 100;
     [SerializeField] private int _height = 100;
 
     public Color color
@@ -18,12 +17,6 @@ public class UIWidget : MonoBehaviour
     {
         get { return _color.a; }
         set { _color.a = Mathf.Clamp01(value); }
-    }
-
-    public int width
-    {
-        get { return _width; }
-        set { _width = Mathf.Max(0, value); }
     }
 
     public int height

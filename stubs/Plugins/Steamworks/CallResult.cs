@@ -145,7 +145,6 @@ namespace Steamworks
             _ready.Clear();
             _awaiting.Clear();
             var go = new GameObject("SteamManager");
-            go.hideFlags = HideFlags.HideAndDontSave;
             UnityEngine.Object.DontDestroyOnLoad(go);
             _pump = go.AddComponent<SteamManager>();
         }

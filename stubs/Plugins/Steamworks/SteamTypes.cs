@@ -223,8 +223,6 @@ namespace Steamworks
 
     public struct UGCQueryHandle_t
     {
-        public static readonly UGCQueryHandle_t Invalid = new UGCQueryHandle_t(ulong.MaxValue);
-
         public ulong m_UGCQueryHandle;
 
         public UGCQueryHandle_t(ulong value)
