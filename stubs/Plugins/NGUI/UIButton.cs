@@ -1,5 +1,5 @@
-// Stand-in for NGUI's UIButtonColor and UIButton: a button keeps its state (normal, hover,
-// pressed, disabled) and, when its object gets OnClick (see UICamera.Notify), runs its onClick
+// Stand-in for NGUI's UIButtonColor and UIButton: a button keeps its state (normal, pressed,
+// disabled) and, when its object gets OnClick (see UICamera.Notify), runs its onClick
 // list, as long as the button and its collider are enabled.
 using System.Collections.Generic;
 using UnityEngine;

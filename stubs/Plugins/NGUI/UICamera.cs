@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UICamera: the event system that sends a touched widget's object its events
-// (OnClick, OnSubmit...) by SendMessage. Nothing is drawn or touched here, so the Player and the
+// (OnClick...) by SendMessage. Nothing is drawn or touched here, so the Player and the
 // tests send them with Notify.
 using UnityEngine;
 

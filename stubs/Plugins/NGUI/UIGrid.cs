@@ -22,8 +22,6 @@ public class UIGrid : MonoBehaviour
     /// <summary>Puts the object under the grid; with sort, the grid lays its children out again at once.</summary>
     public void AddChild(Transform trans, bool sort)
     {
-        if (trans == null)
-            return;
         trans.SetParent(transform, false);
         if (sort)
             Reposition();

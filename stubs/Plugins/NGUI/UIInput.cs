@@ -1,6 +1,5 @@
 // Stand-in for NGUI's UIInput: a text field that keeps its text (value), shows it in its label
-// (the UILabel below it) and runs its onSubmit list when it is submitted (the Return key in NGUI:
-// Submit here, or OnSubmit sent to its object).
+// (the UILabel below it) and runs its onSubmit list when it is submitted.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -25,10 +24,5 @@ public class UIInput : MonoBehaviour
     public void Submit()
     {
         EventDelegate.Execute(onSubmit);
-    }
-
-    private void OnSubmit()
-    {
-        Submit();
     }
 }

@@ -2,7 +2,8 @@
 // tk2dClippedSprite, tk2dTiledSprite): a sprite keeps the state the code sets (collection, sprite
 // id, colour, scale, flip, sorting order, sliced and tiled dimensions, clip rectangle) and answers
 // from it. SetSprite by collection name and SetAlpha are called by the code on these types and
-// declared nowhere in it, so they are here. Nothing is drawn here, so building the mesh does nothing. A name that the sprite's
+// declared nowhere in it, so they are here. Build makes the object's mesh the sprite's box (so that
+// its renderer's bounds are the sprite's), as do a new sprite id and scale; nothing is drawn here. A name that the sprite's
 // collection lacks (a blank placeholder collection knows no sprites) leaves the sprite as it was,
 // as 2D Toolkit does when a sprite is missing.
 using UnityEngine;
@@ -31,7 +32,11 @@ public class tk2dBaseSprite : MonoBehaviour
     public int spriteId
     {
         get { return _spriteId; }
-        set { _spriteId = value; }
+        set
+        {
+            _spriteId = value;
+            Build();
+        }
     }
 
     public Color color
@@ -43,7 +48,11 @@ public class tk2dBaseSprite : MonoBehaviour
     public Vector3 scale
     {
         get { return _scale; }
-        set { _scale = value; }
+        set
+        {
+            _scale = value;
+            Build();
+        }
     }
 
     /// <summary>A flipped sprite is mirrored by a negative x scale.</summary>
@@ -61,14 +70,14 @@ public class tk2dBaseSprite : MonoBehaviour
 
     public void SetSprite(int newSpriteId)
     {
-        _spriteId = newSpriteId;
+        spriteId = newSpriteId;
     }
 
     public void SetSprite(string spriteName)
     {
         int id = GetSpriteIdByName(spriteName);
         if (id >= 0)
-            _spriteId = id;
+            spriteId = id;
     }
 
     /// <summary>Shows the sprite of that name from the collection of that name, which Resources loads by its name.</summary>
@@ -110,8 +119,11 @@ public class tk2dBaseSprite : MonoBehaviour
         return new Bounds(Vector3.Scale(def.bounds.center, _scale), new Vector3(Mathf.Abs(size.x), Mathf.Abs(size.y), Mathf.Abs(size.z)));
     }
 
+    /// <summary>Makes the mesh of the object's MeshFilter the corners of the sprite's box.</summary>
     public void Build()
     {
+        Bounds box = GetBounds();
+        GetComponent<MeshFilter>().mesh = new Mesh { vertices = new[] { box.min, box.max } };
     }
 
     public void ForceBuild()
