@@ -111,11 +111,6 @@ namespace UnityEngine
             get { return _direction; }
             set { _direction = value.normalized; }
         }
-
-        public Vector3 GetPoint(float distance)
-        {
-            return origin + _direction * distance;
-        }
     }
 
     public struct RaycastHit

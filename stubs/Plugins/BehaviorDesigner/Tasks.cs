@@ -70,10 +70,7 @@ namespace BehaviorDesigner.Runtime.Tasks
     {
         public TaskCategoryAttribute(string category)
         {
-            Category = category;
         }
-
-        public string Category { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -81,9 +78,6 @@ namespace BehaviorDesigner.Runtime.Tasks
     {
         public TaskIconAttribute(string iconPath)
         {
-            IconPath = iconPath;
         }
-
-        public string IconPath { get; private set; }
     }
 }

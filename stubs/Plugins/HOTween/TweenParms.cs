@@ -18,7 +18,6 @@ namespace Holoville.HOTween
         internal EaseType ease = EaseType.EaseOutSine; // an ease-out when none is given
         internal float delay;
         internal int loops = 1;
-        internal LoopType loopType = LoopType.Restart;
         internal TweenDelegate.TweenCallback onComplete;
         internal TweenDelegate.TweenCallback onUpdate;
 
@@ -48,7 +47,6 @@ namespace Holoville.HOTween
         public TweenParms Loops(int count, LoopType type)
         {
             loops = count;
-            loopType = type;
             return this;
         }
 

@@ -30,8 +30,6 @@ namespace InControl
         public TwoAxisInputControl DPad { get; }
         public InputControl LeftStickUp { get; }
         public InputControl LeftStickDown { get; }
-        public InputControl LeftStickLeft { get; }
-        public InputControl LeftStickRight { get; }
         public InputControl LeftStickX { get; }
         public InputControl LeftStickY { get; }
         private readonly InputControl _menu;
@@ -55,8 +53,6 @@ namespace InControl
             DPad = new TwoAxisInputControl(DPadUp, DPadDown, DPadLeft, DPadRight);
             LeftStickUp = new InputControl(Keys(KeyCode.UpArrow));
             LeftStickDown = new InputControl(Keys(KeyCode.DownArrow));
-            LeftStickLeft = new InputControl(Keys(KeyCode.LeftArrow));
-            LeftStickRight = new InputControl(Keys(KeyCode.RightArrow));
             LeftStickX = new InputControl(Keys(KeyCode.RightArrow), Keys(KeyCode.LeftArrow));
             LeftStickY = new InputControl(Keys(KeyCode.UpArrow), Keys(KeyCode.DownArrow));
             _buttons = new[] { Action1, Action2, Action3, Action4, RightBumper, RightTrigger, LeftTrigger, DPadUp, DPadDown, DPadLeft, DPadRight };

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's EventDelegate: a callback kept in a component's event list (a button's
-// onClick, a toggle's onChange, an input's onSubmit, a tweener's onFinished); Execute runs a list.
+// onClick, a toggle's onChange, a tweener's onFinished); Execute runs a list.
 using System.Collections.Generic;
 
 public class EventDelegate

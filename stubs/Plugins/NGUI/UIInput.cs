@@ -1,13 +1,10 @@
-// Stand-in for NGUI's UIInput: a text field that keeps its text (value), shows it in its label
-// (the UILabel below it) and runs its onSubmit list when it is submitted.
-using System.Collections.Generic;
+// Stand-in for NGUI's UIInput: a text field that keeps its text (value) and shows it in its label
+// (the UILabel below it).
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
     [SerializeField] private string _value = string.Empty;
-
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
 
     public string value
     {
@@ -19,10 +16,5 @@ public class UIInput : MonoBehaviour
             if (label != null)
                 label.text = _value;
         }
-    }
-
-    public void Submit()
-    {
-        EventDelegate.Execute(onSubmit);
     }
 }
