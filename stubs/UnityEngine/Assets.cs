@@ -266,14 +266,7 @@ namespace UnityEngine
         private static readonly string[] TextExtensions = { ".xml", ".txt", ".json", ".bytes", ".csv" };
         private static readonly Dictionary<(string, Type), Object> _cache = new Dictionary<(string, Type), Object>();
 
-        public static string Root
-        {
-            get
-            {
-                string env = Environment.GetEnvironmentVariable("UNITY_RESOURCES_PATH");
-                return string.IsNullOrEmpty(env) ? Path.Combine(AppContext.BaseDirectory, "Resources") : env;
-            }
-        }
+        private static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static T Load<T>(string path) where T : Object
         {

@@ -58,18 +58,8 @@ namespace UnityEngine
 
         public static Type FindComponentType(string name, string fileName)
         {
-            foreach (string assembly in GameAssemblies)
-            {
-                try
-                {
-                    Assembly.Load(assembly);
-                }
-                catch (IOException)
-                {
-                }
-            }
-            Type type = AppDomain.CurrentDomain.GetAssemblies()
-                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+            Type type = GameAssemblies.Select(Assembly.Load).Append(typeof(Component).Assembly)
+                .SelectMany(a => a.GetTypes())
                 .FirstOrDefault(t => (t.FullName == name || t.Name == name) && typeof(Component).IsAssignableFrom(t));
             if (type == null)
                 throw new InvalidOperationException("View " + fileName + ": no component type " + name);
@@ -80,13 +70,13 @@ namespace UnityEngine
     /// <summary>Instantiate's copy: children, components and their serialized fields, with references inside the copy pointed at the copy.</summary>
     internal static class Cloner
     {
-        public static Object Clone(Object original, Transform parent)
+        public static Object Clone(Object original)
         {
             if (original is GameObject go)
-                return CloneGameObject(go, parent);
+                return CloneGameObject(go);
             if (original is Component component)
             {
-                var clone = CloneGameObject(component.gameObject, parent);
+                var clone = CloneGameObject(component.gameObject);
                 int index = component.gameObject.components.IndexOf(component);
                 return clone.components[index];
             }
@@ -95,15 +85,13 @@ namespace UnityEngine
             return copy;
         }
 
-        private static GameObject CloneGameObject(GameObject original, Transform parent)
+        private static GameObject CloneGameObject(GameObject original)
         {
             var map = new Dictionary<Object, Object>();
             GameObject clone = CopyTree(original, map);
             clone.name = original.name + "(Clone)";
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToList())
                 CopyFields((Component)pair.Key, (Component)pair.Value, map);
-            if (parent != null)
-                clone.transform.SetParent(parent, false);
             Activate(clone);
             return clone;
         }

@@ -96,12 +96,12 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null);
+            return (T)Cloner.Clone(original);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object clone = Cloner.Clone(original, null);
+            Object clone = Cloner.Clone(original);
             Transform t = clone is GameObject go ? go.transform : (clone as Component)?.transform;
             if (t != null)
             {
