@@ -11,7 +11,10 @@ namespace UnityEngine
 {
     /// <summary>
     /// A view file: one object a line, two spaces of indent a level of depth, "Name" or
-    /// "Name: ComponentType, ComponentType". Lines starting with '#' are comments.
+    /// "Name: ComponentType, ComponentType". A component may be followed by the values that the
+    /// prefab gives its fields, "ComponentType Field=Value Field=Value": an enum member's name, a
+    /// number or text, an asset's Resources path for an asset field, items split by ';' for an
+    /// array. Lines starting with '#' are comments.
     /// </summary>
     internal static class ViewFile
     {
@@ -35,8 +38,17 @@ namespace UnityEngine
                 var go = new GameObject(name);
                 if (colon >= 0)
                 {
-                    foreach (string typeName in line.Substring(colon + 1).Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
-                        go.AddComponent(FindComponentType(typeName, fileName));
+                    foreach (string spec in line.Substring(colon + 1).Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
+                    {
+                        string[] words = spec.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        Component component = go.AddComponent(FindComponentType(words[0], fileName));
+                        foreach (string setting in words.Skip(1))
+                        {
+                            string[] pair = setting.Split('=');
+                            FieldInfo field = component.GetType().GetField(pair[0], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                            field.SetValue(component, FieldValue(field.FieldType, pair[1]));
+                        }
+                    }
                 }
                 if (depth == 0)
                 {
@@ -52,6 +64,23 @@ namespace UnityEngine
                 stack.Add(go);
             }
             return root;
+        }
+
+        private static object FieldValue(Type type, string text)
+        {
+            if (type.IsArray)
+            {
+                string[] items = text.Split(';');
+                var array = Array.CreateInstance(type.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++)
+                    array.SetValue(FieldValue(type.GetElementType(), items[i]), i);
+                return array;
+            }
+            if (type.IsEnum)
+                return Enum.Parse(type, text);
+            if (typeof(Object).IsAssignableFrom(type))
+                return Resources.Load(text, type);
+            return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private static readonly string[] GameAssemblies = { "Assembly-CSharp", "Assembly-CSharp-firstpass" };

@@ -93,7 +93,9 @@ namespace AssemblyCSharp.Tests
             GameObject level = GameObject.Find("AssetRoot/Level/Spawners");
             foreach (var spawner in spawners)
             {
-                var spawnerNpc = Add(level, spawner.name).AddComponent<SpawnerNpc>();
+                // The level's own spawner of that name (its player's) is set up anew, others are made.
+                GameObject spawnerObject = Add(level, spawner.name);
+                var spawnerNpc = spawnerObject.GetComponent<SpawnerNpc>() ?? spawnerObject.AddComponent<SpawnerNpc>();
                 spawnerNpc.transform.position = spawner.at;
                 spawnerNpc.Pathes = new[] { "Npc/Guest" };
                 spawnerNpc.SpawnArea = Vector2.zero;

@@ -7,8 +7,10 @@ using Assets.Scripts.Controllers.Game.SaveGame;
 namespace Assets.Scripts.View.Menu
 {
     /// <summary>
-    /// The levels on the board: button i is level i + 1, open up to the saved current level.
-    /// Choosing one makes it the level to play and opens the skins menu of the board.
+    /// The levels on the board: button i is level i + 1, open up to the saved current level;
+    /// level 1 is always open, as its pin on the board is always shown (a new save stands at the
+    /// tutorial, level 0). Choosing one makes it the level to play and opens the skins menu of the
+    /// board.
     /// </summary>
     public class BoardLevelsMenu : MenuContext
     {
@@ -21,7 +23,7 @@ namespace Assets.Scripts.View.Menu
         {
             if (!buttonsCreated)
                 CreateButtons();
-            int current = SaveGameController.Instance.GetSaveGameData().CurrentLevelNum;
+            int current = System.Math.Max(SaveGameController.Instance.GetSaveGameData().CurrentLevelNum, 1);
             for (int i = 0; i < _menuButtons.Count; i++)
                 _menuButtons[i].SetActivate(i + 1 <= current);
             MenuInputManager.Instance.SetMenuContext(this);

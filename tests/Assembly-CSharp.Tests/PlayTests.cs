@@ -1,0 +1,57 @@
+using App.View;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.Npc;
+using UnityEngine;
+using Xunit;
+
+namespace AssemblyCSharp.Tests
+{
+    public class PlayTests : EngineTest
+    {
+        /// <summary>Presses the keys one after another, each past the key mapper's repeat delay for menu keys (15 frames).</summary>
+        private static void Press(params KeyCode[] keys)
+        {
+            foreach (KeyCode key in keys)
+            {
+                Input.PressKey(key);
+                PlayerLoop.Run(17);
+            }
+        }
+
+        [Fact]
+        public void PlayOnTheTitleMenuStartsTheSavedLevelWithThePlayerUnderControl()
+        {
+            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
+            Assert.True(Program.Load("MainMenu"));
+            PlayerLoop.Run(5);
+
+            // PLAY opens the board behind the fading shadow; there level 1 is chosen, then the first skin.
+            Press(KeyCode.Return);
+            Assert.True(PlayerLoop.RunUntil(() => Gui.CurrentScreen == Gui.BoardScrn, 100));
+            PlayerLoop.Run(30);
+            Press(KeyCode.Return);
+            Assert.True(Gui.BoardScrn.boardItemsMenu.IsShow());
+            Press(KeyCode.Return);
+            Assert.Equal(NpcStatusData.PlayerTypeE.Common, GameController.CurrentPlayerType);
+
+            Assert.True(PlayerLoop.RunUntil(() => Gui.GameScrn.IsShow() && NpcController.GetPlayer() != null, 200));
+            Assert.False(Gui.BoardScrn.IsShow());
+            Assert.Equal(LevelManager.Levels.Lvl01, LevelManager.Level);
+            Assert.Equal(1, GameController.Instance.currentLevelNum);
+            Assert.True(GameController.Instance.PlayerCanControll);
+            Assert.True(GameController.Instance.MainScreenScore.gameObject.activeInHierarchy);
+            Assert.NotNull(GameObject.Find("AssetRoot/Level/NpcContainer"));
+
+            // Held, the key that walks right moves the character right.
+            PlayerLoop.Run(20);
+            NpcBase player = NpcController.GetPlayer();
+            float x = player.GetReyCastPosition().x;
+            Input.SetKey(KeyCode.RightArrow, true);
+            PlayerLoop.Run(30);
+            Input.SetKey(KeyCode.RightArrow, false);
+            Assert.True(player.GetReyCastPosition().x > x + 1);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+    }
+}
