@@ -13,12 +13,13 @@ public static class Program
     /// <summary>Each scene: the entry component (with the values that the scene gives its fields,
     /// "Field=Value"), and the root objects that the code looks up by name
     /// or tag ("Name", "Name#Tag", then ": Component, ..." for their components). Roots whose
-    /// children the code looks up too are views in src/Resources/Scenes/&lt;scene&gt;/.</summary>
+    /// children the code looks up too are views in src/Resources/Scenes/&lt;scene&gt;/, or a view
+    /// that another scene shares ("@path").</summary>
     private static readonly Dictionary<string, (string entry, string[] roots)> Scenes = new Dictionary<string, (string, string[])>
     {
         ["MainMenu"] = ("EnterPointMainMenu", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper", "TwitchController: TwitchIRC" }),
         ["cutscene"] = ("EnterPointCutscene", new[] { "AssetRootCutscene: CutsceneController", "CameraZoom#MainCamera: Camera, tk2dCamera", "Logo" }),
-        ["test2"] = ("EnterPoint Level=Lvl01", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
+        ["test2"] = ("EnterPoint Level=Lvl01", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper", "TwitchController: TwitchIRC", "@Scenes/MainMenu/AssetRoot" }),
         ["Workshop"] = ("EnterPointWorkshop", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),
     };
 
@@ -99,6 +100,12 @@ public static class Program
         PlayerLoop.SceneLoaded(scene);
         foreach (string root in setup.roots)
         {
+            if (root.StartsWith("@"))
+            {
+                GameObject view = Resources.Load<GameObject>(root.Substring(1));
+                UnityEngine.Object.Instantiate(view).name = view.name;
+                continue;
+            }
             string[] parts = root.Split(':');
             string[] nameAndTag = parts[0].Trim().Split('#');
             var go = new GameObject(nameAndTag[0]);

@@ -18,5 +18,17 @@ namespace AssemblyCSharp.Tests
             Assert.False(Gui.SplashScrn.IsShow());
             Assert.Empty(PlayerLoop.Exceptions);
         }
+
+        [Theory]
+        [InlineData("test2", "AssetRoot/Level")]
+        [InlineData("cutscene", "AssetRootCutscene/Cutscene")]
+        public void OtherScenesStartFromTheirEntryComponents(string scene, string loaded)
+        {
+            Assert.True(Program.Load(scene));
+            PlayerLoop.Run(100);
+
+            Assert.NotNull(GameObject.Find(loaded));
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
     }
 }

@@ -38,7 +38,9 @@ namespace App.View
 
         public static GameObject Root;
 
-        public static GameShadow Shadow;
+        // A scene that never makes the screens (the game's test scene) still has a shadow, not
+        // shown, for GameController's pause check to ask.
+        public static GameShadow Shadow = new GameShadow();
         public static SplashScreen SplashScrn;
         public static TitleScreen TitleScrn;
         public static GameScreen GameScrn;
