@@ -1,9 +1,3 @@
-using Assets.Scripts.Controllers.Npc;
-using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Npc;
-using Holoville.HOTween;
-using UnityEngine;
-
 namespace Assets.Scripts.SceneObjects
 {
     /// <summary>
@@ -11,73 +5,7 @@ namespace Assets.Scripts.SceneObjects
     /// drives 1000 units left over 5 seconds, killing the characters in its path as reported, covered accidents,
     /// then snaps back to its start.
     /// </summary>
-    public class CarHorisontalAi : UObjectBase
+    public class CarHorisontalAi : UObjOutsideVehicleRightToLeft
     {
-        private GameObject particlesEmitter;
-        private GameObject wheels;
-        private Vector3 defaultPosition = Vector3.zero;
-
-        public override void Init(GameObject clip)
-        {
-            base.Init(clip);
-            SearchMask = 6656;
-            particlesEmitter = GOManager.GetChildByName(Clip, "ParticlesEmitter");
-            wheels = GOManager.GetChildByName(Clip, "Wheels");
-            if (wheels != null)
-            {
-                wheels.SetActive(true);
-            }
-            AddTimer(Random.Range(3600, 18000), Use);
-            HitAndRunTimer();
-            Deactivate();
-        }
-
-        public override void Use()
-        {
-            defaultPosition = Clip.transform.position;
-            DriveIn();
-        }
-
-        private void RoadKill()
-        {
-            Vector3 point = GetRaycastPosition();
-            Collider[] array = Physics.OverlapSphere(point, 10f, 1 << 9);
-            for (int i = 0; i < array.Length; i++)
-            {
-                if (gameObject.GetInstanceID() == array[i].gameObject.GetInstanceID())
-                {
-                    continue;
-                }
-                NpcBase npcObj = NpcController.GetNpcFromObject(array[i].gameObject);
-                if (npcObj != null && !npcObj.StatusData.IsDead && npcObj.StatusData.IsKillable)
-                {
-                    npcObj.StatusData.KilledWithAccident = true;
-                    npcObj.StatusData.IsReportedToCops = true;
-                    npcObj.StatusData.IsCovered = true;
-                    NpcController.KillNpc(npcObj);
-                    npcObj.ShowHorizontalRoadBloodTraceAndHideBody();
-                }
-            }
-        }
-
-        private void HitAndRunTimer()
-        {
-            AddTimer(2, RoadKill);
-        }
-
-        public void DriveIn()
-        {
-            HOTween.To(transform, 5f, new TweenParms().Prop("localPosition", new Vector3(-1000, 0, 0), true).Ease(EaseType.Linear).OnComplete(ResetPosition));
-        }
-
-        private void ResetPosition()
-        {
-            Clip.transform.position = defaultPosition;
-        }
-
-        private void OnDestroy()
-        {
-            Destruct();
-        }
     }
 }

@@ -1,7 +1,3 @@
-using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Weapons;
-using UnityEngine;
-
 namespace Assets.Scripts.SceneObjects
 {
     /// <summary>
@@ -9,59 +5,7 @@ namespace Assets.Scripts.SceneObjects
     /// opens it for good and its collider goes off at once, or after the InProgress animation when
     /// there is one.
     /// </summary>
-    public class UObjElectricGateAi : UObjectBase
+    public class UObjElectricGateAi : UObjDoorWithColiderLockedAi
     {
-        private tk2dSpriteAnimator InProgressAnimation;
-        private GameObject collider;
-
-        public override void Init(GameObject clip)
-        {
-            base.Init(clip);
-
-            SetLocked(true);
-            IsDoor = true;
-            _weapon = new Weapon(Weapon.WeaponTypeE.InflictDamage);
-            AddTimer(RefreshRateSearch, SearchPlayerInRange, false);
-            SearchMask = Layers.GENERIC_NPC_MASK | Layers.PLAYER_MASK;
-
-            InProgressAnimation = GOManager.GetChildByName(Clip, "InProgress").GetComponent<tk2dSpriteAnimator>();
-            if (InProgressAnimation != null)
-                InProgressAnimation.gameObject.SetActive(false);
-
-            collider = GOManager.GetChildByName(Clip, "Collider");
-
-            Normal.SetActive(true);
-        }
-
-        public override void Use()
-        {
-            base.Use();
-
-            HighLight.SetActive(false);
-            Normal.SetActive(false);
-            Used.SetActive(true);
-
-            if (InProgressAnimation == null)
-            {
-                collider.SetActive(false);
-            }
-            else
-            {
-                InProgressAnimation.gameObject.SetActive(true);
-                InProgressAnimation.AnimationCompleted = delegate
-                {
-                    collider.SetActive(false);
-                    InProgressAnimation.gameObject.SetActive(false);
-                };
-            }
-        }
-
-        private void OnDestroy()
-        {
-            Destruct();
-            InProgressAnimation = null;
-            Star = null;
-            GOManager.Destroy(collider);
-        }
     }
 }

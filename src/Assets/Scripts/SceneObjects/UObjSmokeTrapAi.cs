@@ -1,8 +1,3 @@
-using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Core.ParticlesSystem;
-using Assets.Scripts.Weapons;
-using UnityEngine;
-
 namespace Assets.Scripts.SceneObjects
 {
     /// <summary>
@@ -10,80 +5,7 @@ namespace Assets.Scripts.SceneObjects
     /// its weapon: it fires itself from Init, plays its smoke and applies its blow every 5 until
     /// DISARM_DELAY.
     /// </summary>
-    public class UObjSmokeTrapAi : UObjectBase
+    public class UObjSmokeTrapAi : UObjNinjaSmokeGrenadeAi
     {
-        private const int DISARM_DELAY = 200;
-        private GameObject ParticlesEmitterContainer;
-        private ZennerelEmitter zennerelEmiter;
-
-        public override void Init(GameObject clip)
-        {
-            base.Init(clip);
-            _weapon = new Weapon(Weapon.WeaponTypeE.ThrowGrenadeSmokeNinja, new Vector2());
-            LoadParticlesEmiter();
-            Use();
-        }
-
-        public override void Use()
-        {
-            base.Use();
-            Activate();
-        }
-
-        public void Activate()
-        {
-            Used.SetActive(false);
-            HighLight.SetActive(false);
-            Normal.SetActive(false);
-            Active.SetActive(false);
-            PlayParticleEmiter();
-            AddTimer(5, ApplyEffectDecriseRadius);
-            AddTimer(DISARM_DELAY, Disarm, true);
-        }
-
-        private void ApplyEffectDecriseRadius()
-        {
-            DamageController.PlayDamageInPosition(GetReyCastPosition(), _weapon);
-        }
-
-        private void Disarm()
-        {
-            HighLight.SetActive(false);
-            Normal.SetActive(false);
-            Active.SetActive(false);
-            Used.SetActive(false);
-            DeleteTimers();
-            StopParticleEmiter();
-        }
-
-        private void OnDestroy()
-        {
-            Destruct();
-        }
-
-        private void LoadParticlesEmiter()
-        {
-            ParticlesEmitterContainer = GOManager.GetChildByName(Clip, "ParticlesEmitterContainer");
-            if (ParticlesEmitterContainer != null)
-            {
-                zennerelEmiter = GOManager.GetChildByName(ParticlesEmitterContainer, "ParticlesEmitter").GetComponent<ZennerelEmitter>();
-            }
-        }
-
-        private void PlayParticleEmiter()
-        {
-            if (zennerelEmiter != null)
-            {
-                zennerelEmiter.PlayEmitter();
-            }
-        }
-
-        private void StopParticleEmiter()
-        {
-            if (zennerelEmiter != null)
-            {
-                zennerelEmiter.StopEmitter();
-            }
-        }
     }
 }

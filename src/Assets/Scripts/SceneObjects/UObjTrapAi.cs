@@ -44,7 +44,7 @@ namespace Assets.Scripts.SceneObjects
             ShowForcedUObjTypeAnimation(UObjTypeAnimationE.UObjExplosionTimerSign.ToString());
         }
 
-        public void LaunchSearchVictimProcess()
+        public virtual void LaunchSearchVictimProcess()
         {
             DeleteTimers();
 

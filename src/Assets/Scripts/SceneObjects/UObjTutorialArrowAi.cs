@@ -1,22 +1,9 @@
-using UnityEngine;
-
 namespace Assets.Scripts.SceneObjects
 {
     /// <summary>
     /// Tutorial arrow (the tutorial triggers switch its children by name). Works as UObjAnimatedObject: a decorative prop, locked so it can never be used.
     /// </summary>
-    public class UObjTutorialArrowAi : UObjectBase
+    public class UObjTutorialArrowAi : UObjAnimatedObject
     {
-        public override void Init(GameObject clip)
-        {
-            base.Init(clip);
-
-            SetLocked(true);
-        }
-
-        private void OnDestroy()
-        {
-            Destruct();
-        }
     }
 }

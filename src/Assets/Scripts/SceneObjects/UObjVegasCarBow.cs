@@ -1,22 +1,9 @@
-using UnityEngine;
-
 namespace Assets.Scripts.SceneObjects
 {
     /// <summary>
     /// Bow on the Vegas car. Works as UObjAnimatedObject: a decorative prop, locked so it can never be used.
     /// </summary>
-    public class UObjVegasCarBow : UObjectBase
+    public class UObjVegasCarBow : UObjAnimatedObject
     {
-        public override void Init(GameObject clip)
-        {
-            base.Init(clip);
-
-            SetLocked(true);
-        }
-
-        private void OnDestroy()
-        {
-            Destruct();
-        }
     }
 }

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace Assets.Scripts.SceneObjects
 {
     /// <summary>
@@ -7,24 +5,12 @@ namespace Assets.Scripts.SceneObjects
     /// never be used. CrackLigths, called when the yacht starts sinking, swaps Normal for Used the
     /// way UObjBedCoverAi.SetBlooded swaps them.
     /// </summary>
-    public class UObjYachtWindowsLights : UObjectBase
+    public class UObjYachtWindowsLights : UObjAnimatedObject
     {
-        public override void Init(GameObject clip)
-        {
-            base.Init(clip);
-
-            SetLocked(true);
-        }
-
         public void CrackLigths()
         {
             Normal.SetActive(false);
             Used.SetActive(true);
-        }
-
-        private void OnDestroy()
-        {
-            Destruct();
         }
     }
 }
