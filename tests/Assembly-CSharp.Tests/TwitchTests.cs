@@ -10,6 +10,7 @@ using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.TriggerController;
 using Assets.Scripts.Controllers.Game.Twitch;
+using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.AlignManager;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
@@ -126,6 +127,7 @@ namespace AssemblyCSharp.Tests
             new GameObject("EnterPoint");
             GOManager.Init();
             FrameCreator.Init();
+            NpcController.Init();
         }
 
         private void StartChat()
