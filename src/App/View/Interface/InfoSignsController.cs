@@ -70,10 +70,7 @@ namespace App.View.Interface
 
         private static void Play(GameObject sign, string animation)
         {
-            GameObject image = GOManager.GetChildByName(sign, "UObjSign");
-            tk2dSpriteAnimator animator = image != null ? image.GetComponent<tk2dSpriteAnimator>() : null;
-            if (animator != null)
-                animator.Play(animation);
+            GOManager.GetChildByName(sign, "UObjSign").GetComponent<tk2dSpriteAnimator>().Play(animation);
         }
     }
 }

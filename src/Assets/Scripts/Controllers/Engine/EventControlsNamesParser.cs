@@ -1,5 +1,5 @@
-// The game's names of the input events, as the controls screen shows them (keys of the
-// translation table).
+// The game's names of the ingame input events, as the rows of the controls screen show them
+// (keys of the translation table). The menu events have no row and no name.
 namespace Assets.Scripts.Controllers.Engine
 {
     public static class EventControlsNamesParser
@@ -30,20 +30,6 @@ namespace Assets.Scripts.Controllers.Engine
                     return "use item";
                 case GameEventE.ShowSuspect:
                     return "show suspect";
-                case GameEventE.MenuUp:
-                    return "menu up";
-                case GameEventE.MenuDown:
-                    return "menu down";
-                case GameEventE.MenuLeft:
-                    return "menu left";
-                case GameEventE.MenuRight:
-                    return "menu right";
-                case GameEventE.MenuSelect:
-                    return "menu select";
-                case GameEventE.MenuSelectAlt:
-                    return "menu select alt";
-                case GameEventE.MenuBack:
-                    return "menu back";
                 default:
                     return string.Empty;
             }

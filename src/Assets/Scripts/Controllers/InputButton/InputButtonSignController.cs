@@ -34,8 +34,7 @@ namespace Assets.Scripts.Controllers.InputButton
 
         public void UpdateInfo()
         {
-            var device = InputManager.ActiveDevice;
-            IsGamepad = device != null && device != InputDevice.Null && device.IsAttached;
+            IsGamepad = InputManager.ActiveDevice.IsAttached;
         }
 
         public SignBase.StateAnimationTypeE GetAttackButtonSign()

@@ -125,10 +125,6 @@ namespace Assets.Scripts.Core.TaskManager
             }
         }
 
-        /// <summary>
-        /// One frame for every busy queue. The list is copied first, since steps add and stop
-        /// queues while it runs.
-        /// </summary>
         /// <summary>The frame runner is gone (the application ends): every queue goes with it.</summary>
         internal static void DestructAll()
         {
@@ -138,6 +134,10 @@ namespace Assets.Scripts.Core.TaskManager
             }
         }
 
+        /// <summary>
+        /// One frame for every busy queue. The list is copied first, since steps add and stop
+        /// queues while it runs.
+        /// </summary>
         internal static void InvokeAll()
         {
             foreach (TaskExecutor executor in _busy.ToArray())

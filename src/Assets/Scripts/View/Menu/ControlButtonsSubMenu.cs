@@ -21,7 +21,6 @@ namespace Assets.Scripts.View.Menu
 
         public ControlButtonsSubMenu(GameObject clip, int index, GameControlsOptions parent)
         {
-            _clip = clip;
             _index = index;
             GameObject main = GOManager.GetChildByName(clip, "Main");
             GameObject alt = GOManager.GetChildByName(clip, "Alt");

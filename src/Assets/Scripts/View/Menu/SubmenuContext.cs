@@ -15,7 +15,6 @@ namespace Assets.Scripts.View.Menu
     /// </summary>
     public class SubmenuContext
     {
-        protected GameObject _clip;
         protected List<GameObject> _menuButtonsGO = new List<GameObject>();
         protected List<GestureButton> _menuButtons = new List<GestureButton>();
         protected List<string> availableValueList = new List<string>();
@@ -38,7 +37,6 @@ namespace Assets.Scripts.View.Menu
         /// <summary>Binds the entry's ButtonLeft, ButtonRight and its ValueLabel (with ValueLabelShadow).</summary>
         protected virtual void InitChilds(GameObject clip)
         {
-            _clip = clip;
             _menuButtonsGO = new List<GameObject>
             {
                 GOManager.GetChildByName(clip, "ButtonLeft"),
@@ -51,8 +49,6 @@ namespace Assets.Scripts.View.Menu
         /// <summary>Steps to the next value (after the last comes the first) and applies it.</summary>
         public void NextValue()
         {
-            if (availableValueList.Count == 0)
-                return;
             currentIndex = (currentIndex + 1) % availableValueList.Count;
             ChangeValue();
         }
@@ -60,8 +56,6 @@ namespace Assets.Scripts.View.Menu
         /// <summary>Steps to the previous value (before the first comes the last) and applies it.</summary>
         public void PreviousValue()
         {
-            if (availableValueList.Count == 0)
-                return;
             currentIndex = (currentIndex - 1 + availableValueList.Count) % availableValueList.Count;
             ChangeValue();
         }
@@ -81,7 +75,7 @@ namespace Assets.Scripts.View.Menu
 
         public virtual void UpdateLabel()
         {
-            SetNewLabel(currentValue != null ? currentValue.ToUpper() : string.Empty);
+            SetNewLabel(currentValue.ToUpper());
         }
 
         protected virtual void ApplyChanges()
