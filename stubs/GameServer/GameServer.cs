@@ -1,7 +1,8 @@
 // Stand-in for the game's own web service of Twitch play: keeps the viewers of the stream (points,
 // badge, colour, whether they have a character), the viewers' bribe money and the point coins, takes
 // the game's requests (HTTP POST /<request> with a JSON object: UpdateTwitchSession,
-// AddPointsToExistedUser, GeneratePointCoin, MakeBribe, DecreaseNamedCharacterCount, Log) and pushes
+// AddPointsToExistedUser, GeneratePointCoin, MakeBribe, SendMaxAvailableCharacterCountToNameIt,
+// DecreaseNamedCharacterCount, Log) and pushes
 // to the game, over GET /events (one JSON line a message: {"handler": ..., "data": ...}), the
 // messages computed from them. What the viewers do on the stream comes in as text commands
 // (Command: standard input or a test), listed in README.md.
@@ -37,6 +38,7 @@ namespace GameServer
         private readonly List<Stream> _streams = new List<Stream>();
         private readonly Random _random = new Random();
         private int _bribeCount;
+        private int _maxCharacters;
 
         /// <summary>The error reports that the game sent.</summary>
         public readonly List<string> Logs = new List<string>();
@@ -106,7 +108,7 @@ namespace GameServer
                         viewer = new Viewer { Color = ColorOf(name) };
                         _viewers[name] = viewer;
                     }
-                    if (!viewer.HasCharacter)
+                    if (!viewer.HasCharacter && _viewers.Values.Count(v => v.HasCharacter) < _maxCharacters)
                     {
                         viewer.HasCharacter = true;
                         Push("GiveChar", Entry(new Dictionary<string, object> { { "user", name } }));
@@ -256,6 +258,9 @@ namespace GameServer
                     case "MakeBribe":
                         _bribeCount = Math.Max(0, _bribeCount - BribeRequired);
                         PushBribe();
+                        return true;
+                    case "SendMaxAvailableCharacterCountToNameIt":
+                        _maxCharacters = fields["count"].GetInt32();
                         return true;
                     case "DecreaseNamedCharacterCount":
                         if (_viewers.TryGetValue(Field(fields, "user"), out viewer))

@@ -69,6 +69,12 @@ namespace App.Server
             Send("DecreaseNamedCharacterCount", new Dictionary<string, object> { { "user", user } });
         }
 
+        /// <summary>The number of characters on the level that the viewers may name.</summary>
+        public static void SendMaxAvailableCharacterCountToNameIt(int count)
+        {
+            Send("SendMaxAvailableCharacterCountToNameIt", new Dictionary<string, object> { { "count", count } });
+        }
+
         private static void Send(string request, Dictionary<string, object> fields)
         {
             fields["session"] = Session;

@@ -28,7 +28,7 @@ namespace Assets.Scripts.Controllers.Audio
         }
 
         /// <summary>
-        /// Seconds that a fade in or fade out takes.
+        /// Seconds that a fade in or fade out takes: a plain default.
         /// </summary>
         private const float FadeTime = 1f;
 
@@ -150,7 +150,6 @@ namespace Assets.Scripts.Controllers.Audio
         private readonly Dictionary<ChannelTypeE, GameObject> _channels = new Dictionary<ChannelTypeE, GameObject>();
         private readonly Dictionary<ChannelTypeE, float> _channelVolumes = new Dictionary<ChannelTypeE, float>();
         private readonly Dictionary<string, Sound> _sounds = new Dictionary<string, Sound>();
-        private int _levelNum;
 
         private AudioController()
         {
@@ -427,36 +426,28 @@ namespace Assets.Scripts.Controllers.Audio
         }
 
         /// <summary>
-        /// The music of a level, by its number. The number is kept for GetAmbientAcordingLevel.
+        /// The music of a level, by its number. Nothing tells which track a level has: the level
+        /// tracks (every music set but the menu's, in the order they are declared) go round the
+        /// level numbers, a plain default.
         /// </summary>
         public string[] GetMusicAcordingLevel(int levelNum)
         {
-            _levelNum = levelNum;
             var music = new[]
             {
-                M_MAIN_THEME_BASS2, M_THE_GOON_SQUAD_LEVEL, M_RETRO_VIDEOGAME, M_NEON_COBRA, M_COME_ON_BABY,
-                M_MY_FUTURE_BROKEN_HEART, M_PAID_TO_PARTY, M_PURE_DANCE, M_IN_THE_LIGHT, M_THE_NEW_VIBE,
-                M_PSYCHO, M_AFTERPARTY
+                M_AFTERPARTY, M_COME_ON_BABY, M_IN_THE_LIGHT, M_MAIN_THEME_BASS2, M_MY_FUTURE_BROKEN_HEART,
+                M_NEON_COBRA, M_PAID_TO_PARTY, M_PSYCHO, M_PURE_DANCE, M_RETRO_VIDEOGAME,
+                M_THE_GOON_SQUAD_LEVEL, M_THE_NEW_VIBE
             };
             return music[System.Math.Abs(levelNum) % music.Length];
         }
 
         /// <summary>
-        /// The ambient of the level whose music was last chosen: the sea for the boat and Miami
-        /// levels (5, 6), rain for the Halloween level (10), open air elsewhere.
+        /// The ambient of the level. Nothing tells which ambient a level has: open air, a plain
+        /// default.
         /// </summary>
         public string[] GetAmbientAcordingLevel()
         {
-            switch (_levelNum)
-            {
-                case 5:
-                case 6:
-                    return A_SEA;
-                case 10:
-                    return A_RAIN;
-                default:
-                    return A_OPEN_AIR;
-            }
+            return A_OPEN_AIR;
         }
 
         private void UpdateFades(float deltaTime)
@@ -514,11 +505,7 @@ namespace Assets.Scripts.Controllers.Audio
 
         private static string NameOf(string[] sound)
         {
-            if (sound == null || sound.Length == 0)
-            {
-                return string.Empty;
-            }
-            return (sound.Length > 1 ? sound[1] : sound[0]) ?? string.Empty;
+            return sound.Length > 1 ? sound[1] : sound[0];
         }
     }
 }

@@ -44,7 +44,6 @@ namespace Assets.Scripts.Controllers.Npc
         private NpcBase _player;
         private NpcBase _hellhound;
         private int _npcCounter;
-        private int _maxAvailableCharacterCount;
 
         public static NpcController Instance
         {
@@ -781,12 +780,15 @@ namespace Assets.Scripts.Controllers.Npc
         }
 
         /// <summary>
-        /// Counts the characters a viewer may still name; kept for the naming that follows.
+        /// Tells the server of the connected session how many characters the viewers may name,
+        /// so that it gives no more names than there are characters.
         /// </summary>
         public static void SendMaxAvailableCharacterCountToNameIt()
         {
-            _instance._maxAvailableCharacterCount = _instance._npcList.Count(CanBeNamed);
-            Debug.Log("NpcController: characters to name " + _instance._maxAvailableCharacterCount);
+            if (ServerInteractionController.IsConnected())
+            {
+                App.Server.ServerRequest.SendMaxAvailableCharacterCountToNameIt(_instance._npcList.Count(CanBeNamed));
+            }
         }
 
         /// <summary>
@@ -804,7 +806,6 @@ namespace Assets.Scripts.Controllers.Npc
                 return;
             }
             free[Random.Range(0, free.Count)].EnableTwitchUserName(name);
-            _instance._maxAvailableCharacterCount = free.Count - 1;
         }
 
         private static NpcBase GetNamedNpc(string name)
