@@ -66,34 +66,28 @@ namespace Assets.Scripts.Controllers.Game.TriggerController
 
         /// <summary>
         /// Creates the listeners of the loaded level (LevelManager.Level): the tutorial's first
-        /// kill, or the rules that the trigger names call for and the named ones that Twitch
-        /// viewers vote on. A level's own listeners come from its behaviour trees (RunTriggerListener).
+        /// kill, or the named ones that Twitch viewers vote on. A level's own listeners come from
+        /// its behaviour trees (RunTriggerListener).
+        /// Nothing tells which actions the viewers may vote on: every action but the tutorial's
+        /// and the yacht's (which belong to their levels), each named after its action, is a
+        /// plain default.
         /// </summary>
         public void CreateTriggerListenersAccordinglyToLevel()
         {
-            var level = LevelManager.Level;
-            if (level == LevelManager.Levels.DevLv08Tutorial)
+            if (LevelManager.Level == LevelManager.Levels.DevLv08Tutorial)
             {
                 CreateTriggerListener("", "kill", "", 1, TriggerActions.TrigerActionType.TutorialFirstKill, 0);
                 return;
             }
 
-            // A killed cop calls the SWAT, a fire the fire brigade, a phone call a pizza, a bomb
-            // special agents.
-            CreateTriggerListener("", "kill_cop", "", 1, TriggerActions.TrigerActionType.RunSWAT, 0);
-            CreateTriggerListener("", "room_fire", "", 1, TriggerActions.TrigerActionType.FireTruckPassBy, 0);
-            CreateTriggerListener("", "use_phone", "", 1, TriggerActions.TrigerActionType.RunPizzaMan, 0);
-            CreateTriggerListener("", "bomb", "", 1, TriggerActions.TrigerActionType.RunSpecialAgent, 0);
-
-            // Twitch vote: type "twitch", the value names the action.
-            CreateTwitchListener("SWAT", TriggerActions.TrigerActionType.RunSWAT);
-            CreateTwitchListener("AGENTS", TriggerActions.TrigerActionType.RunSpecialAgent);
-            CreateTwitchListener("PEST CONTROL", TriggerActions.TrigerActionType.RunPestControl);
-            CreateTwitchListener("GO-GO GIRLS", TriggerActions.TrigerActionType.RunGoGoGirls);
-            CreateTwitchListener("BIKERS", TriggerActions.TrigerActionType.RunBikersRiot);
-            CreateTwitchListener("BODYBUILDERS", TriggerActions.TrigerActionType.RunBodyBilders);
-            CreateTwitchListener("PIZZA", TriggerActions.TrigerActionType.RunPizzaMan);
-            CreateTwitchListener("SECURITY", TriggerActions.TrigerActionType.RunSecurity);
+            foreach (TriggerActions.TrigerActionType action in Enum.GetValues(typeof(TriggerActions.TrigerActionType)))
+            {
+                string name = action.ToString();
+                if (!name.StartsWith("Tutorial") && !name.StartsWith("Yacht"))
+                {
+                    CreateTwitchListener(name, action);
+                }
+            }
         }
 
         private void CreateTwitchListener(string name, TriggerActions.TrigerActionType action)
