@@ -59,7 +59,7 @@ public class tk2dBaseSprite : MonoBehaviour
     public bool FlipX
     {
         get { return _scale.x < 0f; }
-        set { _scale.x = value ? -Mathf.Abs(_scale.x) : Mathf.Abs(_scale.x); }
+        set { scale = new Vector3(value ? -Mathf.Abs(_scale.x) : Mathf.Abs(_scale.x), _scale.y, _scale.z); }
     }
 
     public int SortingOrder
