@@ -11,9 +11,10 @@ namespace Holoville.HOTween.Path
     {
         public List<Vector3> points = new List<Vector3>();
 
+        /// <summary>A path with no points drawn (its points are content) keeps the object where it is.</summary>
         public PlugVector3Path MakePlugVector3Path()
         {
-            return new PlugVector3Path(points);
+            return new PlugVector3Path(points.Count > 0 ? points : new List<Vector3> { transform.position });
         }
     }
 
