@@ -29,7 +29,12 @@ namespace AssemblyCSharp.Tests
             FrameCreator.CleanNormal();
             FrameCreator.CleanLateUpdate();
             LevelManager.LastLoadedData = null;
-            new GameObject("EnterPoint");
+            AppLoaderMainMenu.enterPointGO = new GameObject("EnterPoint");
+            // The main menu's entry that its Init keeps (here on an object of its own, asleep, so
+            // that it does not load the main menu again).
+            var entry = new GameObject("EnterPointMainMenu");
+            entry.SetActive(false);
+            AppLoaderMainMenu.enterPoint = entry.AddComponent<EnterPointMainMenu>();
             new GameObject("KeyboardMapper") { tag = "KeyboardMapper" }.AddComponent<KeyboardInputMapper>();
             FrameCreator.Init();
             App.View.Gui.Init();
