@@ -5,6 +5,11 @@ using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Weapons;
 using Assets.Scripts.View.Menu;
+using System.IO;
+using System.Linq;
+using Assets.Scripts.Controllers.Engine;
+using Assets.Scripts.Controllers.Engine.SteamWorkshop;
+using Steamworks;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +46,89 @@ namespace AssemblyCSharp.Tests
             Assert.Equal("cutscene", PlayerLoop.RequestedLevel);
             Assert.Equal(AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen, AppLoaderMainMenu.appLoaderAction);
             Assert.Equal(2, save.CurrentLevelNum);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        /// <summary>A level published to the workshop (its folder with the level file and a preview); its id.</summary>
+        private static PublishedFileId_t Publish(string title)
+        {
+            string folder = Path.Combine(Application.persistentDataPath, "Workshop", title);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "level"), "<WorkshopLevelData />");
+            File.WriteAllBytes(Path.Combine(folder, "preview.png"), new byte[] { 137, 80, 78, 71 });
+            var published = PublishedFileId_t.Invalid;
+            bool updated = false;
+            WorkshopContentController.SetOnCreateItemAction(() => published = WorkshopContentController.GetPublishedFileId());
+            WorkshopContentController.SetOnUpdateItemAction(() => updated = true);
+            WorkshopContentController.CreateNewItemAndUpdate(folder, new[] { "Party" }, title, "A party");
+            Assert.True(PlayerLoop.RunUntil(() => updated && WorkshopContentController.GetPublishedFileId() == PublishedFileId_t.Invalid, 20));
+            return published;
+        }
+
+        /// <summary>
+        /// Two levels in the workshop, its lists loaded, the first of them played and won; runs
+        /// until the rating asks for the vote. Gives the two levels' ids.
+        /// </summary>
+        private static (PublishedFileId_t played, PublishedFileId_t next) WinAWorkshopLevel()
+        {
+            bool loaded = false;
+            WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
+            Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
+            PublishedFileId_t played = Publish("First party");
+            PublishedFileId_t next = Publish("Second party");
+            loaded = false;
+            WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
+            Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
+
+            RunningLevel.Start(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
+                ("Guests", new Vector3(8, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1));
+            // The level is played as the first workshop level, as the workshop screen starts it
+            // (its content here is level 1's: the end of the level reads the level's number).
+            SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = (int)played.m_PublishedFileId;
+            GameController.Instance.currentLevelNum = (int)played.m_PublishedFileId;
+            GameController.Instance.playWorkshopLevel = true;
+            PlayerLoop.Run(2);
+            RunningLevel.Attack();
+            Assert.True(GameController.Instance.IsWinGame);
+            GameController.Instance.ShowMessage(GameController.ShowMessageE.Score);
+            Assert.True(PlayerLoop.RunUntil(() => MenuInputManager.Instance.menu is WinRateWindowMenu, 600));
+            return (played, next);
+        }
+
+        [Fact]
+        public void WinningAWorkshopLevelAsksForARatingThenOffersTheNextLevel()
+        {
+            var (played, next) = WinAWorkshopLevel();
+
+            // After the score, the level's rating.
+            // The window opens with the level's preview.
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("WinRateWindow/Camera/MainScreen/Background/PreviewParent/ImageLoader/WebImage") != null, 100));
+            Assert.Equal("FIRST PARTY", GameObject.Find("WinRateWindow/Camera/MainScreen/Background/TitleLabel").GetComponent<UILabel>().text);
+            Press(KeyCode.Return);
+            WorkshopItem rated = WorkshopContentController.GetSubscribedWorkshopUGCList().Single(item => item.publishedFileId == played);
+            Assert.True(rated.IsUpVote());
+
+            // Then the next level, which PLAY starts.
+            Assert.IsType<WinPlayNextWindowMenu>(MenuInputManager.Instance.menu);
+            Assert.Equal("SECOND PARTY", GameObject.Find("WinPlayNextWindow/Camera/MainScreen/Background/TitleLabel").GetComponent<UILabel>().text);
+            Press(KeyCode.Return);
+            Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.RequestedLevel != null, 200));
+            Assert.Equal("MainMenu", PlayerLoop.RequestedLevel);
+            Assert.Equal(AppLoaderMainMenu.AppLoaderAction.OpenGame, AppLoaderMainMenu.appLoaderAction);
+            Assert.Equal((int)next.m_PublishedFileId, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
+            Assert.True(File.Exists(Path.Combine(GameController.Instance.workshopLevelPath, "level")));
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void AVoteBeforeThePreviewHasComeClosesTheRating()
+        {
+            WinAWorkshopLevel();
+            Press(KeyCode.Escape);
+
+            Assert.IsType<WinPlayNextWindowMenu>(MenuInputManager.Instance.menu);
+            Assert.Null(GameObject.Find("WinRateWindow"));
+            Assert.NotNull(GameObject.Find("WinPlayNextWindow"));
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

@@ -29,12 +29,15 @@ namespace AssemblyCSharp.Tests
             FrameCreator.CleanNormal();
             FrameCreator.CleanLateUpdate();
             LevelManager.LastLoadedData = null;
+            GameController.Instance.playWorkshopLevel = false;
             AppLoaderMainMenu.enterPointGO = new GameObject("EnterPoint");
             // The main menu's entry that its Init keeps (here on an object of its own, asleep, so
             // that it does not load the main menu again).
             var entry = new GameObject("EnterPointMainMenu");
             entry.SetActive(false);
             AppLoaderMainMenu.enterPoint = entry.AddComponent<EnterPointMainMenu>();
+            GameOptionsController.Instance.LoadGameOptions();
+            AppLoaderMainMenu.enterPoint.SetLanguage(GameOptionsController.Instance.Language);
             new GameObject("KeyboardMapper") { tag = "KeyboardMapper" }.AddComponent<KeyboardInputMapper>();
             FrameCreator.Init();
             App.View.Gui.Init();
@@ -68,6 +71,8 @@ namespace AssemblyCSharp.Tests
             new GameObject("TwitchController").AddComponent<TwitchIRC>();
 
             // The board chose the first level after the tutorial.
+            // No save in this process's fresh folder: a new game's.
+            SaveGameController.Instance.CreateNewSaveGameData();
             SaveGameController.Instance.Load();
             SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
             LevelManager.LoadLevel(SaveGameController.Instance.GetSaveGameData().GetLevel());

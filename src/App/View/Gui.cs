@@ -53,18 +53,22 @@ namespace App.View
         /// <summary>The screen that ShowScreen showed last.</summary>
         public static ScreenComponent CurrentScreen;
 
-        /// <summary>Makes the root object "Gui" under EnterPoint, where every view is placed.</summary>
+        /// <summary>Makes the root object "Gui" under EnterPoint, where every view is placed, with no menu taking input yet.</summary>
         public static void Init()
         {
             Root = new GameObject("Gui");
             GOManager.SetParent(GameObject.Find("EnterPoint"), Root, true);
             CurrentScreen = null;
+            // A menu of the scene before (e.g. the play-next window's, which starting the next
+            // level leaves in place) went with that scene's views.
+            MenuInputManager.Instance.SetMenuContext(null);
             MenuInputManager.Instance.Init();
         }
 
         /// <summary>
-        /// Makes every screen and window. The fade shadow, the splash, the title screen and the
-        /// two message windows are initialised here; the rest load their views on first show.
+        /// Makes every screen and window. The fade shadow, the splash, the title screen, the two
+        /// message windows and the two windows after a workshop level (which open themselves
+        /// rather than through Show) are initialised here; the rest load their views on first show.
         /// </summary>
         public static void InitMainScreens()
         {
@@ -87,6 +91,8 @@ namespace App.View
             TitleScrn.Init();
             ConsoleScreen.Init();
             ErrorWindow.Init();
+            WinRateWindow.Init();
+            WinPlayNextWindow.Init();
         }
 
         public static ScreenComponent GetScreen(ScreenType type)

@@ -227,6 +227,7 @@ namespace App.View.Interface
         {
             MenuInputManager.Instance.SetMenuContext(null);
             menu.Hide();
+            _taskManager.Clean();
             _currentItem = null;
             if (_levelPreview != null)
             {
