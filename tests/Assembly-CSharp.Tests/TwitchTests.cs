@@ -146,13 +146,17 @@ namespace AssemblyCSharp.Tests
         }
 
         /// <summary>
-        /// The Twitch part of a level's start (GameController.Init): the trigger listeners, the
+        /// The Twitch part of a level's start (GameController.Init): the vote's listeners, the
         /// chat client, the vote controller; returns the vote panel once a round is open in chat.
         /// </summary>
         private GameObject StartVotePanel()
         {
             StartLevelCore();
-            TriggerController.Instance.CreateTriggerListenersAccordinglyToLevel();
+            // The level's vote options are its content: here three actions that drive a vehicle in.
+            foreach (var action in new[] { TriggerActions.TrigerActionType.RunSWAT, TriggerActions.TrigerActionType.RunPestControl, TriggerActions.TrigerActionType.RunPizzaMan })
+            {
+                TriggerController.Instance.CreateTriggerListener(action.ToString(), TriggerController.TwitchTriggerType, action.ToString(), 1, action, 0);
+            }
             GameObject gui = new GameObject("Gui");
             // The panel is scene content under the level's Gui: its view is placed there by name.
             GameObject panel = GOManager.LoadFromResources("Gui/GuiContainer/TwitchInteractionPanel", gui);
