@@ -2,6 +2,7 @@ using App.View;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.Cutscene;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Weapons;
 using Assets.Scripts.View.Menu;
@@ -15,8 +16,19 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class EndOfLevelTests : EngineTest
+    public class EndOfLevelTests : EngineTest, System.IDisposable
     {
+        /// <summary>
+        /// The process-wide choices that ending a level leaves for the next scene (a workshop level
+        /// being played, the cutscene to play) go back to a new process's, for the tests after.
+        /// </summary>
+        public new void Dispose()
+        {
+            GameController.Instance.playWorkshopLevel = false;
+            EnterPointCutscene.Cutscene = CutsceneController.CutscenesEn.Intro;
+            base.Dispose();
+        }
+
         [Fact]
         public void WinningShowsTheScoreAndContinueGoesOn()
         {

@@ -10,6 +10,7 @@ using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.TriggerController;
 using Assets.Scripts.Controllers.Game.Twitch;
+using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.AlignManager;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
@@ -126,6 +127,7 @@ namespace AssemblyCSharp.Tests
             new GameObject("EnterPoint");
             GOManager.Init();
             FrameCreator.Init();
+            NpcController.Init();
         }
 
         private void StartChat()
@@ -144,13 +146,17 @@ namespace AssemblyCSharp.Tests
         }
 
         /// <summary>
-        /// The Twitch part of a level's start (GameController.Init): the trigger listeners, the
+        /// The Twitch part of a level's start (GameController.Init): the vote's listeners, the
         /// chat client, the vote controller; returns the vote panel once a round is open in chat.
         /// </summary>
         private GameObject StartVotePanel()
         {
             StartLevelCore();
-            TriggerController.Instance.CreateTriggerListenersAccordinglyToLevel();
+            // The level's vote options are its content: here three actions that drive a vehicle in.
+            foreach (var action in new[] { TriggerActions.TrigerActionType.RunSWAT, TriggerActions.TrigerActionType.RunPestControl, TriggerActions.TrigerActionType.RunPizzaMan })
+            {
+                TriggerController.Instance.CreateTriggerListener(action.ToString(), TriggerController.TwitchTriggerType, action.ToString(), 1, action, 0);
+            }
             GameObject gui = new GameObject("Gui");
             // The panel is scene content under the level's Gui: its view is placed there by name.
             GameObject panel = GOManager.LoadFromResources("Gui/GuiContainer/TwitchInteractionPanel", gui);
