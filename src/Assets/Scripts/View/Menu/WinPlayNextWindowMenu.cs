@@ -1,43 +1,14 @@
-using System;
-using App.Core.ButtonsManager;
-using App.View.Interface;
-using Assets.Scripts.Controllers.Game;
-
 namespace Assets.Scripts.View.Menu
 {
     /// <summary>
-    /// The play-next window's keys: button 0 (back) goes to the main menu, button 1 (advance) plays the next level. The window sets
-    /// onClickButton0 and onClickButton1.
+    /// The play-next window's keys, as the rate window's: button 0 (back) goes to the main menu,
+    /// button 1 (advance) plays the next level. The window sets onClickButton0 and onClickButton1.
     /// </summary>
-    public class WinPlayNextWindowMenu : MenuContext
+    public class WinPlayNextWindowMenu : WinRateWindowMenu
     {
-        public Action onClickButton0;
-        public Action onClickButton1;
-
         public override void PreInit()
         {
             SetBundlPrefab("menu", "WinPlayNextWindowMenu");
-        }
-
-        protected override void OnShow()
-        {
-            if (!buttonsCreated)
-                CreateButtons();
-            MenuInputManager.Instance.SetMenuContext(this);
-        }
-
-        protected override void OnHide()
-        {
-            MenuInputManager.Instance.SetMenuContext(null);
-        }
-
-        protected override void CreateButtons()
-        {
-            _backButton = new GestureButton(_menuButtonsGO[0], () => onClickButton0());
-            _menuButtons.Add(_backButton);
-            _forvardButton = new GestureButton(_menuButtonsGO[1], () => onClickButton1());
-            _menuButtons.Add(_forvardButton);
-            buttonsCreated = true;
         }
     }
 }
