@@ -13,11 +13,12 @@ namespace AssemblyCSharp.Tests
         public void ScreenplayWaitsOutItsPauseThenTakesControlFromThePlayer()
         {
             GameController.Instance.PlayerCanControll = true;
-            new GameObject("CutsceneController").AddComponent<CutsceneController>();
+            // The cutscene scene: its CutsceneController ticks the screenplay's timers.
+            Assert.True(Program.Load("cutscene"));
             var screenplay = ScriptableObject.CreateInstance<ExternalBehavior>();
             screenplay.Tasks.Add(new PauseCS { Time = 5 });
             screenplay.Tasks.Add(new SwitchPlayerControll { CanControll = false });
-            var cutscene = new GameObject("Cutscene").AddComponent<CutsceneComponent>();
+            var cutscene = GameObject.Find("AssetRootCutscene/Cutscene").GetComponent<CutsceneComponent>();
             cutscene.Screenplay = screenplay;
 
             cutscene.StartBeh();
