@@ -213,7 +213,7 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Loads a file or a web address in the background; a coroutine may wait on it.</summary>
+    /// <summary>Loads a web address in the background, a local file at once; a coroutine may wait on it.</summary>
     public class WWW : IDisposable
     {
         private static readonly HttpClient _client = new HttpClient();
@@ -221,15 +221,21 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            _task = Fetch(url);
+            _task = url.StartsWith("http://") || url.StartsWith("https://") ? _client.GetByteArrayAsync(url) : ReadFile(url);
         }
 
-        private static async Task<byte[]> Fetch(string url)
+        /// <summary>A local file is read at once: it is done by the next frame, as the engine's are.</summary>
+        private static Task<byte[]> ReadFile(string url)
         {
-            if (url.StartsWith("http://") || url.StartsWith("https://"))
-                return await _client.GetByteArrayAsync(url).ConfigureAwait(false);
             string path = url.StartsWith("file://") ? url.Substring("file://".Length) : url;
-            return await File.ReadAllBytesAsync(path).ConfigureAwait(false);
+            try
+            {
+                return Task.FromResult(File.ReadAllBytes(path));
+            }
+            catch (IOException e)
+            {
+                return Task.FromException<byte[]>(e);
+            }
         }
 
         public bool isDone => _task.IsCompleted;
