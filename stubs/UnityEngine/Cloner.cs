@@ -11,10 +11,12 @@ namespace UnityEngine
 {
     /// <summary>
     /// A view file: one object a line, two spaces of indent a level of depth, "Name" or
-    /// "Name: ComponentType, ComponentType". A component may be followed by the values that the
-    /// prefab gives its fields, "ComponentType Field=Value Field=Value": an enum member's name, a
-    /// number or text, an asset's Resources path for an asset field, items split by ';' for an
-    /// array. Lines starting with '#' are comments.
+    /// "Name: ComponentType, ComponentType". The name may be followed by the object's layer, local
+    /// position and whether it is active, "Name layer=9 position=60;0;0 active=false". A component
+    /// may be followed by the values that the prefab gives its fields, "ComponentType Field=Value
+    /// Field=Value": an enum member's name, a number or text, numbers split by ';' for a vector, an
+    /// asset's Resources path for an asset field, items split by ';' for an array. Lines starting
+    /// with '#' are comments.
     /// </summary>
     internal static class ViewFile
     {
@@ -34,8 +36,19 @@ namespace UnityEngine
                 int depth = (raw.Length - raw.TrimStart(' ').Length) / 2;
                 string line = raw.Trim();
                 int colon = line.IndexOf(':');
-                string name = colon < 0 ? line : line.Substring(0, colon).Trim();
-                var go = new GameObject(name);
+                string[] head = (colon < 0 ? line : line.Substring(0, colon)).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                var go = new GameObject(string.Join(" ", head.Where(w => !w.Contains('='))));
+                foreach (string[] pair in head.Where(w => w.Contains('=')).Select(w => w.Split('=')))
+                {
+                    if (pair[0] == "layer")
+                        go.layer = int.Parse(pair[1]);
+                    else if (pair[0] == "active")
+                        go.SetActiveSilently(bool.Parse(pair[1]));
+                    else if (pair[0] == "position")
+                        go.transform.localPosition = (Vector3)FieldValue(typeof(Vector3), pair[1]);
+                    else
+                        throw new InvalidOperationException("View " + fileName + ": no object setting " + pair[0]);
+                }
                 if (colon >= 0)
                 {
                     foreach (string spec in line.Substring(colon + 1).Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
@@ -45,7 +58,9 @@ namespace UnityEngine
                         foreach (string setting in words.Skip(1))
                         {
                             string[] pair = setting.Split('=');
-                            FieldInfo field = component.GetType().GetField(pair[0], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                            FieldInfo field = null;
+                            for (Type t = component.GetType(); field == null && t != null; t = t.BaseType)
+                                field = t.GetField(pair[0], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                             field.SetValue(component, FieldValue(field.FieldType, pair[1]));
                         }
                     }
@@ -78,6 +93,11 @@ namespace UnityEngine
             }
             if (type.IsEnum)
                 return Enum.Parse(type, text);
+            if (type == typeof(Vector2) || type == typeof(Vector3))
+            {
+                float[] n = text.Split(';').Select(t => float.Parse(t, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                return type == typeof(Vector2) ? (object)new Vector2(n[0], n[1]) : new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
+            }
             if (typeof(Object).IsAssignableFrom(type))
                 return Resources.Load(text, type);
             return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);

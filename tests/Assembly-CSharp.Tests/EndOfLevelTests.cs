@@ -32,10 +32,9 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void WinningShowsTheScoreAndContinueGoesOn()
         {
-            RunningLevel.Start(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
-                ("Guests", new Vector3(8, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1));
+            RunningLevel.Start();
             PlayerLoop.Run(2);
-            RunningLevel.Attack();
+            RunningLevel.KillEveryGuest();
             Assert.True(GameController.Instance.IsWinGame);
 
             // What the player's authored win dance ends with (the tree is content): the score.
@@ -46,10 +45,11 @@ namespace AssemblyCSharp.Tests
             // The score lines were counted into the overall, which is the score the level saved.
             SaveGameData save = SaveGameController.Instance.GetSaveGameData();
             int saved = save.FindLevelData(1).Score;
-            Assert.Equal(40 + GameController.Instance.ScoreTimeBonus, saved);
+            // The level's three guests, 40 points a kill.
+            Assert.Equal(120 + GameController.Instance.ScoreTimeBonus, saved);
             GameObject line = GameObject.Find("WinScreen/ScoreContainer/Line5/Score/Label");
             Assert.Equal(saved.ToString(), line.GetComponent<tk2dTextMesh>().text);
-            Assert.Equal("40", GameObject.Find("WinScreen/ScoreContainer/Line0/Score/Label").GetComponent<tk2dTextMesh>().text);
+            Assert.Equal("120", GameObject.Find("WinScreen/ScoreContainer/Line0/Score/Label").GetComponent<tk2dTextMesh>().text);
             Assert.True(GameObject.Find("WinScreen/LevelTitle/Level1").activeSelf);
 
             // Continue goes on to the level's cutscene, which returns to the board.
@@ -92,15 +92,14 @@ namespace AssemblyCSharp.Tests
             WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
             Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
 
-            RunningLevel.Start(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
-                ("Guests", new Vector3(8, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1));
+            RunningLevel.Start();
             // The level is played as the first workshop level, as the workshop screen starts it
             // (its content here is level 1's: the end of the level reads the level's number).
             SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = (int)played.m_PublishedFileId;
             GameController.Instance.currentLevelNum = (int)played.m_PublishedFileId;
             GameController.Instance.playWorkshopLevel = true;
             PlayerLoop.Run(2);
-            RunningLevel.Attack();
+            RunningLevel.KillEveryGuest();
             Assert.True(GameController.Instance.IsWinGame);
             GameController.Instance.ShowMessage(GameController.ShowMessageE.Score);
             Assert.True(PlayerLoop.RunUntil(() => MenuInputManager.Instance.menu is WinRateWindowMenu, 600));
@@ -147,8 +146,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void ThePlayersDeathEndsTheLevelAndAKeyRestartsIt()
         {
-            RunningLevel.Start(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
-                ("Guests", new Vector3(300, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1));
+            RunningLevel.Start();
             NpcBase player = NpcController.GetPlayer();
             PlayerLoop.Run(2);
 
@@ -181,11 +179,10 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        /// <summary>A level with the player and a guest, running, paused by Escape.</summary>
+        /// <summary>A level with the player and its guests, running, paused by Escape.</summary>
         private static void PauseARunningLevel()
         {
-            RunningLevel.Start(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
-                ("Guests", new Vector3(100, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1));
+            RunningLevel.Start();
             PlayerLoop.Run(2);
             Press(KeyCode.Escape);
         }

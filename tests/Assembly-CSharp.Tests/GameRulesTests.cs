@@ -22,11 +22,11 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void PlayersKillIsCountedAndLeavesABodyToPick()
         {
-            RunningLevel.Start(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
-                ("Near", new Vector3(8, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1),
-                ("Far", new Vector3(200, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1));
+            RunningLevel.Start();
             NpcBase player = NpcController.GetPlayer();
-            NpcBase near = RunningLevel.Guest("Near");
+            NpcBase[] guests = RunningLevel.Guests();
+            NpcBase near = guests[0];
+            near.SetPostion(RunningLevel.At(8, 0));
             PlayerLoop.Run(2);
 
             // The attack key starts the blow; it lands on the attack clip's event frame.
@@ -34,10 +34,11 @@ namespace AssemblyCSharp.Tests
             PlayerLoop.Run(15);
 
             Assert.True(near.StatusData.IsDead);
-            Assert.False(RunningLevel.Guest("Far").StatusData.IsDead);
-            Assert.Equal(1, NpcController.GetLiveKillableNpcCount());
+            Assert.False(guests[1].StatusData.IsDead);
+            Assert.Equal(2, NpcController.GetLiveKillableNpcCount());
             Assert.Equal(40, GameController.Instance.GetScore());
             Assert.Equal(1, GameController.Instance.GetKilled());
+            Assert.StartsWith("+40", GameObject.Find("PlayerPointsSign(Clone)/Message").GetComponent<tk2dTextMesh>().text);
 
             PlayerLoop.Run(20);
             Assert.Same(near, NpcController.GetBodytoPick());
@@ -50,13 +51,13 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void WitnessOfABodyGrowsSuspiciousAndCallsThePolice()
         {
-            RunningLevel.Start(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
-                ("Victim", new Vector3(8, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1),
-                ("Witness", new Vector3(50, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1),
-                ("Faraway", new Vector3(0, 300, 0), NpcAiController.NpcAiTypeE.Normal, 1));
-            NpcBase victim = RunningLevel.Guest("Victim");
-            NpcBase witness = RunningLevel.Guest("Witness");
-            NpcBase faraway = RunningLevel.Guest("Faraway");
+            RunningLevel.Start();
+            NpcBase victim = RunningLevel.Guests()[0];
+            NpcBase witness = RunningLevel.Guests()[1];
+            NpcBase faraway = RunningLevel.Guests()[2];
+            victim.SetPostion(RunningLevel.At(8, 0));
+            witness.SetPostion(RunningLevel.At(50, 0));
+            faraway.SetPostion(RunningLevel.At(0, 300));
             PlayerLoop.Run(2);
             RunningLevel.Attack();
             Assert.True(victim.StatusData.IsDead);
@@ -79,25 +80,29 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TrapHitsOnlyTheVictimsItCanReach()
         {
-            RunningLevel.Start(("Player", new Vector3(-200, 0, 0), NpcAiController.NpcAiTypeE.Player, 1),
-                ("Inside", new Vector3(110, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1),
-                ("Cop", new Vector3(95, 0, 0), NpcAiController.NpcAiTypeE.Cop, 1),
-                ("Outside", new Vector3(130, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1));
+            RunningLevel.Start();
+            NpcController.GetPlayer().SetPostion(RunningLevel.At(-200, 0));
+            NpcBase inside = RunningLevel.Guests()[0];
+            NpcBase outside = RunningLevel.Guests()[1];
+            inside.SetPostion(RunningLevel.At(110, 0));
+            outside.SetPostion(RunningLevel.At(130, 0));
+            NpcBase cop = RunningLevel.Bring(NpcAiController.NpcAiTypeE.Cop, RunningLevel.At(95, 0));
             PlayerLoop.Run(2);
 
             // A trap's blow, as UObjInflictDamageInstantAi deals it at the trap.
             var weapon = new Weapon(Weapon.WeaponTypeE.InflictDamage);
-            DamageController.PlayDamageInPosition(new Vector3(100, 0, 0), weapon);
+            DamageController.PlayDamageInPosition(RunningLevel.At(100, 0), weapon);
 
-            Assert.True(RunningLevel.Guest("Inside").StatusData.IsDead);
-            Assert.True(RunningLevel.Guest("Inside").StatusData.KilledWithAccident);
-            Assert.True(RunningLevel.Guest("Cop").StatusData.IsDead);
-            Assert.False(RunningLevel.Guest("Outside").StatusData.IsDead);
+            Assert.True(inside.StatusData.IsDead);
+            Assert.True(inside.StatusData.KilledWithAccident);
+            Assert.True(cop.StatusData.IsDead);
+            Assert.False(outside.StatusData.IsDead);
+            Assert.False(RunningLevel.Guests()[2].StatusData.IsDead);
             Assert.Equal(2, weapon.KilledCount);
-            Assert.Equal(1, NpcController.GetLiveKillableNpcCount());
+            Assert.Equal(2, NpcController.GetLiveKillableNpcCount());
 
             // Bodies already down are not killed twice.
-            DamageController.PlayDamageInPosition(new Vector3(100, 0, 0), weapon);
+            DamageController.PlayDamageInPosition(RunningLevel.At(100, 0), weapon);
             Assert.Equal(0, weapon.KilledCount);
             // Only the guests that count towards the level count as kills; the cop does not.
             Assert.Equal(1, GameController.Instance.GetKilled());
@@ -107,17 +112,18 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void KillingEveryKillableGuestWinsTheLevel()
         {
-            RunningLevel.Start(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
-                ("Guests", new Vector3(8, 0, 0), NpcAiController.NpcAiTypeE.Normal, 2),
-                ("Doctor", new Vector3(300, 0, 0), NpcAiController.NpcAiTypeE.Doctor, 1));
-            Assert.Equal(2, NpcController.GetLiveKillableNpcCount());
+            RunningLevel.Start();
+            RunningLevel.Bring(NpcAiController.NpcAiTypeE.Doctor, RunningLevel.At(300, 0));
+            Assert.Equal(3, NpcController.GetLiveKillableNpcCount());
             PlayerLoop.Run(2);
 
+            NpcBase[] guests = RunningLevel.Guests();
+            guests[0].SetPostion(RunningLevel.At(8, 0));
             RunningLevel.Attack();
-            Assert.Equal(1, NpcController.GetLiveKillableNpcCount());
+            Assert.Equal(2, NpcController.GetLiveKillableNpcCount());
             Assert.False(GameController.Instance.IsWinGame);
 
-            RunningLevel.Attack();
+            RunningLevel.KillEveryGuest();
             Assert.Equal(0, NpcController.GetLiveKillableNpcCount());
             Assert.True(GameController.Instance.IsWinGame);
             Assert.Empty(PlayerLoop.Exceptions);

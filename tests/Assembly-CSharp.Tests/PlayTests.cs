@@ -53,5 +53,26 @@ namespace AssemblyCSharp.Tests
             Assert.True(player.GetReyCastPosition().x > x + 1);
             Assert.Empty(PlayerLoop.Exceptions);
         }
+
+        [Fact]
+        public void EscapeInTheGameScenePausesAndEscapeAgainGoesOn()
+        {
+            // A new process started on the game scene: no interface's pause screen was made.
+            Gui.GamePauseScrn = null;
+            Assert.True(Program.Load("test2"));
+            PlayerLoop.Run(5);
+
+            Press(KeyCode.Escape);
+            GameObject menu = GameController.Instance.PauseWindow;
+            Assert.True(menu.activeSelf);
+            Assert.True(GameController.Instance.Paused);
+            Assert.Equal(0f, Time.timeScale);
+
+            Press(KeyCode.Escape);
+            Assert.False(menu.activeSelf);
+            Assert.False(GameController.Instance.Paused);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
@@ -13,43 +12,18 @@ namespace AssemblyCSharp.Tests
 {
     public class UObjectsTests : EngineTest
     {
-        private static GameObject Child(GameObject parent, string name, params Type[] components)
-        {
-            var go = new GameObject(name, components);
-            if (parent != null)
-                go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-
-        /// <summary>The level's containers that the objects and the score use, and the controllers started as the level's loader starts them.</summary>
-        private static void Level()
-        {
-            var root = Child(null, "AssetRoot");
-            var objects = Child(Child(root, "Level"), "UObjectsContainer");
-            Child(objects, "DynamicZ");
-            Child(objects, "StaticZ");
-            var score = Child(Child(root, "Gui"), "GuiScore", typeof(ScoreGui));
-            var count = Child(score, "count");
-            for (int i = 0; i < 5; i++)
-            {
-                Child(score, "digit" + i, typeof(tk2dSprite));
-                Child(count, "digit" + i, typeof(tk2dSprite));
-            }
-            GameController.Instance.MainScreenScore = score.GetComponent<ScoreGui>();
-            GameController.Instance.MainScreenScore.Init();
-            NpcController.Init();
-            UObjectsController.Init();
-        }
-
         private static UObjectBase Shotgun()
         {
-            return UObjectsController.CreateUObj(new Vector2(100, 100), "Shotgun", UObjectBase.ObjectAiTypeE.Shotgun,
+            return UObjectsController.CreateUObj(RunningLevel.At(100, 100), "Shotgun", UObjectBase.ObjectAiTypeE.Shotgun,
                 ItemTemplate.ItemTidE.no, ItemTemplate.ItemTidE.no, false, 0f, null);
         }
 
-        private static NpcBase Guest(float x, float y)
+        /// <summary>A guest of the level, placed at that offset from the player's start.</summary>
+        private static NpcBase Guest(int index, float x, float y)
         {
-            return NpcController.CreateNpc(new Vector3(x, y, 0), GOManager.Load("Npc/Guest"), NpcAiController.NpcAiTypeE.Normal, null, null);
+            NpcBase guest = RunningLevel.Guests()[index];
+            guest.SetPostion(RunningLevel.At(x, y));
+            return guest;
         }
 
         /// <summary>The player in range presses use: the controller uses the object in range.</summary>
@@ -64,10 +38,10 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void ShotgunKillsTheGuestInReachAsAnAccidentAndScores()
         {
-            Level();
+            RunningLevel.Start();
             UObjectBase shotgun = Shotgun();
-            NpcBase victim = Guest(105, 100);
-            NpcBase farGuest = Guest(200, 100);
+            NpcBase victim = Guest(0, 105, 100);
+            NpcBase farGuest = Guest(1, 200, 100);
             PlayerLoop.Run(5);
             int score = GameController.Instance.GetScore();
 
@@ -86,10 +60,10 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void UsedShotgunCannotBeUsedAgain()
         {
-            Level();
+            RunningLevel.Start();
             UObjectBase shotgun = Shotgun();
             PlayerUses(shotgun);
-            NpcBase latecomer = Guest(100, 100);
+            NpcBase latecomer = Guest(0, 100, 100);
             PlayerLoop.Run(5);
 
             Assert.Equal(0, PlayerUses(shotgun));

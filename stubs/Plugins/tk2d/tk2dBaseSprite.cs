@@ -3,7 +3,8 @@
 // id, colour, scale, flip, sorting order, sliced and tiled dimensions, clip rectangle) and answers
 // from it. SetSprite by collection name and SetAlpha are called by the code on these types and
 // declared nowhere in it, so they are here. Build makes the object's mesh the sprite's box (so that
-// its renderer's bounds are the sprite's), as do a new sprite id and scale; nothing is drawn here. A name that the sprite's
+// its renderer's bounds are the sprite's), as do a new sprite id and scale; nothing is drawn here.
+// A sprite whose art is not here is a blank placeholder of no size, or of the size a view gives. A name that the sprite's
 // collection lacks (a blank placeholder collection knows no sprites) leaves the sprite as it was,
 // as 2D Toolkit does when a sprite is missing.
 using UnityEngine;
@@ -22,6 +23,8 @@ public class tk2dBaseSprite : MonoBehaviour
     [SerializeField] private Color _color = Color.white;
     [SerializeField] private Vector3 _scale = Vector3.one;
     [SerializeField] private int _sortingOrder;
+    /// <summary>Not 2D Toolkit's: the size of the blank placeholder that stands for the sprite's missing art, which a view may give (a level's backdrop, whose height the level reads); none by default.</summary>
+    [SerializeField] private Vector2 _placeholderSize;
 
     public tk2dSpriteCollectionData Collection
     {
@@ -109,12 +112,12 @@ public class tk2dBaseSprite : MonoBehaviour
         return collection.spriteDefinitions[_spriteId];
     }
 
-    /// <summary>The sprite's box in its own space: the definition's box times the sprite's scale.</summary>
+    /// <summary>The sprite's box in its own space: the definition's box (else the placeholder's) times the sprite's scale.</summary>
     public Bounds GetBounds()
     {
         tk2dSpriteDefinition def = GetCurrentSpriteDef();
         if (def == null)
-            return new Bounds(Vector3.zero, Vector3.zero);
+            return new Bounds(Vector3.zero, new Vector3(Mathf.Abs(_placeholderSize.x * _scale.x), Mathf.Abs(_placeholderSize.y * _scale.y), 0f));
         Vector3 size = Vector3.Scale(def.bounds.size, _scale);
         return new Bounds(Vector3.Scale(def.bounds.center, _scale), new Vector3(Mathf.Abs(size.x), Mathf.Abs(size.y), Mathf.Abs(size.z)));
     }

@@ -3,9 +3,10 @@
 // each frame's sprite, calls AnimationEventTriggered for a frame marked to trigger an event, and,
 // when a clip played once has shown its last frame, stops and calls AnimationCompleted.
 //
-// Libraries are art, which is not here (a blank placeholder library knows no clips), yet much of
-// the code goes on only when a clip it started has ended. So: GetClipByName answers only what the
-// library holds (null for a missing clip), and Play with a clip object that is null does nothing,
+// Libraries are art, which is not here (a blank placeholder library gives a one-frame clip for
+// each name, see tk2dSpriteAnimation), yet much of the code goes on only when a clip it started
+// has ended. So: GetClipByName answers only what the library gives (null for a missing clip, or
+// with no library), and Play with a clip object that is null does nothing,
 // as 2D Toolkit does; but Play by a name the library lacks, or Play() with no clip to play, plays
 // a stand-in clip of that name with no frames, played once: it ends at the animator's next Update,
 // firing AnimationCompleted, and triggers no events.
