@@ -24,7 +24,7 @@ public class tk2dBaseSprite : MonoBehaviour
     [SerializeField] private Vector3 _scale = Vector3.one;
     [SerializeField] private int _sortingOrder;
     /// <summary>Not 2D Toolkit's: the size of the blank placeholder that stands for the sprite's missing art, which a view may give (a level's backdrop, whose height the level reads); none by default.</summary>
-    [SerializeField] private Vector2 _placeholderSize;
+    [SerializeField] private Vector2 _placeholderSize = Vector2.zero;
 
     public tk2dSpriteCollectionData Collection
     {
