@@ -17,7 +17,7 @@ public static class Program
     /// that another scene shares ("@path").</summary>
     private static readonly Dictionary<string, (string entry, string[] roots)> Scenes = new Dictionary<string, (string, string[])>
     {
-        ["MainMenu"] = ("EnterPointMainMenu", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper", "TwitchController: TwitchIRC" }),
+        ["MainMenu"] = ("EnterPointMainMenu", new[] { "KeyboardMapper#KeyboardMapper: KeyboardInputMapper", "TwitchController: TwitchIRC", "tk2dGuiCamera: tk2dCamera", "LowerBorder", "UpperBorder" }),
         ["cutscene"] = ("EnterPointCutscene", new[] { "AssetRootCutscene: CutsceneController", "CameraZoom#MainCamera: Camera, tk2dCamera", "Logo" }),
         ["test2"] = ("EnterPoint Level=Lvl01", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper", "TwitchController: TwitchIRC", "@Scenes/MainMenu/AssetRoot" }),
         ["Workshop"] = ("EnterPointWorkshop", new[] { "tk2dCamera#MainCamera: Camera, tk2dCamera", "KeyboardMapper#KeyboardMapper: KeyboardInputMapper" }),

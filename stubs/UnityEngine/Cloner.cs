@@ -11,12 +11,12 @@ namespace UnityEngine
 {
     /// <summary>
     /// A view file: one object a line, two spaces of indent a level of depth, "Name" or
-    /// "Name: ComponentType, ComponentType". The name may be followed by the object's layer, local
-    /// position and whether it is active, "Name layer=9 position=60;0;0 active=false". A component
-    /// may be followed by the values that the prefab gives its fields, "ComponentType Field=Value
-    /// Field=Value": an enum member's name, a number or text, numbers split by ';' for a vector, an
-    /// asset's Resources path for an asset field, items split by ';' for an array. Lines starting
-    /// with '#' are comments.
+    /// "Name: ComponentType, ComponentType". The name may be followed by the object's tag, layer,
+    /// local position and whether it is active, "Name tag=MainCamera layer=9 position=60;0;0
+    /// active=false". A component may be followed by the values that the prefab gives its fields,
+    /// "ComponentType Field=Value Field=Value": an enum member's name, a number or text, numbers
+    /// split by ';' for a vector, an asset's Resources path for an asset field, items split by ';'
+    /// for an array. Lines starting with '#' are comments.
     /// </summary>
     internal static class ViewFile
     {
@@ -42,6 +42,8 @@ namespace UnityEngine
                 {
                     if (pair[0] == "layer")
                         go.layer = int.Parse(pair[1]);
+                    else if (pair[0] == "tag")
+                        go.tag = pair[1];
                     else if (pair[0] == "active")
                         go.SetActiveSilently(bool.Parse(pair[1]));
                     else if (pair[0] == "position")

@@ -57,8 +57,8 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void EscapeInTheGameScenePausesAndEscapeAgainGoesOn()
         {
-            // A new process started on the game scene: no interface's pause screen was made.
-            Gui.GamePauseScrn = null;
+            // A new process started on the game scene.
+            RunningLevel.NewProcess();
             Assert.True(Program.Load("test2"));
             PlayerLoop.Run(5);
 

@@ -1,4 +1,6 @@
 using System.Linq;
+using App.View;
+using App.View.Interface;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Npc;
@@ -20,10 +22,8 @@ namespace AssemblyCSharp.Tests
         /// </summary>
         public static void Start()
         {
-            // A new process: no frame callbacks, no workshop level loaded.
-            FrameCreator.CleanFixed();
-            FrameCreator.CleanNormal();
-            FrameCreator.CleanLateUpdate();
+            // A new process: no workshop level loaded.
+            NewProcess();
             LevelManager.LastLoadedData = null;
             GameController.Instance.playWorkshopLevel = false;
             SaveGameController.Instance.CreateNewSaveGameData();
@@ -32,6 +32,19 @@ namespace AssemblyCSharp.Tests
             AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenGame;
             Assert.True(Program.Load("MainMenu"));
             Assert.True(PlayerLoop.RunUntil(() => NpcController.GetPlayer() != null && Guests().Length > 0, 100));
+        }
+
+        /// <summary>
+        /// What a new process starts with that an earlier test's scenes leave: no frame callbacks,
+        /// no interface's screens made (no pause screen, no fade shadow up).
+        /// </summary>
+        public static void NewProcess()
+        {
+            FrameCreator.CleanFixed();
+            FrameCreator.CleanNormal();
+            FrameCreator.CleanLateUpdate();
+            Gui.GamePauseScrn = null;
+            Gui.Shadow = new GameShadow();
         }
 
         /// <summary>The point at that offset from where the level puts its player.</summary>

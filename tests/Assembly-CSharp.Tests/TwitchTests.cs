@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -10,10 +11,6 @@ using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.TriggerController;
 using Assets.Scripts.Controllers.Game.Twitch;
-using Assets.Scripts.Controllers.Npc;
-using Assets.Scripts.Core.AlignManager;
-using Assets.Scripts.Core.FrameManager;
-using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.View.Interface;
 using UnityEngine;
 using Xunit;
@@ -25,7 +22,7 @@ namespace AssemblyCSharp.Tests
     /// <summary>
     /// Twitch play against the stand-in servers, each started here in-process on a free port of
     /// 127.0.0.1 and stopped at the end; the game finds them through TWITCH_IRC_HOST/PORT and
-    /// GAME_SERVER_URL.
+    /// GAME_SERVER_URL. The level runs from the game's start with Twitch on in the options.
     /// </summary>
     public class TwitchTests : EngineTest, IDisposable
     {
@@ -33,17 +30,29 @@ namespace AssemblyCSharp.Tests
 
         private Chat _chat;
         private WebService _server;
+        private TcpClient _watcher;
+        private readonly ConcurrentQueue<string> _seenInChat = new ConcurrentQueue<string>();
 
         [Fact]
         public void ChatVotesPickTheWinningAction()
         {
-            StartChat();
-            GameObject panel = StartVotePanel();
+            StartLevel();
+            GameObject panel = VotePanel();
             TwitchInteractionController twitch = TwitchInteractionController.Instance;
+            // Said before the chat's connection was up, it went out once it was.
+            Assert.True(Wait(() => _seenInChat.Any(line => line.EndsWith(":NEW EVENT, VOTE NOW!"))));
+            // Level 1 holds no konga, hot floor or room fire: the vote does not offer them.
+            string[] offered = TriggerController.Instance.GetTriggerListenerListAvailableForTwitch().Select(e => e.GetName()).ToArray();
+            Assert.Contains("RunSWAT", offered);
+            Assert.DoesNotContain("RunKonga", offered);
+            Assert.DoesNotContain("RunHotFloor", offered);
+            Assert.DoesNotContain("RunRoomFire", offered);
 
+            // A viewer's second vote and a number that is not offered are not counted.
             _chat.Say("alice", "2");
             _chat.Say("bob", "2");
             _chat.Say("bob", "3");
+            _chat.Say("dave", "7");
             _chat.Say("carol", "1");
             Assert.True(Wait(() => Text(panel, "Clip/Action0/Votes") == "33%"));
             Assert.Equal("66%", Text(panel, "Clip/Action1/Votes"));
@@ -55,6 +64,7 @@ namespace AssemblyCSharp.Tests
             Assert.True(panel.transform.Find("Clip/Action1/ActiveBg").gameObject.activeSelf);
             Assert.False(panel.transform.Find("Clip/Action0/ActiveBg").gameObject.activeSelf);
             Assert.Equal(TwitchInteractionPanel.TWITCH_INFO_ACTIVATED, Text(panel, "Clip/Info"));
+            Assert.True(Wait(() => _seenInChat.Any(line => line.EndsWith(":EVENT ACTIVATED! " + winner))));
             Assert.DoesNotContain(winner, TriggerController.Instance.GetTriggerListenerListAvailableForTwitch().Select(e => e.GetName()));
             Assert.Empty(PlayerLoop.Exceptions);
         }
@@ -62,8 +72,8 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void ViewerPushedByTheServerReachesTheUsersList()
         {
-            StartServer();
-            GameObject users = StartUsersScreen();
+            StartLevel();
+            GameObject users = UsersPanel();
 
             _server.Command("join alice");
             Assert.True(Wait(() => Text(users, "Points/User0/Username") == "alice"));
@@ -76,10 +86,9 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void LostConnectionsAreShown()
         {
-            StartChat();
-            StartServer();
-            GameObject panel = StartVotePanel();
-            GameObject users = StartUsersScreen();
+            StartLevel();
+            GameObject panel = VotePanel();
+            GameObject users = UsersPanel();
 
             _chat.Stop();
             _server.Stop();
@@ -90,8 +99,38 @@ namespace AssemblyCSharp.Tests
             Assert.Empty(PlayerLoop.Exceptions);
         }
 
+        [Fact]
+        public void TwitchConfigStepsTheTwitchOptionsIntoTheFile()
+        {
+            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
+            Assert.True(Program.Load("MainMenu"));
+            PlayerLoop.Run(5);
+            Gui.TitleScrn.ShowOptions();
+            PlayerLoop.Run(5);
+            Gui.TitleScrn.twitchConfigPopup.Show();
+            PlayerLoop.Run(5);
+
+            // Twitch: on; then the vote, a step up from three minutes.
+            Press(KeyCode.Return, KeyCode.RightArrow);
+            Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return, KeyCode.RightArrow);
+            string file = File.ReadAllText(Path.Combine(Application.persistentDataPath, "gameOptions.xml"));
+            Assert.Contains("<TwitchEnable>true</TwitchEnable>", file);
+            Assert.Contains("<TwitchVoteDuration>240</TwitchVoteDuration>", file);
+            Assert.Contains("<TwitchChatEnable>false</TwitchChatEnable>", file);
+
+            // Back leaves the picker, then the popup for the options.
+            Press(KeyCode.Escape, KeyCode.Escape);
+            Assert.False(Gui.TitleScrn.twitchConfigPopup.IsShow());
+            Assert.Same(Gui.TitleScrn.optionsMenu, MenuInputManager.Instance.menu);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
         void IDisposable.Dispose()
         {
+            if (_watcher != null)
+            {
+                _watcher.Close();
+            }
             if (_server != null)
             {
                 ServerInteractionController.ChangeConnectionAction(ServerInteractionController.ServerConnectionActionE.Disconect);
@@ -108,93 +147,78 @@ namespace AssemblyCSharp.Tests
         }
 
         /// <summary>
-        /// Twitch on in the options file (channel, token, chat messages, expanded mode, 10 second
-        /// votes), and the scene's entry object with the game's object and frame managers, as
-        /// AppLoader makes them.
+        /// Both servers and a chat user watching the channel; Twitch on in the options file
+        /// (channel, token, chat messages, expanded mode, 10 second votes); then level 1 as the
+        /// game starts it.
         /// </summary>
-        private void StartLevelCore()
-        {
-            if (GameObject.Find("EnterPoint") != null)
-            {
-                return;
-            }
-            File.WriteAllText(Path.Combine(Application.persistentDataPath, "gameOptions.xml"),
-                "<?xml version=\"1.0\" encoding=\"utf-8\"?><GameOptionsData><TwitchEnable>true</TwitchEnable>" +
-                "<TwitchChatEnable>true</TwitchChatEnable><TwitchExpandedMode>true</TwitchExpandedMode>" +
-                "<TwitchVoteDuration>10</TwitchVoteDuration><TwitchChannel>" + Channel + "</TwitchChannel>" +
-                "<TwitchOauth>token</TwitchOauth></GameOptionsData>");
-            GameOptionsController.Instance.LoadGameOptions();
-            new GameObject("EnterPoint");
-            GOManager.Init();
-            FrameCreator.Init();
-            NpcController.Init();
-        }
-
-        private void StartChat()
+        private void StartLevel()
         {
             _chat = new Chat(0);
             _chat.Start();
             Environment.SetEnvironmentVariable("TWITCH_IRC_HOST", "127.0.0.1");
             Environment.SetEnvironmentVariable("TWITCH_IRC_PORT", _chat.Port.ToString());
-        }
-
-        private void StartServer()
-        {
             _server = new WebService(FreePort());
             _server.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + _server.Port + "/");
+            Watch();
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "gameOptions.xml"),
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><GameOptionsData><TwitchEnable>true</TwitchEnable>" +
+                "<TwitchChatEnable>true</TwitchChatEnable><TwitchExpandedMode>true</TwitchExpandedMode>" +
+                "<TwitchVoteDuration>10</TwitchVoteDuration><TwitchChannel>" + Channel + "</TwitchChannel>" +
+                "<TwitchOauth>token</TwitchOauth></GameOptionsData>");
+            RunningLevel.Start();
         }
 
-        /// <summary>
-        /// The Twitch part of a level's start (GameController.Init): the vote's listeners, the
-        /// chat client, the vote controller; returns the vote panel once a round is open in chat.
-        /// </summary>
-        private GameObject StartVotePanel()
+        /// <summary>Another chat user in the channel, whose received lines are kept.</summary>
+        private void Watch()
         {
-            StartLevelCore();
-            // The level's vote options are its content: here three actions that drive a vehicle in.
-            foreach (var action in new[] { TriggerActions.TrigerActionType.RunSWAT, TriggerActions.TrigerActionType.RunPestControl, TriggerActions.TrigerActionType.RunPizzaMan })
+            _watcher = new TcpClient("127.0.0.1", _chat.Port);
+            StreamReader reader = new StreamReader(_watcher.GetStream());
+            StreamWriter writer = new StreamWriter(_watcher.GetStream()) { NewLine = "\r\n", AutoFlush = true };
+            writer.WriteLine("NICK watcher");
+            writer.WriteLine("JOIN #" + Channel);
+            new Thread(() =>
             {
-                TriggerController.Instance.CreateTriggerListener(action.ToString(), TriggerController.TwitchTriggerType, action.ToString(), 1, action, 0);
-            }
-            GameObject gui = new GameObject("Gui");
-            // The panel is scene content under the level's Gui: its view is placed there by name.
-            GameObject panel = GOManager.LoadFromResources("Gui/GuiContainer/TwitchInteractionPanel", gui);
-            panel.name = "TwitchInteractionPanel";
-            GameController.Instance.GuiContainer = gui;
-            GameController.Instance.twitchIRC = new GameObject("TwitchController").AddComponent<TwitchIRC>();
-            GameController.Instance.twitchIRC.Init();
-            TwitchInteractionController.Instance.Init();
+                try
+                {
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        _seenInChat.Enqueue(line);
+                    }
+                }
+                catch (IOException)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            Assert.True(Wait(() => _chat.Members("#" + Channel).Contains("watcher")));
+        }
+
+        /// <summary>The level's vote panel once the game is in the channel and a round is open.</summary>
+        private GameObject VotePanel()
+        {
             Assert.True(Wait(() => _chat.Members("#" + Channel).Contains(Channel) &&
                                    TwitchInteractionController.Instance.currentState ==
                                    TwitchInteractionController.TwitchInteractionStateE.newRound));
-            return panel;
+            return GameObject.Find("AssetRoot/Gui/TwitchInteractionPanel");
         }
 
-        /// <summary>
-        /// The viewers' screen shown over the level's cameras and connected to the game's server,
-        /// as GameController.Init does in expanded mode; returns its users panel.
-        /// </summary>
-        private GameObject StartUsersScreen()
+        /// <summary>The viewers' screen's users panel, once the game is connected to its server.</summary>
+        private GameObject UsersPanel()
         {
-            StartLevelCore();
-            new GameObject("tk2dCamera").AddComponent<tk2dCamera>().gameObject.AddComponent<Aligner>();
-            new GameObject("tk2dGuiCamera").AddComponent<tk2dCamera>();
-            if (GameObject.Find("TwitchInteractionPanel") == null)
-            {
-                new GameObject("TwitchInteractionPanel");
-            }
-            new GameObject("LowerBorder");
-            new GameObject("UpperBorder");
-            GameObject mapper = new GameObject("KeyboardMapper");
-            mapper.tag = "KeyboardMapper";
-            mapper.AddComponent<KeyboardInputMapper>();
-            Gui.Init();
-            Gui.InitMainScreens();
-            Gui.TwitchUsersScrn.Show();
-            ServerInteractionController.ChangeConnectionAction(ServerInteractionController.ServerConnectionActionE.Connect);
+            Assert.True(Gui.TwitchUsersScrn.IsShow());
             Assert.True(Wait(ServerInteractionController.IsConnected));
             return GameObject.Find("Gui/TwitchUsersScreen/Camera/TwitchPanel/UsersPanel");
+        }
+
+        /// <summary>Presses the keys one after another, each past the key mapper's repeat delay for menu keys (15 frames).</summary>
+        private static void Press(params KeyCode[] keys)
+        {
+            foreach (KeyCode key in keys)
+            {
+                Input.PressKey(key);
+                PlayerLoop.Run(17);
+            }
         }
 
         /// <summary>Runs frames until the condition holds or 5 seconds pass, giving the network time.</summary>

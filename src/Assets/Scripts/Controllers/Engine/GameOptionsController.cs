@@ -147,6 +147,21 @@ namespace Assets.Scripts.Controllers.Engine
             return _data.TwitchPauseDuration;
         }
 
+        /// <summary>
+        /// Sets the Twitch switches and the vote and pause seconds (the options' TWITCH CONFIG);
+        /// UpdateGameOptions saves them.
+        /// </summary>
+        public void SetTwitchOptions(bool enable, bool chat, bool expanded, bool positionTop, bool offline, int voteDuration, int pauseDuration)
+        {
+            _data.TwitchEnable = enable;
+            _data.TwitchChatEnable = chat;
+            _data.TwitchExpandedMode = expanded;
+            _data.TwitchPositionTopEnable = positionTop;
+            _data.TwitchOfflineEnable = offline;
+            _data.TwitchVoteDuration = voteDuration;
+            _data.TwitchPauseDuration = pauseDuration;
+        }
+
         public string GetTwitchChannel()
         {
             return _data.TwitchChannel;

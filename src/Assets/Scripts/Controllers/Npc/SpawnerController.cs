@@ -157,6 +157,14 @@ namespace Assets.Scripts.Controllers.Npc
         /// Matches on the GameObject name, so every spawner sharing the label fires, and none fires
         /// when nothing matches.
         /// </summary>
+        /// <summary>Whether the level has a spawner of that name, which LaunchCustomSpawner launches.</summary>
+        public bool HasCustomSpawner(string label)
+        {
+            return _instance._npcSpawnersNpcList.Any(s => s.name == label) ||
+                   _instance._npcSpawnersObjectsList.Any(s => s.name == label) ||
+                   _instance._npcVehicleSpawnerList.Any(s => s.name == label);
+        }
+
         public void LaunchCustomSpawner(string label)
         {
             foreach (var spawnerNpc in _instance._npcSpawnersNpcList)

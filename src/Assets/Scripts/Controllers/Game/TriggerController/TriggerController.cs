@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.Controllers.UObjects;
+using Assets.Scripts.SceneObjects;
 using UnityEngine;
 
 namespace Assets.Scripts.Controllers.Game.TriggerController
@@ -70,7 +73,8 @@ namespace Assets.Scripts.Controllers.Game.TriggerController
         /// its behaviour trees (RunTriggerListener).
         /// Nothing tells which actions the viewers may vote on: every action but the tutorial's
         /// and the yacht's (which belong to their levels), each named after its action, is a
-        /// plain default.
+        /// plain default. The vote offers of these the ones whose object or spawner the level
+        /// holds (GetTriggerListenerListAvailableForTwitch).
         /// </summary>
         public void CreateTriggerListenersAccordinglyToLevel()
         {
@@ -141,11 +145,34 @@ namespace Assets.Scripts.Controllers.Game.TriggerController
 
         /// <summary>
         /// The named listeners whose action type has not completed since the last
-        /// ClearCompletedActionType.
+        /// ClearCompletedActionType and whose action the level holds what it works on.
         /// </summary>
         public List<TriggerListener> GetTriggerListenerListAvailableForTwitch()
         {
-            return _listeners.Where(e => e.Name != string.Empty && !_completedActionTypes.Contains(e.OnCompleteAction)).ToList();
+            return _listeners.Where(e => e.Name != string.Empty && !_completedActionTypes.Contains(e.OnCompleteAction) && IsInLevel(e.OnCompleteAction)).ToList();
+        }
+
+        /// <summary>
+        /// Whether the level holds what the action works on (TriggerActions): the konga, the hot
+        /// floor and the room fire use an object of the level, the zombies and the tornado a
+        /// spawner of the level of that name. The others drive their characters in.
+        /// </summary>
+        private static bool IsInLevel(TriggerActions.TrigerActionType action)
+        {
+            switch (action)
+            {
+                case TriggerActions.TrigerActionType.RunKonga:
+                    return UObjectsController.GetUObjFromListByType(UObjectBase.ObjectAiTypeE.RunRoofKonga) != null;
+                case TriggerActions.TrigerActionType.RunHotFloor:
+                    return UObjectsController.GetUObjFromListByType(UObjectBase.ObjectAiTypeE.NeonFloor) != null;
+                case TriggerActions.TrigerActionType.RunRoomFire:
+                    return UObjectsController.GetUObjFromListByType(UObjectBase.ObjectAiTypeE.RoomFire) != null;
+                case TriggerActions.TrigerActionType.RunZombie:
+                    return SpawnerController.Instance.HasCustomSpawner("Zombie");
+                case TriggerActions.TrigerActionType.RunTornado:
+                    return SpawnerController.Instance.HasCustomSpawner("Tornado");
+            }
+            return true;
         }
 
         private void Complete(TriggerListener listener)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
@@ -19,13 +20,15 @@ namespace Assets.Scripts.Controllers.Game.Twitch
         private const string DefaultHost = "irc.chat.twitch.tv";
         private const int DefaultPort = 6667;
 
-        /// <summary>The connection of the last Init; null before the first.</summary>
+        /// <summary>The connection of the last Init; null before the first and when Twitch is off.</summary>
         public static TcpClient sock;
 
         private static StreamWriter writer;
         private static string channel;
         private static readonly object writeLock = new object();
         private static readonly ConcurrentQueue<string[]> received = new ConcurrentQueue<string[]>();
+        /// <summary>What was said while the connection was being made; it goes out once logged in.</summary>
+        private static readonly List<string> pending = new List<string>();
 
         /// <summary>
         /// Drops the connection there is and, when Twitch is on and not offline, opens a new one.
@@ -66,12 +69,24 @@ namespace Assets.Scripts.Controllers.Game.Twitch
             thread.Start();
         }
 
-        /// <summary>Says the text in the channel's chat; nothing when not connected.</summary>
+        /// <summary>
+        /// Says the text in the channel's chat; while the connection is being made, once it is up.
+        /// Nothing when there is no connection (Twitch off) or it was lost.
+        /// </summary>
         public void SendMessage(string message)
         {
             lock (writeLock)
             {
-                if (writer == null || sock == null || !sock.Connected)
+                if (sock == null)
+                {
+                    return;
+                }
+                if (writer == null)
+                {
+                    pending.Add(message);
+                    return;
+                }
+                if (!sock.Connected)
                 {
                     return;
                 }
@@ -108,7 +123,9 @@ namespace Assets.Scripts.Controllers.Game.Twitch
                 {
                     sock.Close();
                 }
+                sock = null;
                 writer = null;
+                pending.Clear();
             }
             string[] line;
             while (received.TryDequeue(out line))
@@ -137,6 +154,11 @@ namespace Assets.Scripts.Controllers.Game.Twitch
                     output.WriteLine("PASS " + oauth);
                     output.WriteLine("NICK " + nick);
                     output.WriteLine("JOIN #" + nick);
+                    foreach (string message in pending)
+                    {
+                        output.WriteLine("PRIVMSG #" + nick + " :" + message);
+                    }
+                    pending.Clear();
                 }
 
                 string line;
