@@ -1,7 +1,9 @@
 // Stand-in for the engine's player: loads a scene (its root objects that the code finds by name,
-// and the object "EnterPoint" with the scene's entry component), runs the frames, and takes
-// `key <KeyCode>`, `wait <frames>`, `dump` and `quit` lines on standard input. The renderer is not
-// rebuilt: `dump` prints the active objects with the texts of their text components.
+// and the object "EnterPoint" with the scene's entry component), runs the frames, and takes what a
+// user does as lines on standard input: `key <KeyCode>`, `hold <KeyCode>`, `release <KeyCode>`,
+// `mouse <x> <y>`, `click <object>`, `type <object> <text>`, `wait <frames>`, `dump` and `quit`.
+// The renderer is not rebuilt: `dump` prints the active objects with the texts of their text
+// components.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,6 +50,31 @@ public static class Program
                     Input.PressKey(key);
                     Frames(2);
                     break;
+                case "hold":
+                case "release":
+                    if (words.Length < 2 || !Enum.TryParse(words[1], true, out KeyCode held))
+                    {
+                        Console.WriteLine("unknown key: " + line);
+                        break;
+                    }
+                    Input.SetKey(held, words[0] == "hold");
+                    break;
+                case "mouse":
+                    if (words.Length < 3 || !float.TryParse(words[1], out float x) || !float.TryParse(words[2], out float y))
+                    {
+                        Console.WriteLine("mouse <x> <y>: " + line);
+                        break;
+                    }
+                    Mouse(x, y);
+                    break;
+                case "click":
+                    if (words.Length < 2 || !Click(words[1]))
+                        Console.WriteLine("no active object: " + line);
+                    break;
+                case "type":
+                    if (words.Length < 2 || !TypeInto(words[1], string.Join(" ", words.Skip(2))))
+                        Console.WriteLine("no active input field: " + line);
+                    break;
                 case "wait":
                     Frames(words.Length > 1 && int.TryParse(words[1], out int n) ? n : 1);
                     break;
@@ -58,7 +85,7 @@ public static class Program
                     PlayerLoop.QuitRequested = true;
                     break;
                 default:
-                    Console.WriteLine("commands: key <KeyCode>, wait <frames>, dump, quit");
+                    Console.WriteLine("commands: key <KeyCode>, hold <KeyCode>, release <KeyCode>, mouse <x> <y>, click <object>, type <object> <text>, wait <frames>, dump, quit");
                     break;
             }
         }
@@ -70,6 +97,38 @@ public static class Program
             return 1;
         }
         return 0;
+    }
+
+    /// <summary>The pointer moves to the screen point, off any widget.</summary>
+    public static void Mouse(float x, float y)
+    {
+        Input.mousePosition = new Vector3(x, y, 0f);
+        UICamera.hoveredObject = null;
+    }
+
+    /// <summary>A touch on the widget (by name or path, as GameObject.Find takes it): the pointer
+    /// is on it and goes down for a frame and up, as the game's taps read it, then NGUI sends the
+    /// widget its click.</summary>
+    public static bool Click(string name)
+    {
+        GameObject widget = GameObject.Find(name);
+        if (widget == null)
+            return false;
+        UICamera.hoveredObject = widget;
+        Input.PressKey(KeyCode.Mouse0);
+        Frames(2);
+        UICamera.Notify(widget, "OnClick", null);
+        return true;
+    }
+
+    /// <summary>Types the text into the input field (by name or path).</summary>
+    public static bool TypeInto(string name, string text)
+    {
+        UIInput field = GameObject.Find(name)?.GetComponent<UIInput>();
+        if (field == null)
+            return false;
+        field.value = text;
+        return true;
     }
 
     private static void Frames(int count)
@@ -161,7 +220,9 @@ public static class Program
                 texts.Add((string)text.GetValue(c));
         }
         string shown = string.Join(" | ", texts);
-        Console.WriteLine(new string(' ', depth * 2) + go.name + (shown.Length > 0 ? ": \"" + shown + "\"" : ""));
+        // What stands in the world (has a collider) shows where it stands.
+        string at = go.GetComponent<Collider>() != null ? " @ " + go.transform.position : "";
+        Console.WriteLine(new string(' ', depth * 2) + go.name + at + (shown.Length > 0 ? ": \"" + shown + "\"" : ""));
         for (int i = 0; i < go.transform.childCount; i++)
             Dump(go.transform.GetChild(i).gameObject, depth + 1);
     }

@@ -90,5 +90,24 @@ namespace AssemblyCSharp.Tests
             Assert.False(Gui.GamePauseScrn.optionsMenu.IsShow());
             Assert.Empty(PlayerLoop.Exceptions);
         }
+
+        [Fact]
+        public void ClickingAControlsMainSlotThenAKeyRebindsThatControl()
+        {
+            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
+            // OPTIONS, then CONTROLS.
+            Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return, KeyCode.DownArrow, KeyCode.Return);
+            Assert.True(Gui.TitleScrn.gameControlsOptions.IsShow());
+
+            // The fifth row is the attack, bound to E.
+            Assert.True(Program.Click("GameControlsOptions/Menu/Buttons/Button4/Main"));
+            Assert.True(GameObject.Find("GameControlsOptions/Menu/ButtonSubmition") != null);
+            Press(KeyCode.K);
+            var mapper = GameObject.FindGameObjectWithTag("KeyboardMapper").GetComponent<KeyboardInputMapper>();
+            Assert.Equal(KeyCode.K, mapper.GetKeyByAction(GameEventE.Attack, KeyboardInputMapperData.KeyboardInputKeyE.Main));
+            Assert.Equal("K", GameObject.Find("GameControlsOptions/Menu/Buttons/Button4/Main/Label").GetComponent<tk2dTextMesh>().text);
+            Assert.Null(GameObject.Find("GameControlsOptions/Menu/ButtonSubmition"));
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
     }
 }

@@ -2,6 +2,7 @@ using App.View;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Npc;
+using Assets.Scripts.View.Menu;
 using UnityEngine;
 using Xunit;
 
@@ -19,17 +20,22 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        [Fact]
-        public void PlayOnTheTitleMenuStartsTheSavedLevelWithThePlayerUnderControl()
+        /// <summary>The main menu scene as the Player loads it, then PLAY, until the board has come in.</summary>
+        private static void OpenTheBoardFromTheTitle()
         {
             AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
             Assert.True(Program.Load("MainMenu"));
             PlayerLoop.Run(5);
-
-            // PLAY opens the board behind the fading shadow; there level 1 is chosen, then the first skin.
             Press(KeyCode.Return);
             Assert.True(PlayerLoop.RunUntil(() => Gui.CurrentScreen == Gui.BoardScrn, 100));
             PlayerLoop.Run(30);
+        }
+
+        [Fact]
+        public void PlayOnTheTitleMenuStartsTheSavedLevelWithThePlayerUnderControl()
+        {
+            // PLAY opens the board behind the fading shadow; there level 1 is chosen, then the first skin.
+            OpenTheBoardFromTheTitle();
             Press(KeyCode.Return);
             Assert.True(Gui.BoardScrn.boardItemsMenu.IsShow());
             Press(KeyCode.Return);
@@ -51,6 +57,26 @@ namespace AssemblyCSharp.Tests
             PlayerLoop.Run(30);
             Input.SetKey(KeyCode.RightArrow, false);
             Assert.True(player.GetReyCastPosition().x > x + 1);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void OneDownMovesOneRowInTheBoardsWorkshopList()
+        {
+            WorkshopPublishingTests.Publish("Beach party", "");
+            WorkshopPublishingTests.Publish("Pool party", "");
+            OpenTheBoardFromTheTitle();
+
+            // W opens the list on its first row; of two rows, a second step would wrap back to it.
+            BoardWorkshopMenu list = Gui.BoardScrn.boardWorkshopMenu;
+            Press(KeyCode.W);
+            Assert.True(PlayerLoop.RunUntil(() => list.currentItem != null, 100));
+            string first = list.currentItem.workshopItem.title;
+            Press(KeyCode.DownArrow);
+            Assert.NotEqual(first, list.currentItem.workshopItem.title);
+            // Back closes the list, and its keys go back to the levels menu.
+            Press(KeyCode.Escape);
+            Assert.Same(Gui.BoardScrn.boardLevelsMenu, MenuInputManager.Instance.menu);
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }

@@ -9,10 +9,10 @@ namespace AssemblyCSharp.Tests
 {
     public class WorkshopPublishingTests : EngineTest
     {
-        [Fact]
-        public void PublishedLevelIsFoundInstalledByTheWorkshopQuery()
+        /// <summary>Publishes a level folder as the editor's publish does, to the end of its sequence.</summary>
+        internal static PublishedFileId_t Publish(string title, string description)
         {
-            string folder = Path.Combine(Application.persistentDataPath, "Workshop", "beach-party");
+            string folder = Path.Combine(Application.persistentDataPath, "Workshop", title);
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "level"), "<WorkshopLevelData />");
             File.WriteAllBytes(Path.Combine(folder, "preview.png"), new byte[] { 137, 80, 78, 71 });
@@ -21,17 +21,23 @@ namespace AssemblyCSharp.Tests
             bool loaded = false;
             WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
             Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
-            Assert.Empty(WorkshopContentController.GetWorkshopUGCList());
 
             var published = PublishedFileId_t.Invalid;
             bool updated = false;
             WorkshopContentController.SetOnCreateItemAction(() => published = WorkshopContentController.GetPublishedFileId());
             WorkshopContentController.SetOnUpdateItemAction(() => updated = true);
-            WorkshopContentController.CreateNewItemAndUpdate(folder, new[] { "Beach" }, "Beach party", "Sand and screams");
+            WorkshopContentController.CreateNewItemAndUpdate(folder, new[] { "Beach" }, title, description);
             // The sequence ends by subscribing to the new item and forgetting its id.
             Assert.True(PlayerLoop.RunUntil(() => updated && WorkshopContentController.GetPublishedFileId() == PublishedFileId_t.Invalid, 20));
+            return published;
+        }
 
-            loaded = false;
+        [Fact]
+        public void PublishedLevelIsFoundInstalledByTheWorkshopQuery()
+        {
+            PublishedFileId_t published = Publish("Beach party", "Sand and screams");
+
+            bool loaded = false;
             WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
             Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
 

@@ -42,10 +42,10 @@ namespace AssemblyCSharp.Tests
             Assert.True(PlayerLoop.RunUntil(() => Gui.WorkshopMainScrn.completeLoad, 200));
         }
 
-        /// <summary>Clicks the object, as NGUI's event system does for the widget under the pointer.</summary>
+        /// <summary>Clicks the widget, as the Player's `click` does.</summary>
         private static void Click(string name)
         {
-            UICamera.Notify(GameObject.Find(name), "OnClick", null);
+            Assert.True(Program.Click(name));
             PlayerLoop.Run(2);
         }
 

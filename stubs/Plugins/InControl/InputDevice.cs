@@ -1,79 +1,40 @@
-// Stand-in for InControl's InputDevice and InputManager: the active device is the keyboard, read
-// through the engine's keys, with a pad's controls on the keys that the game's keyboard mapping
-// gives the same jobs: arrows for the d-pad and the left stick, Return for Action1 (select),
-// Escape for Action2 (back) and the menu button, E for Action3 (attack), Space for Action4 (use),
-// F for the right bumper (use item), Shift for the right trigger (sprint), Control for the left
-// trigger (show suspects). No pad is attached on this machine, so the keyboard device reports
-// IsAttached false (the game shows keyboard signs); InputDevice.Null reads no keys.
-using System.Linq;
-using UnityEngine;
-
+// Stand-in for InControl's InputDevice and InputManager. No pad is attached on this machine, so
+// the active device is InputDevice.Null, as InControl gives when none is: not attached, and none
+// of its controls is ever pressed. The game reads the keyboard through its own key mapping.
 namespace InControl
 {
     public class InputDevice
     {
-        public static readonly InputDevice Null = new InputDevice(false);
+        public static readonly InputDevice Null = new InputDevice();
 
-        public bool IsAttached { get; }
+        public bool IsAttached => false;
 
-        public InputControl Action1 { get; }
-        public InputControl Action2 { get; }
-        public InputControl Action3 { get; }
-        public InputControl Action4 { get; }
-        public InputControl RightBumper { get; }
-        public InputControl RightTrigger { get; }
-        public InputControl LeftTrigger { get; }
-        public InputControl DPadUp { get; }
-        public InputControl DPadDown { get; }
-        public InputControl DPadLeft { get; }
-        public InputControl DPadRight { get; }
-        public TwoAxisInputControl DPad { get; }
-        public InputControl LeftStickUp { get; }
-        public InputControl LeftStickDown { get; }
-        public InputControl LeftStickX { get; }
-        public InputControl LeftStickY { get; }
-        private readonly InputControl _menu;
-        private readonly InputControl[] _buttons;
-
-        private InputDevice(bool readsKeys)
-        {
-            KeyCode[] Keys(params KeyCode[] keys) => readsKeys ? keys : new KeyCode[0];
-            Action1 = new InputControl(Keys(KeyCode.Return));
-            Action2 = new InputControl(Keys(KeyCode.Escape));
-            Action3 = new InputControl(Keys(KeyCode.E));
-            Action4 = new InputControl(Keys(KeyCode.Space));
-            RightBumper = new InputControl(Keys(KeyCode.F));
-            RightTrigger = new InputControl(Keys(KeyCode.LeftShift, KeyCode.RightShift));
-            LeftTrigger = new InputControl(Keys(KeyCode.LeftControl, KeyCode.RightControl));
-            _menu = new InputControl(Keys(KeyCode.Escape));
-            DPadUp = new InputControl(Keys(KeyCode.UpArrow));
-            DPadDown = new InputControl(Keys(KeyCode.DownArrow));
-            DPadLeft = new InputControl(Keys(KeyCode.LeftArrow));
-            DPadRight = new InputControl(Keys(KeyCode.RightArrow));
-            DPad = new TwoAxisInputControl(DPadUp, DPadDown, DPadLeft, DPadRight);
-            LeftStickUp = new InputControl(Keys(KeyCode.UpArrow));
-            LeftStickDown = new InputControl(Keys(KeyCode.DownArrow));
-            LeftStickX = new InputControl(Keys(KeyCode.RightArrow), Keys(KeyCode.LeftArrow));
-            LeftStickY = new InputControl(Keys(KeyCode.UpArrow), Keys(KeyCode.DownArrow));
-            _buttons = new[] { Action1, Action2, Action3, Action4, RightBumper, RightTrigger, LeftTrigger, DPadUp, DPadDown, DPadLeft, DPadRight };
-        }
-
-        internal static InputDevice Keyboard()
-        {
-            return new InputDevice(true);
-        }
+        public InputControl Action1 { get; } = new InputControl();
+        public InputControl Action2 { get; } = new InputControl();
+        public InputControl Action3 { get; } = new InputControl();
+        public InputControl Action4 { get; } = new InputControl();
+        public InputControl RightBumper { get; } = new InputControl();
+        public InputControl RightTrigger { get; } = new InputControl();
+        public InputControl LeftTrigger { get; } = new InputControl();
+        public TwoAxisInputControl DPad { get; } = new TwoAxisInputControl();
+        public InputControl DPadUp => DPad.Up;
+        public InputControl DPadDown => DPad.Down;
+        public InputControl DPadLeft => DPad.Left;
+        public InputControl DPadRight => DPad.Right;
+        public InputControl LeftStickUp { get; } = new InputControl();
+        public InputControl LeftStickDown { get; } = new InputControl();
+        public InputControl LeftStickX { get; } = new InputControl();
+        public InputControl LeftStickY { get; } = new InputControl();
 
         /// <summary>The menu (start) button went down this frame.</summary>
-        public bool MenuWasPressed => _menu.WasPressed;
+        public bool MenuWasPressed => false;
 
         /// <summary>A button of the device is held.</summary>
-        public bool AnyButton => _buttons.Any(b => b.IsPressed);
+        public bool AnyButton => false;
     }
 
     public static class InputManager
     {
-        private static readonly InputDevice _keyboard = InputDevice.Keyboard();
-
-        public static InputDevice ActiveDevice => _keyboard;
+        public static InputDevice ActiveDevice => InputDevice.Null;
     }
 }

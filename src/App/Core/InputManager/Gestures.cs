@@ -1,5 +1,7 @@
 // The game's registry of pointer gestures: once a frame it finds the object under the pointer
-// (a ray from the main camera, as the buttons do) and feeds pointer down and up to the gestures.
+// (the widget that NGUI's event system has under it, else a ray from the main camera) and feeds
+// pointer down and up to the gestures of the innermost object there that has any, as a touch
+// goes to the widget on top.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -53,12 +55,18 @@ namespace App.Core.InputManager
             {
                 return;
             }
-            GameObject hit = null;
+            GameObject hit = UICamera.hoveredObject;
             RaycastHit info;
-            if (Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out info, 1000))
+            if (hit == null && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out info, 1000))
             {
                 hit = info.collider.gameObject;
             }
+            Transform on = hit != null ? hit.transform : null;
+            while (on != null && !_list.Exists(g => g.Target == on.gameObject))
+            {
+                on = on.parent;
+            }
+            hit = on != null ? on.gameObject : null;
             // Callbacks may add or remove gestures, so a copy is walked.
             foreach (var gesture in new List<TapGesture>(_list))
             {

@@ -19,11 +19,11 @@ namespace App.Core.InputManager
         public bool Started;
 
         /// <summary>
-        /// True when hit is the target or one of its children.
+        /// True when the touched object is the target.
         /// </summary>
         public bool IsOn(GameObject hit)
         {
-            return Target != null && hit != null && hit.transform.IsChildOf(Target.transform);
+            return Target != null && hit == Target;
         }
 
         public void Down(GameObject hit, Vector3 position)
