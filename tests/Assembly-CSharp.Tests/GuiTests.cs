@@ -1,4 +1,5 @@
 using App.View;
+using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.View.Menu;
@@ -62,7 +63,7 @@ namespace AssemblyCSharp.Tests
         }
 
         [Fact]
-        public void VolumePickersStepTheirValuesIntoTheOptions()
+        public void VolumePickersStepTheirValuesIntoTheOptionsAndTheAudio()
         {
             LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
             GameOptionsController options = GameOptionsController.Instance;
@@ -75,19 +76,27 @@ namespace AssemblyCSharp.Tests
             Assert.IsType<MusicSubmenu>(MenuInputManager.Instance.subMenu);
             Press(KeyCode.D, KeyCode.RightArrow, KeyCode.A);
             Assert.Equal(60, (int)options.GetMusicVolume());
+            AudioSource menuMusic = AudioController.GetAudioContainer().transform.Find("Menu/MainMenu").GetComponent<AudioSource>();
+            Assert.Equal(0.6f, menuMusic.volume, 3);
 
             Press(KeyCode.S);
             Assert.IsType<SoundSubmenu>(MenuInputManager.Instance.subMenu);
             Press(KeyCode.D, KeyCode.A, KeyCode.A);
             Assert.Equal(90, (int)options.GetSoundVolume());
-
-            options.LoadGameOptions();
-            Assert.Equal(60, (int)options.GetMusicVolume());
-            Assert.Equal(90, (int)options.GetSoundVolume());
+            // The menus' click is an effect.
+            Assert.Equal(0.9f, AudioController.GetAudioContainer().transform.Find("Effects/gui_click").GetComponent<AudioSource>().volume, 3);
+            Assert.Equal(0.6f, menuMusic.volume, 3);
 
             Press(KeyCode.Escape);
             Assert.Same(Gui.GamePauseScrn.gamePauseMenu, MenuInputManager.Instance.menu);
             Assert.False(Gui.GamePauseScrn.optionsMenu.IsShow());
+
+            // A second start: a new process's audio is at full volume until the saved options are loaded.
+            options.SetMusicVolume("100");
+            AudioController.Instance.SetAudioVolumeAll(AudioController.ChannelTypeE.Menu, 1f);
+            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
+            Assert.Equal(60, (int)options.GetMusicVolume());
+            Assert.Equal(0.6f, AudioController.GetAudioContainer().transform.Find("Menu/MainMenu").GetComponent<AudioSource>().volume, 3);
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }

@@ -1,5 +1,6 @@
 using System.Globalization;
 using Assets.Scripts.AppData;
+using Assets.Scripts.Controllers.Audio;
 using UnityEngine;
 
 namespace Assets.Scripts.Controllers.Engine
@@ -66,6 +67,7 @@ namespace Assets.Scripts.Controllers.Engine
         {
             GameOptionsData loaded = GetSerializator().Load();
             _data = loaded ?? new GameOptionsData();
+            ApplyAudioVolumes();
         }
 
         public void UpdateGameOptions()
@@ -74,11 +76,25 @@ namespace Assets.Scripts.Controllers.Engine
         }
 
         /// <summary>
-        /// Saves the options after a volume change; the audio reads the volumes from here.
+        /// Saves the options after a volume change and gives the volumes to the audio.
         /// </summary>
         public void UpdateAudioOptions()
         {
             UpdateGameOptions();
+            ApplyAudioVolumes();
+        }
+
+        /// <summary>
+        /// The music volume sets the music's channels (the levels' and the menus'), the sound
+        /// volume the other channels, the effects'.
+        /// </summary>
+        private void ApplyAudioVolumes()
+        {
+            foreach (AudioController.ChannelTypeE channel in System.Enum.GetValues(typeof(AudioController.ChannelTypeE)))
+            {
+                bool music = channel == AudioController.ChannelTypeE.Music || channel == AudioController.ChannelTypeE.Menu;
+                AudioController.Instance.SetAudioVolumeAll(channel, (music ? _data.MusicVolume : _data.SoundVolume) / 100f);
+            }
         }
 
         /// <summary>Sound effects volume, 0 to 100.</summary>
