@@ -1,5 +1,6 @@
 using App.View;
 using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Npc;
 using UnityEngine;
@@ -51,6 +52,42 @@ namespace AssemblyCSharp.Tests
             PlayerLoop.Run(30);
             Input.SetKey(KeyCode.RightArrow, false);
             Assert.True(player.GetReyCastPosition().x > x + 1);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        /// <summary>The board's levels as the save opens them (a button's look: Normal open, Disable closed).</summary>
+        private static bool LevelOpenOnTheBoard(int level)
+        {
+            return GameObject.Find("BoardLevelsMenu/Menu/Buttons/Button" + (level - 1) + "/Bg/Normal") != null;
+        }
+
+        [Fact]
+        public void ReplayingALevelKeepsTheLevelsReachedOpenOnTheBoard()
+        {
+            // A save that has won level 1, as the end of the level leaves it.
+            SaveGameController.Instance.CreateNewSaveGameData();
+            SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
+            SaveGameController.Instance.GetSaveGameData().NextLevel();
+            SaveGameController.Instance.Save();
+
+            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen;
+            Assert.True(Program.Load("MainMenu"));
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardLevelsMenu.IsShow(), 100));
+            PlayerLoop.Run(30);
+            Assert.True(LevelOpenOnTheBoard(2));
+            Assert.False(LevelOpenOnTheBoard(3));
+
+            // Level 1 again, then the next save (a restart of the level saves the level played).
+            Press(KeyCode.Return);
+            Assert.Equal(1, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
+            SaveGameController.Instance.Save();
+
+            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen;
+            Assert.True(Program.Load("MainMenu"));
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardLevelsMenu.IsShow(), 100));
+            PlayerLoop.Run(30);
+            Assert.True(LevelOpenOnTheBoard(2));
+            Assert.False(LevelOpenOnTheBoard(3));
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }

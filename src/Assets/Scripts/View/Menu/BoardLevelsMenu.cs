@@ -7,10 +7,10 @@ using Assets.Scripts.Controllers.Game.SaveGame;
 namespace Assets.Scripts.View.Menu
 {
     /// <summary>
-    /// The levels on the board: button i is level i + 1, open up to the saved current level;
-    /// level 1 is always open, as its pin on the board is always shown (a new save stands at the
-    /// tutorial, level 0). Choosing one makes it the level to play and opens the skins menu of the
-    /// board.
+    /// The levels on the board: button i is level i + 1, open when the save has it completed
+    /// (winning a level completes the next one too); level 1 is always open, as its pin on the
+    /// board is always shown (a new save stands at the tutorial, level 0). Choosing one makes it
+    /// the level to play and opens the skins menu of the board.
     /// </summary>
     public class BoardLevelsMenu : MenuContext
     {
@@ -23,9 +23,9 @@ namespace Assets.Scripts.View.Menu
         {
             if (!buttonsCreated)
                 CreateButtons();
-            int current = System.Math.Max(SaveGameController.Instance.GetSaveGameData().CurrentLevelNum, 1);
+            SaveGameData save = SaveGameController.Instance.GetSaveGameData();
             for (int i = 0; i < _menuButtons.Count; i++)
-                _menuButtons[i].SetActivate(i + 1 <= current);
+                _menuButtons[i].SetActivate(i == 0 || save.IsLevelOpen(i + 1));
             MenuInputManager.Instance.SetMenuContext(this);
             SelectFirstActive();
         }
