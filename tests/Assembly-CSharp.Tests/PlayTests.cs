@@ -55,10 +55,18 @@ namespace AssemblyCSharp.Tests
             Assert.Empty(PlayerLoop.Exceptions);
         }
 
-        /// <summary>The board's levels as the save opens them (a button's look: Normal open, Disable closed).</summary>
-        private static bool LevelOpenOnTheBoard(int level)
+        /// <summary>
+        /// A start of the main menu scene on the board, which shows levels 1 and 2 open, not 3 (a
+        /// button's look: Normal open, Disable closed).
+        /// </summary>
+        private static void StartOnTheBoardWithLevel2Open()
         {
-            return GameObject.Find("BoardLevelsMenu/Menu/Buttons/Button" + (level - 1) + "/Bg/Normal") != null;
+            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen;
+            Assert.True(Program.Load("MainMenu"));
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardLevelsMenu.IsShow(), 100));
+            PlayerLoop.Run(30);
+            Assert.NotNull(GameObject.Find("BoardLevelsMenu/Menu/Buttons/Button1/Bg/Normal"));
+            Assert.NotNull(GameObject.Find("BoardLevelsMenu/Menu/Buttons/Button2/Bg/Disable"));
         }
 
         [Fact]
@@ -69,25 +77,14 @@ namespace AssemblyCSharp.Tests
             SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
             SaveGameController.Instance.GetSaveGameData().NextLevel();
             SaveGameController.Instance.Save();
-
-            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen;
-            Assert.True(Program.Load("MainMenu"));
-            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardLevelsMenu.IsShow(), 100));
-            PlayerLoop.Run(30);
-            Assert.True(LevelOpenOnTheBoard(2));
-            Assert.False(LevelOpenOnTheBoard(3));
+            StartOnTheBoardWithLevel2Open();
 
             // Level 1 again, then the next save (a restart of the level saves the level played).
             Press(KeyCode.Return);
             Assert.Equal(1, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
             SaveGameController.Instance.Save();
 
-            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen;
-            Assert.True(Program.Load("MainMenu"));
-            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardLevelsMenu.IsShow(), 100));
-            PlayerLoop.Run(30);
-            Assert.True(LevelOpenOnTheBoard(2));
-            Assert.False(LevelOpenOnTheBoard(3));
+            StartOnTheBoardWithLevel2Open();
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }
