@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.SaveGame;
@@ -12,6 +15,7 @@ using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.View.Interface;
 using BehaviorDesigner.Runtime;
+using Steamworks;
 using UnityEngine;
 using Xunit;
 
@@ -120,6 +124,27 @@ namespace AssemblyCSharp.Tests
             RunningLevel.Attack();
             Assert.Equal(0, NpcController.GetLiveKillableNpcCount());
             Assert.True(GameController.Instance.IsWinGame);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void AKillAndTheLevelsEndReachSteamsStatsInTheSaveFolder()
+        {
+            // An earlier start's kills, kept by Steam.
+            SteamUserStats.SetStat("Kill", 4);
+            SteamUserStats.StoreStats();
+            RunningLevel.Start(("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player, 1),
+                ("Guests", new Vector3(8, 0, 0), NpcAiController.NpcAiTypeE.Normal, 1));
+            PlayerLoop.Run(2);
+
+            RunningLevel.Attack();
+            Assert.True(GameController.Instance.IsWinGame);
+
+            var stats = JsonSerializer.Deserialize<Dictionary<string, int>>(File.ReadAllText(Path.Combine(DataPath, "SteamUserStatsStandIn.json")));
+            Assert.Equal(5, stats["Kill"]);
+            // The level ended with no alarm and no trap.
+            Assert.Equal(1, stats["CompleteLevelWithoutAlarm"]);
+            Assert.Equal(1, stats["PassLevelWithoutTraps"]);
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }

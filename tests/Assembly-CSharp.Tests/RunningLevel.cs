@@ -1,6 +1,7 @@
 using System.Linq;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Game.AchievementController;
 using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Game.Twitch;
 using Assets.Scripts.Controllers.Npc;
@@ -36,6 +37,7 @@ namespace AssemblyCSharp.Tests
             var entry = new GameObject("EnterPointMainMenu");
             entry.SetActive(false);
             AppLoaderMainMenu.enterPoint = entry.AddComponent<EnterPointMainMenu>();
+            AchievementController.Instance.Init();
             GameOptionsController.Instance.LoadGameOptions();
             AppLoaderMainMenu.enterPoint.SetLanguage(GameOptionsController.Instance.Language);
             new GameObject("KeyboardMapper") { tag = "KeyboardMapper" }.AddComponent<KeyboardInputMapper>();

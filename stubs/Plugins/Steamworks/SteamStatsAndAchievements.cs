@@ -1,6 +1,6 @@
 // Stand-in for the Steam client API (Steamworks): a plain stand-in for the game's
 // SteamStatsAndAchievements component; the game names only its list of game events, which its
-// achievement controller counts.
+// achievement controller gives to Steam's user stats.
 using UnityEngine;
 
 public class SteamStatsAndAchievements : MonoBehaviour

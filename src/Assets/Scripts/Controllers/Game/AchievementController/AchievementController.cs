@@ -1,15 +1,17 @@
 using System;
 using System.Collections.Generic;
+using Steamworks;
 using GameState = SteamStatsAndAchievements.EClientGameState;
 
 namespace Assets.Scripts.Controllers.Game.AchievementController
 {
     /// <summary>
-    /// Keeps the progress of the achievements from the game states that the game reports: each
-    /// report adds its value to the state's count, and ResetAchievement starts a count again. The
-    /// two level achievements (CompleteLevelWithoutAlarm, PassLevelWithoutTraps) are reported with
-    /// -1 when something in a level spoils them; ProcessAchievementFinishLevel counts one for each
-    /// that the finished level did not spoil, and the next level starts clean.
+    /// Gives the game states that the game reports to Steam's user stats, a stat a state under the
+    /// state's name: each report adds its value to the stat, and ResetAchievement starts it again;
+    /// what the stats unlock is Steam's side. The two level achievements (CompleteLevelWithoutAlarm,
+    /// PassLevelWithoutTraps) are reported with -1 when something in a level spoils them;
+    /// ProcessAchievementFinishLevel adds one to the stat of each that the finished level did not
+    /// spoil, and the next level starts clean.
     /// </summary>
     public class AchievementController
     {
@@ -21,7 +23,6 @@ namespace Assets.Scripts.Controllers.Game.AchievementController
 
         private static readonly AchievementController _instance = new AchievementController();
 
-        private readonly Dictionary<GameState, int> _progress = new Dictionary<GameState, int>();
         private readonly Dictionary<GameState, int> _levelMarks = new Dictionary<GameState, int>();
         private bool _isInit;
 
@@ -32,7 +33,6 @@ namespace Assets.Scripts.Controllers.Game.AchievementController
 
         public void Init()
         {
-            _progress.Clear();
             _levelMarks.Clear();
             _isInit = true;
         }
@@ -44,15 +44,20 @@ namespace Assets.Scripts.Controllers.Game.AchievementController
 
         public void ProcessAchievement(GameState state, int value = 1)
         {
-            var counts = Array.IndexOf(LevelAchievements, state) >= 0 ? _levelMarks : _progress;
-            int current;
-            counts.TryGetValue(state, out current);
-            counts[state] = current + value;
+            if (Array.IndexOf(LevelAchievements, state) >= 0)
+            {
+                int mark;
+                _levelMarks.TryGetValue(state, out mark);
+                _levelMarks[state] = mark + value;
+                return;
+            }
+            AddToStat(state, value);
+            SteamUserStats.StoreStats();
         }
 
         /// <summary>
-        /// Counts the level achievements that the finished level did not spoil, then starts the
-        /// next level clean.
+        /// Adds the level achievements that the finished level did not spoil, then starts the next
+        /// level clean.
         /// </summary>
         public void ProcessAchievementFinishLevel()
         {
@@ -62,17 +67,24 @@ namespace Assets.Scripts.Controllers.Game.AchievementController
                 _levelMarks.TryGetValue(state, out mark);
                 if (mark >= 0)
                 {
-                    int current;
-                    _progress.TryGetValue(state, out current);
-                    _progress[state] = current + 1;
+                    AddToStat(state, 1);
                 }
             }
             _levelMarks.Clear();
+            SteamUserStats.StoreStats();
         }
 
         public void ResetAchievement(GameState state)
         {
-            _progress[state] = 0;
+            SteamUserStats.SetStat(state.ToString(), 0);
+            SteamUserStats.StoreStats();
+        }
+
+        private static void AddToStat(GameState state, int value)
+        {
+            int current;
+            SteamUserStats.GetStat(state.ToString(), out current);
+            SteamUserStats.SetStat(state.ToString(), current + value);
         }
     }
 }
