@@ -1,5 +1,6 @@
 using App.View;
 using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Npc;
 using Assets.Scripts.View.Menu;
@@ -77,6 +78,39 @@ namespace AssemblyCSharp.Tests
             // Back closes the list, and its keys go back to the levels menu.
             Press(KeyCode.Escape);
             Assert.Same(Gui.BoardScrn.boardLevelsMenu, MenuInputManager.Instance.menu);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        /// <summary>
+        /// A start of the main menu scene on the board, which shows levels 1 and 2 open, not 3 (a
+        /// button's look: Normal open, Disable closed).
+        /// </summary>
+        private static void StartOnTheBoardWithLevel2Open()
+        {
+            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen;
+            Assert.True(Program.Load("MainMenu"));
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardLevelsMenu.IsShow(), 100));
+            PlayerLoop.Run(30);
+            Assert.NotNull(GameObject.Find("BoardLevelsMenu/Menu/Buttons/Button1/Bg/Normal"));
+            Assert.NotNull(GameObject.Find("BoardLevelsMenu/Menu/Buttons/Button2/Bg/Disable"));
+        }
+
+        [Fact]
+        public void ReplayingALevelKeepsTheLevelsReachedOpenOnTheBoard()
+        {
+            // A save that has won level 1, as the end of the level leaves it.
+            SaveGameController.Instance.CreateNewSaveGameData();
+            SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
+            SaveGameController.Instance.GetSaveGameData().NextLevel();
+            SaveGameController.Instance.Save();
+            StartOnTheBoardWithLevel2Open();
+
+            // Level 1 again, then the next save (a restart of the level saves the level played).
+            Press(KeyCode.Return);
+            Assert.Equal(1, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
+            SaveGameController.Instance.Save();
+
+            StartOnTheBoardWithLevel2Open();
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }
