@@ -5,13 +5,15 @@ using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Workshop;
+using Assets.Scripts.Workshop.Windows;
 using UnityEngine;
 
 /// <summary>
-/// Start of the "Workshop" scene, the level editor: sets the game's controllers going in editor
-/// mode on the chosen background, then loads the level to edit (the file of workshopLevelPath,
-/// else the text asset WorkshopTextAsset, else none) and puts its items on the field. The menu
-/// sets these before it loads the scene; they keep their values across scenes.
+/// Start of the "Workshop" scene, the level editor: builds the editor's interface, sets the game's
+/// controllers going in editor mode on the chosen background, then loads the level to edit (the
+/// file of workshopLevelPath, else the text asset WorkshopTextAsset, else none) and puts its items
+/// on the field. The menu sets these before it loads the scene; they keep their values across
+/// scenes.
 /// </summary>
 public static class ApploaderWorkshop
 {
@@ -32,6 +34,7 @@ public static class ApploaderWorkshop
         WorkshopController.Init();
         WorkshopInputController.Init();
         GameObject.Find("EnterPoint").AddComponent<WorkshopInputController>();
+        BuildInterface();
 
         // The level's data names its background, so it is read before the background loads.
         if (workshopLevelPath != string.Empty)
@@ -53,6 +56,29 @@ public static class ApploaderWorkshop
 
         LevelManager.GeneretaWsItems();
         return true;
+    }
+
+    /// <summary>
+    /// The editor's interface from its view Workshop/WorkshopUI: an entry of the item list for
+    /// each child of its ItemList, the save / publish window, and the menu window, shown, whose
+    /// buttons open that window to save, publish new or update.
+    /// </summary>
+    private static void BuildInterface()
+    {
+        var ui = NGUITools.AddChild(WorkshopController.Instance.UiRoot, Resources.Load<GameObject>("Workshop/WorkshopUI"));
+        foreach (Transform entry in ui.GetChildByName("ItemList").transform)
+        {
+            new ScrollItemBase(entry.gameObject);
+        }
+        var savePublish = new SavePublishWindow();
+        savePublish.Init(WindowsController.WindowTidE.SavePublish);
+        var menu = new WindowBase();
+        menu.Init(ui.GetChildByName("MenuWindow").GetComponent<UIPanel>(), WindowsController.WindowTidE.Menu);
+        GameObject buttons = ui.GetChildByName("MenuWindow").GetChildByName("DragContent");
+        menu.AddButton(buttons.GetChildByName("SaveMenuButton").GetComponent<UIButton>(), () => savePublish.ShowWindow(null, SavePublishWindow.SavePublishType.SaveType));
+        menu.AddButton(buttons.GetChildByName("PublishMenuButton").GetComponent<UIButton>(), () => savePublish.ShowWindow(null, SavePublishWindow.SavePublishType.PublishType));
+        menu.AddButton(buttons.GetChildByName("UpdateMenuButton").GetComponent<UIButton>(), () => savePublish.ShowWindow(null, SavePublishWindow.SavePublishType.UpdateType));
+        WindowsController.OpenMenu();
     }
 
     /// <summary>

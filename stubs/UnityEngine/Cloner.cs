@@ -14,7 +14,7 @@ namespace UnityEngine
     /// "Name: ComponentType, ComponentType". A component may be followed by the values that the
     /// prefab gives its fields, "ComponentType Field=Value Field=Value": an enum member's name, a
     /// number or text, an asset's Resources path for an asset field, items split by ';' for an
-    /// array. Lines starting with '#' are comments.
+    /// array, a list or a Vector2's x and y. Lines starting with '#' are comments.
     /// </summary>
     internal static class ViewFile
     {
@@ -76,6 +76,15 @@ namespace UnityEngine
                     array.SetValue(FieldValue(type.GetElementType(), items[i]), i);
                 return array;
             }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var list = (IList)Activator.CreateInstance(type);
+                foreach (string item in text.Split(';'))
+                    list.Add(FieldValue(type.GetGenericArguments()[0], item));
+                return list;
+            }
+            if (type == typeof(Vector2))
+                return new Vector2((float)FieldValue(typeof(float), text.Split(';')[0]), (float)FieldValue(typeof(float), text.Split(';')[1]));
             if (type.IsEnum)
                 return Enum.Parse(type, text);
             if (typeof(Object).IsAssignableFrom(type))

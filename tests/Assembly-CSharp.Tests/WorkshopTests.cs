@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.SceneObjects;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.LevelManagement;
 using UnityEngine;
@@ -26,8 +26,30 @@ namespace AssemblyCSharp.Tests
             PlayerLoop.Run(2);
         }
 
+        /// <summary>Clicks the object, as NGUI's event system does for the widget under the pointer.</summary>
+        private static void Click(string name)
+        {
+            UICamera.Notify(GameObject.Find(name), "OnClick", null);
+            PlayerLoop.Run(1);
+        }
+
+        /// <summary>Clicks the item list's entry, then the mouse's button with the pointer at the screen point; where that is on the field.</summary>
+        private static Vector3 PlaceAt(string entry, float x, float y)
+        {
+            Click(entry);
+            Input.mousePosition = new Vector3(x, y, 0);
+            Input.PressKey(KeyCode.Mouse0);
+            PlayerLoop.Run(3);
+            return Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        }
+
+        private static bool HasObjectAt(UObjectBase.ObjectAiTypeE type, Vector3 at)
+        {
+            return WorkshopController.GetItemsList().Any(i => i.GetData().UobjRef != null && i.GetData().UobjRef.aiType == type && (Vector2)i.Clip.transform.position == (Vector2)at);
+        }
+
         [Fact]
-        public void LevelMadeInTheEditorIsSavedAndOpensAgainWithItsItemsAndTracks()
+        public void ItemsPlacedFromTheItemListAreSavedFromTheSaveWindowAndOpenAgain()
         {
             // The editor is opened from the main menu, whose entry gets the level's background.
             var menuEntry = new GameObject("EnterPoint");
@@ -42,17 +64,25 @@ namespace AssemblyCSharp.Tests
             Assert.Empty(PlayerLoop.Exceptions);
             Assert.Equal(LevelManager.Levels.BasicWorkshop, AppLoaderMainMenu.enterPoint.Level);
             Assert.Equal(6, WorkshopController.GetItemsList().Count);
+            // The height comes from the backdrop's art, which is not here; an object's depth is its height on it.
+            LevelManager.LevelHeigh = 720;
 
-            // Edit: a second guest walking a new track, the first guest moved.
-            int trackId = TrackController.AddNewTrack(new WorkshopTrackData { Name = "Node 2", TypeTrack = WorkshopTrackData.TypeTrackE.Node });
-            var guest = SpawnerController.CreateNpcSpawner(new NpcSpawnerData { Name = "Guest 2", Pathes = new[] { "Npc/Guest" }, TrackIdList = { trackId }, Position = new Vector3(100, 50, 0) });
-            WorkshopController.AddNewEditItem(new WorkshopEditItem(guest.gameObject));
-            WorkshopEditItem first = WorkshopController.GetItemsList().First(i => i.GetData().ItemType == ScrollItemBase.ItemTypeE.NpcSpawnerItem);
-            first.Clip.transform.position = new Vector3(-40, -20, 0);
+            // A guest and a telephone, each clicked in the item list and put down where the pointer is; a wall and a floor built where it is.
+            Vector3 guestAt = PlaceAt("ItemList/Guest", 500, 300);
+            Vector3 telephoneAt = PlaceAt("ItemList/Telephone", 200, 100);
+            Vector3 wallAt = PlaceAt("ItemList/Wall", 300, 400);
+            Vector3 floorAt = PlaceAt("ItemList/Floor", 700, 400);
 
-            WorkshopFileController.Save("Two guests", "A walk");
+            // Saved from the menu's save window, which refuses an empty title.
+            Click("SaveMenuButton");
+            GameObject.Find("TitleInput").GetComponent<UIInput>().value = " ";
+            Click("SaveButton");
+            Assert.False(Directory.Exists(WorkshopFileController.Instance.workshopFilesDataPath));
+            GameObject.Find("TitleInput").GetComponent<UIInput>().value = "Two guests";
+            Click("SaveButton");
+            Assert.Null(GameObject.Find("SaveButton"));
             string folder = WorkshopFileController.Instance.workshopFilesDataPath + WorkshopController.Instance.workshopUGCData.path;
-            Assert.True(File.Exists(Path.Combine(folder, WorkshopFileController.LevelFileName)));
+            Assert.Equal("Two guests", WorkshopFileController.GetLocalFileLevelData(WorkshopController.Instance.workshopUGCData.path).title);
 
             // "Edit": the editor opens the saved folder.
             ApploaderWorkshop.WorkshopTextAsset = null;
@@ -62,14 +92,15 @@ namespace AssemblyCSharp.Tests
             Assert.Empty(PlayerLoop.Exceptions);
 
             var items = WorkshopController.GetItemsList();
-            Assert.Equal(7, items.Count);
+            Assert.Equal(10, items.Count);
             var spawners = items.Where(i => i.GetData().ItemType == ScrollItemBase.ItemTypeE.NpcSpawnerItem).Select(i => i.GetData().NpcSpawnerRef).ToList();
-            Assert.Equal(new[] { "Guest", "Guest 2" }, spawners.Select(s => s.GetSpawnerData().Name).OrderBy(n => n));
-            var moved = spawners.Single(s => s.GetSpawnerData().Name == "Guest");
-            Assert.Equal(new Vector3(-40, -20, 0), moved.transform.position);
-            Assert.Equal(new[] { 1, 2 }, moved.GetSpawnerData().TrackIdList);
-            var added = spawners.Single(s => s.GetSpawnerData().Name == "Guest 2");
-            Assert.Equal(TrackController.GetNodeId("Node 2"), added.GetSpawnerData().TrackIdList.Single());
+            Assert.Equal(new[] { "Guest", "Guest" }, spawners.Select(s => s.GetSpawnerData().Name));
+            var placed = spawners.Single(s => s.transform.position == guestAt);
+            Assert.Empty(placed.GetSpawnerData().TrackIdList);
+            Assert.Equal(new[] { 1, 2 }, spawners.Single(s => s != placed).GetSpawnerData().TrackIdList);
+            Assert.True(HasObjectAt(UObjectBase.ObjectAiTypeE.Telephone, telephoneAt));
+            Assert.True(HasObjectAt(UObjectBase.ObjectAiTypeE.ConstructionWall, wallAt));
+            Assert.True(HasObjectAt(UObjectBase.ObjectAiTypeE.ConstructionFloor, floorAt));
             Assert.Equal(new[] { "Node", "Node 2" }, TrackController.GetTrack(1).NodesList.Select(n => n.Name));
         }
     }

@@ -1,12 +1,15 @@
 using System.Collections.Generic;
+using Assets.Scripts.Workshop.FloorManager;
+using Assets.Scripts.Workshop.WallsManager;
 using UnityEngine;
 
 namespace Assets.Scripts.Workshop
 {
     /// <summary>
     /// The level editor's input: items just spawned from the scroll list follow the mouse until a
-    /// click puts them down; wall and floor construct modes; input switched off while a window
-    /// is open; a frame skipped after a click that something else has handled.
+    /// click puts them down; in wall or floor construct mode a click builds the mode's sample there;
+    /// input switched off while a window is open; a frame skipped after a click that something else
+    /// has handled.
     /// </summary>
     public class WorkshopInputController : MonoBehaviour
     {
@@ -40,10 +43,11 @@ namespace Assets.Scripts.Workshop
         }
 
         /// <summary>
-        /// The items follow the mouse, each at its offset, until the next click.
+        /// The items follow the mouse, each at its offset, until the next click; construct mode ends.
         /// </summary>
         public static void DragNewObject(List<WorkshopEditItem> items)
         {
+            ConstructMode = ConstructModeE.None;
             _dragItems.Clear();
             _dragItems.AddRange(items);
         }
@@ -89,11 +93,23 @@ namespace Assets.Scripts.Workshop
                 _skipUpdateFrame = false;
                 return;
             }
-            if (!_mouseAccess || _dragItems.Count == 0)
+            if (!_mouseAccess)
             {
                 return;
             }
             Vector3 mouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            if (_dragItems.Count == 0)
+            {
+                if (Input.GetMouseButtonDown(0) && ConstructMode == ConstructModeE.Wall)
+                {
+                    WallConstructorController.Build(mouse);
+                }
+                else if (Input.GetMouseButtonDown(0) && ConstructMode == ConstructModeE.Floor)
+                {
+                    FloorConstructController.Build(mouse);
+                }
+                return;
+            }
             foreach (var item in _dragItems)
             {
                 Vector3 position = item.Clip.transform.position;

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Assets.Scripts.Workshop.FloorManager
 {
     /// <summary>
@@ -10,6 +12,16 @@ namespace Assets.Scripts.Workshop.FloorManager
         public static void SetFloorSample(ScrollItemBase sample)
         {
             FloorSample = sample;
+        }
+
+        /// <summary>A floor piece of the sample at the point.</summary>
+        public static void Build(Vector3 point)
+        {
+            foreach (WorkshopEditItem item in FloorSample.SpawnItem(false))
+            {
+                item.Clip.transform.position = new Vector3(point.x, point.y, item.Clip.transform.position.z);
+                item.GetData().UpdateSpawnerData();
+            }
         }
     }
 }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Assets.Scripts.Workshop.WallsManager
 {
     /// <summary>
@@ -10,6 +12,13 @@ namespace Assets.Scripts.Workshop.WallsManager
         public static void SetWallSample(ScrollItemBase sample)
         {
             WallSample = sample;
+        }
+
+        /// <summary>A wall of the sample whose lower-left corner is at the point.</summary>
+        public static void Build(Vector3 point)
+        {
+            WallSample.WallComp.WallData.Position = point;
+            WallSample.SpawnItem(false);
         }
     }
 }
