@@ -86,6 +86,14 @@ public static class ApploaderWorkshop
     /// </summary>
     public static void ChangeBackground(LevelManager.Levels level)
     {
+        // Items loaded with the level stand in its containers, which go with it: they move to the
+        // editor's roots, as items made in the editor stand.
+        foreach (WorkshopEditItem item in WorkshopController.GetItemsList())
+        {
+            WorkshopEditItemData data = item.GetData();
+            GameObject root = data.TargetRef != null ? WorkshopController.Instance.NodesRoot : data.NpcSpawnerRef != null ? WorkshopController.Instance.NpcRoot : WorkshopController.Instance.ObjectRoot;
+            root.SetParent(item.Clip, false);
+        }
         Level = level;
         LevelManager.LoadLevel(level);
     }

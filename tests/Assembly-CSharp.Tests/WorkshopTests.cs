@@ -26,10 +26,10 @@ namespace AssemblyCSharp.Tests
             PlayerLoop.Run(2);
         }
 
-        /// <summary>Clicks the object, as NGUI's event system does for the widget under the pointer.</summary>
+        /// <summary>Clicks the widget, as the Player's `click` does.</summary>
         private static void Click(string name)
         {
-            UICamera.Notify(GameObject.Find(name), "OnClick", null);
+            Assert.True(Program.Click(name));
             PlayerLoop.Run(1);
         }
 
@@ -37,7 +37,7 @@ namespace AssemblyCSharp.Tests
         private static Vector3 PlaceAt(string entry, float x, float y)
         {
             Click(entry);
-            Input.mousePosition = new Vector3(x, y, 0);
+            Program.Mouse(x, y);
             Input.PressKey(KeyCode.Mouse0);
             PlayerLoop.Run(3);
             return Camera.main.ScreenToWorldPoint(Input.mousePosition);
@@ -72,6 +72,8 @@ namespace AssemblyCSharp.Tests
             Vector3 telephoneAt = PlaceAt("ItemList/Telephone", 200, 100);
             Vector3 wallAt = PlaceAt("ItemList/Wall", 300, 400);
             Vector3 floorAt = PlaceAt("ItemList/Floor", 700, 400);
+            // The level goes onto another background (the same one, the only one here), with its items.
+            Click("ItemList/Background");
 
             // Saved from the menu's save window, which refuses an empty title.
             Click("SaveMenuButton");

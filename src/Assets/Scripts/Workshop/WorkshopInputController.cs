@@ -93,7 +93,8 @@ namespace Assets.Scripts.Workshop
                 _skipUpdateFrame = false;
                 return;
             }
-            if (!_mouseAccess)
+            // The pointer on a widget of the interface is off the field.
+            if (!_mouseAccess || UICamera.hoveredObject != null)
             {
                 return;
             }
