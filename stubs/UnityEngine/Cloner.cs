@@ -14,9 +14,9 @@ namespace UnityEngine
     /// "Name: ComponentType, ComponentType". The name may be followed by the object's tag, layer,
     /// local position and whether it is active, "Name tag=MainCamera layer=9 position=60;0;0
     /// active=false". A component may be followed by the values that the prefab gives its fields,
-    /// "ComponentType Field=Value Field=Value": an enum member's name, a number or text, numbers
-    /// split by ';' for a vector, an asset's Resources path for an asset field, items split by ';'
-    /// for an array. Lines starting with '#' are comments.
+    /// "ComponentType Field=Value Field=Value": an enum member's name, a number or text, an asset's
+    /// Resources path for an asset field, items split by ';' for an array, a list or a vector's
+    /// numbers. Lines starting with '#' are comments.
     /// </summary>
     internal static class ViewFile
     {
@@ -93,12 +93,21 @@ namespace UnityEngine
                     array.SetValue(FieldValue(type.GetElementType(), items[i]), i);
                 return array;
             }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var list = (IList)Activator.CreateInstance(type);
+                foreach (string item in text.Split(';'))
+                    list.Add(FieldValue(type.GetGenericArguments()[0], item));
+                return list;
+            }
+            if (type == typeof(Vector2))
+                return new Vector2((float)FieldValue(typeof(float), text.Split(';')[0]), (float)FieldValue(typeof(float), text.Split(';')[1]));
             if (type.IsEnum)
                 return Enum.Parse(type, text);
-            if (type == typeof(Vector2) || type == typeof(Vector3))
+            if (type == typeof(Vector3))
             {
-                float[] n = text.Split(';').Select(t => float.Parse(t, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-                return type == typeof(Vector2) ? (object)new Vector2(n[0], n[1]) : new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
+                string[] n = text.Split(';');
+                return new Vector3((float)FieldValue(typeof(float), n[0]), (float)FieldValue(typeof(float), n[1]), n.Length > 2 ? (float)FieldValue(typeof(float), n[2]) : 0f);
             }
             if (typeof(Object).IsAssignableFrom(type))
                 return Resources.Load(text, type);

@@ -1,7 +1,9 @@
 using App.View;
 using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Npc;
+using Assets.Scripts.View.Menu;
 using UnityEngine;
 using Xunit;
 
@@ -19,17 +21,22 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        [Fact]
-        public void PlayOnTheTitleMenuStartsTheSavedLevelWithThePlayerUnderControl()
+        /// <summary>The main menu scene as the Player loads it, then PLAY, until the board has come in.</summary>
+        private static void OpenTheBoardFromTheTitle()
         {
             AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
             Assert.True(Program.Load("MainMenu"));
             PlayerLoop.Run(5);
-
-            // PLAY opens the board behind the fading shadow; there level 1 is chosen, then the first skin.
             Press(KeyCode.Return);
             Assert.True(PlayerLoop.RunUntil(() => Gui.CurrentScreen == Gui.BoardScrn, 100));
             PlayerLoop.Run(30);
+        }
+
+        [Fact]
+        public void PlayOnTheTitleMenuStartsTheSavedLevelWithThePlayerUnderControl()
+        {
+            // PLAY opens the board behind the fading shadow; there level 1 is chosen, then the first skin.
+            OpenTheBoardFromTheTitle();
             Press(KeyCode.Return);
             Assert.True(Gui.BoardScrn.boardItemsMenu.IsShow());
             Press(KeyCode.Return);
@@ -72,6 +79,59 @@ namespace AssemblyCSharp.Tests
             Assert.False(menu.activeSelf);
             Assert.False(GameController.Instance.Paused);
             Assert.Equal(1f, Time.timeScale);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void OneDownMovesOneRowInTheBoardsWorkshopList()
+        {
+            WorkshopPublishingTests.Publish("Beach party", "");
+            WorkshopPublishingTests.Publish("Pool party", "");
+            OpenTheBoardFromTheTitle();
+
+            // W opens the list on its first row; of two rows, a second step would wrap back to it.
+            BoardWorkshopMenu list = Gui.BoardScrn.boardWorkshopMenu;
+            Press(KeyCode.W);
+            Assert.True(PlayerLoop.RunUntil(() => list.currentItem != null, 100));
+            string first = list.currentItem.workshopItem.title;
+            Press(KeyCode.DownArrow);
+            Assert.NotEqual(first, list.currentItem.workshopItem.title);
+            // Back closes the list, and its keys go back to the levels menu.
+            Press(KeyCode.Escape);
+            Assert.Same(Gui.BoardScrn.boardLevelsMenu, MenuInputManager.Instance.menu);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        /// <summary>
+        /// A start of the main menu scene on the board, which shows levels 1 and 2 open, not 3 (a
+        /// button's look: Normal open, Disable closed).
+        /// </summary>
+        private static void StartOnTheBoardWithLevel2Open()
+        {
+            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen;
+            Assert.True(Program.Load("MainMenu"));
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardLevelsMenu.IsShow(), 100));
+            PlayerLoop.Run(30);
+            Assert.NotNull(GameObject.Find("BoardLevelsMenu/Menu/Buttons/Button1/Bg/Normal"));
+            Assert.NotNull(GameObject.Find("BoardLevelsMenu/Menu/Buttons/Button2/Bg/Disable"));
+        }
+
+        [Fact]
+        public void ReplayingALevelKeepsTheLevelsReachedOpenOnTheBoard()
+        {
+            // A save that has won level 1, as the end of the level leaves it.
+            SaveGameController.Instance.CreateNewSaveGameData();
+            SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
+            SaveGameController.Instance.GetSaveGameData().NextLevel();
+            SaveGameController.Instance.Save();
+            StartOnTheBoardWithLevel2Open();
+
+            // Level 1 again, then the next save (a restart of the level saves the level played).
+            Press(KeyCode.Return);
+            Assert.Equal(1, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
+            SaveGameController.Instance.Save();
+
+            StartOnTheBoardWithLevel2Open();
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }

@@ -22,10 +22,7 @@ namespace AssemblyCSharp.Tests
         /// </summary>
         public static void Start()
         {
-            // A new process: no workshop level loaded.
             NewProcess();
-            LevelManager.LastLoadedData = null;
-            GameController.Instance.playWorkshopLevel = false;
             SaveGameController.Instance.CreateNewSaveGameData();
             SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
             SaveGameController.Instance.Save();
@@ -36,10 +33,15 @@ namespace AssemblyCSharp.Tests
 
         /// <summary>
         /// What a new process starts with that an earlier test's scenes leave: no frame callbacks,
-        /// no interface's screens made (no pause screen, no fade shadow up).
+        /// no interface's screens made (no pause screen, no fade shadow up), no workshop level
+        /// loaded or being made.
         /// </summary>
         public static void NewProcess()
         {
+            LevelManager.LastLoadedData = null;
+            GameController.Instance.playWorkshopLevel = false;
+            GameController.Instance.IsWorkshop = false;
+            GameController.Instance.IsWorkshopPlayMode = false;
             FrameCreator.CleanFixed();
             FrameCreator.CleanNormal();
             FrameCreator.CleanLateUpdate();
