@@ -61,12 +61,12 @@ namespace AssemblyCSharp.Tests
             Assert.Empty(PlayerLoop.Exceptions);
         }
 
-        /// <summary>A level published to the workshop (its folder with the level file and a preview); its id.</summary>
-        private static PublishedFileId_t Publish(string title)
+        /// <summary>A level published to the workshop (its folder with the level file, the workshop's sample level, and a preview); its id.</summary>
+        internal static PublishedFileId_t Publish(string title)
         {
             string folder = Path.Combine(Application.persistentDataPath, "Workshop", title);
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "level"), "<WorkshopLevelData />");
+            File.WriteAllText(Path.Combine(folder, "level"), Resources.Load<TextAsset>("Workshop/BasicLevel1/level").text);
             File.WriteAllBytes(Path.Combine(folder, "preview.png"), new byte[] { 137, 80, 78, 71 });
             var published = PublishedFileId_t.Invalid;
             bool updated = false;

@@ -1,14 +1,30 @@
 using App.View;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Cutscene;
 using Assets.Scripts.View.Menu;
 using UnityEngine;
 using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class GuiTests : EngineTest
+    public class GuiTests : EngineTest, System.IDisposable
     {
+        /// <summary>The cutscene last chosen stays chosen, which a new process's is not.</summary>
+        public new void Dispose()
+        {
+            EnterPointCutscene.Cutscene = CutsceneController.CutscenesEn.Intro;
+            base.Dispose();
+        }
+
+        /// <summary>Loads the scene that the game asked for, as the Player does.</summary>
+        private static void LoadRequestedScene(string scene)
+        {
+            Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.RequestedLevel != null, 200));
+            Assert.Equal(scene, PlayerLoop.RequestedLevel);
+            Assert.True(Program.Load(scene));
+        }
+
         /// <summary>The main menu scene as the Player loads it, opening on the given screen.</summary>
         private static void LoadMainMenu(AppLoaderMainMenu.AppLoaderAction action)
         {
@@ -38,6 +54,32 @@ namespace AssemblyCSharp.Tests
             Assert.True(PlayerLoop.RunUntil(() => Gui.CurrentScreen == Gui.TitleScrn, 20));
             Assert.True(Gui.TitleScrn.IsShow());
             Assert.False(Gui.SplashScrn.IsShow());
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void AfterACutsceneFromTheOptionsItsMenuAloneTakesTheKeys()
+        {
+            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
+            PlayerLoop.Run(5);
+            // OPTIONS, third on the title menu; CUTSCENES, sixth on the options; the first cutscene.
+            Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
+            Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
+            Assert.IsType<CutsceneMenu>(MenuInputManager.Instance.menu);
+            Press(KeyCode.Return);
+            LoadRequestedScene("cutscene");
+            PlayerLoop.Run(60);
+            Input.PressKey(KeyCode.Escape);
+            LoadRequestedScene("MainMenu");
+
+            Assert.True(PlayerLoop.RunUntil(() => Gui.TitleScrn.IsShow() && !Gui.Shadow.IsShow(), 100));
+            Assert.Same(Gui.TitleScrn.cutsceneMenu, MenuInputManager.Instance.menu);
+            Assert.True(Gui.TitleScrn.cutsceneMenu.IsShow());
+            Assert.False(Gui.TitleScrn.mainMenu.IsShow());
+            // Its keys play the second cutscene.
+            Press(KeyCode.DownArrow, KeyCode.Return);
+            Assert.Equal("cutscene", PlayerLoop.RequestedLevel);
+            Assert.Equal(CutsceneController.CutscenesEn.FirstMurder, EnterPointCutscene.Cutscene);
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

@@ -120,7 +120,8 @@ namespace App.View
         }
 
         /// <summary>
-        /// Shows the screen of the given type. With instant the change happens at once; otherwise
+        /// Shows the screen of the given type. With instant, or behind a shadow already shown (the
+        /// server shadow, which the caller hides), the change happens at once; otherwise
         /// the shadow fades in, the change happens behind it and the shadow fades out (with its
         /// title when showTitle), after which onComplete runs. With hidePrevious the screen shown
         /// before is hidden; without it the new screen opens over it.
@@ -136,7 +137,7 @@ namespace App.View
                 next.Show();
             };
 
-            if (instant || Shadow == null || !Shadow.IsInit())
+            if (instant || Shadow == null || !Shadow.IsInit() || Shadow.IsShow())
             {
                 change();
                 if (onComplete != null)

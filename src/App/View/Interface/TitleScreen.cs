@@ -65,6 +65,10 @@ namespace App.View.Interface
 
         protected override void OnShow()
         {
+            // Back from a cutscene the options are open before the screen shows (AppLoaderMainMenu),
+            // with the cutscene menu over them taking the keys.
+            if (optionsMenu.IsShow())
+                return;
             mainMenu.Show();
             mainMenu.SelectFirstActive();
         }

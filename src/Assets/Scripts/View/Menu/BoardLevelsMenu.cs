@@ -10,7 +10,7 @@ namespace Assets.Scripts.View.Menu
     /// The levels on the board: button i is level i + 1, open up to the saved current level;
     /// level 1 is always open, as its pin on the board is always shown (a new save stands at the
     /// tutorial, level 0). Choosing one makes it the level to play and opens the skins menu of the
-    /// board.
+    /// board. The last button, hidden, is back: to the title screen.
     /// </summary>
     public class BoardLevelsMenu : MenuContext
     {
@@ -24,7 +24,7 @@ namespace Assets.Scripts.View.Menu
             if (!buttonsCreated)
                 CreateButtons();
             int current = System.Math.Max(SaveGameController.Instance.GetSaveGameData().CurrentLevelNum, 1);
-            for (int i = 0; i < _menuButtons.Count; i++)
+            for (int i = 0; i < _menuButtons.Count - 1; i++)
                 _menuButtons[i].SetActivate(i + 1 <= current);
             MenuInputManager.Instance.SetMenuContext(this);
             SelectFirstActive();
@@ -32,13 +32,16 @@ namespace Assets.Scripts.View.Menu
 
         protected override void CreateButtons()
         {
-            for (int i = 0; i < _menuButtonsGO.Count; i++)
+            for (int i = 0; i < _menuButtonsGO.Count - 1; i++)
             {
                 int level = i + 1;
                 GestureButton button = new GestureButton(_menuButtonsGO[i], () => SelectLevel(level));
                 button.SetLabel(level.ToString());
                 _menuButtons.Add(button);
             }
+            _backButton = new GestureButton(_menuButtonsGO[_menuButtonsGO.Count - 1], () => Gui.ShowScreen(Gui.ScreenType.TitleScreen));
+            _backButton.Visible = false;
+            _menuButtons.Add(_backButton);
             buttonsCreated = true;
         }
 

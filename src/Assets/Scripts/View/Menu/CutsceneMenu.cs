@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using App.Core.ButtonsManager;
 using App.View;
 using App.View.Interface;
@@ -34,7 +35,8 @@ namespace Assets.Scripts.View.Menu
             {
                 var cutscene = (CutsceneController.CutscenesEn)cutscenes.GetValue(i);
                 GestureButton button = new GestureButton(_menuButtonsGO[i], () => Play(cutscene));
-                button.SetLabel(Lang.Transl(cutscene.ToString()).ToUpper());
+                // The cutscene's name in words ("FirstMurder": "First Murder"), as the other menus' keys.
+                button.SetLabel(Lang.Transl(Regex.Replace(cutscene.ToString(), "\\B([A-Z])", " $1")).ToUpper());
                 button.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
                 _menuButtons.Add(button);
             }
