@@ -1,8 +1,9 @@
 using App.View;
-using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Npc;
+using Assets.Scripts.View.Menu;
 using UnityEngine;
 using Xunit;
 
@@ -28,8 +29,8 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        /// <summary>The main menu scene as the Player loads it, then PLAY, which opens the board behind the fading shadow.</summary>
-        private static void OpenTheBoard()
+        /// <summary>The main menu scene as the Player loads it, then PLAY, until the board has come in.</summary>
+        private static void OpenTheBoardFromTheTitle()
         {
             AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
             Assert.True(Program.Load("MainMenu"));
@@ -42,8 +43,8 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void PlayOnTheTitleMenuStartsTheSavedLevelWithThePlayerUnderControl()
         {
-            OpenTheBoard();
-            // There level 1 is chosen, then the first skin.
+            // PLAY opens the board behind the fading shadow; there level 1 is chosen, then the first skin.
+            OpenTheBoardFromTheTitle();
             Press(KeyCode.Return);
             Assert.True(Gui.BoardScrn.boardItemsMenu.IsShow());
             Press(KeyCode.Return);
@@ -71,18 +72,14 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void AWorkshopLevelPickedOnTheBoardStartsWithItsObjects()
         {
-            // The workshop's lists are loaded before a level is published, as the workshop's menu does.
-            bool loaded = false;
-            WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
-            Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
-            EndOfLevelTests.Publish("Pool party");
-            OpenTheBoard();
+            WorkshopPublishingTests.Publish("Pool party", "");
+            OpenTheBoardFromTheTitle();
 
-            // W slides out the board's workshop list; there the level, then a skin, which starts
-            // it behind the server's shadow.
+            // W slides out the board's workshop list on the level; Return picks it, then a skin,
+            // which starts it behind the server's shadow.
             Press(KeyCode.W);
-            PlayerLoop.Run(40);
-            Press(KeyCode.DownArrow, KeyCode.Return, KeyCode.Return);
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardWorkshopMenu.currentItem != null, 100));
+            Press(KeyCode.Return, KeyCode.Return);
 
             Assert.True(PlayerLoop.RunUntil(() => Gui.GameScrn.IsShow(), 100));
             Assert.False(Gui.BoardScrn.IsShow());
@@ -90,6 +87,59 @@ namespace AssemblyCSharp.Tests
             Assert.Equal(LevelManager.Levels.BasicWorkshop, LevelManager.Level);
             Assert.NotNull(GameObject.Find("AssetRoot/Level/UObjectsContainer/DynamicZ/Telephone"));
             Assert.True(PlayerLoop.RunUntil(() => !Gui.Shadow.IsShow(), 100));
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void OneDownMovesOneRowInTheBoardsWorkshopList()
+        {
+            WorkshopPublishingTests.Publish("Beach party", "");
+            WorkshopPublishingTests.Publish("Pool party", "");
+            OpenTheBoardFromTheTitle();
+
+            // W opens the list on its first row; of two rows, a second step would wrap back to it.
+            BoardWorkshopMenu list = Gui.BoardScrn.boardWorkshopMenu;
+            Press(KeyCode.W);
+            Assert.True(PlayerLoop.RunUntil(() => list.currentItem != null, 100));
+            string first = list.currentItem.workshopItem.title;
+            Press(KeyCode.DownArrow);
+            Assert.NotEqual(first, list.currentItem.workshopItem.title);
+            // Back closes the list, and its keys go back to the levels menu.
+            Press(KeyCode.Escape);
+            Assert.Same(Gui.BoardScrn.boardLevelsMenu, MenuInputManager.Instance.menu);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        /// <summary>
+        /// A start of the main menu scene on the board, which shows levels 1 and 2 open, not 3 (a
+        /// button's look: Normal open, Disable closed).
+        /// </summary>
+        private static void StartOnTheBoardWithLevel2Open()
+        {
+            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen;
+            Assert.True(Program.Load("MainMenu"));
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardLevelsMenu.IsShow(), 100));
+            PlayerLoop.Run(30);
+            Assert.NotNull(GameObject.Find("BoardLevelsMenu/Menu/Buttons/Button1/Bg/Normal"));
+            Assert.NotNull(GameObject.Find("BoardLevelsMenu/Menu/Buttons/Button2/Bg/Disable"));
+        }
+
+        [Fact]
+        public void ReplayingALevelKeepsTheLevelsReachedOpenOnTheBoard()
+        {
+            // A save that has won level 1, as the end of the level leaves it.
+            SaveGameController.Instance.CreateNewSaveGameData();
+            SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
+            SaveGameController.Instance.GetSaveGameData().NextLevel();
+            SaveGameController.Instance.Save();
+            StartOnTheBoardWithLevel2Open();
+
+            // Level 1 again, then the next save (a restart of the level saves the level played).
+            Press(KeyCode.Return);
+            Assert.Equal(1, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
+            SaveGameController.Instance.Save();
+
+            StartOnTheBoardWithLevel2Open();
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }
