@@ -10,8 +10,16 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class WorkshopScreenTests : EngineTest
+    public class WorkshopScreenTests : EngineTest, System.IDisposable
     {
+        /// <summary>A workshop level played leaves its choice and its loaded data, which a new process has not.</summary>
+        public new void Dispose()
+        {
+            GameController.Instance.playWorkshopLevel = false;
+            LevelManager.LastLoadedData = null;
+            base.Dispose();
+        }
+
         /// <summary>A level made in the editor and saved: an empty one, titled as given.</summary>
         private static string SaveLocalLevel(string title, string description)
         {
@@ -104,6 +112,23 @@ namespace AssemblyCSharp.Tests
             Assert.Equal(id, edited.path);
             Assert.False(edited.isNew);
             Assert.Equal("Pool party", edited.title);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void PlayOnAPublishedLevelStartsItAndLeavesNoWorkshopMenu()
+        {
+            WorkshopPublishingTests.Publish("Pool party", "");
+            OpenWorkshopScreenFromTheTitle();
+            Click("SuggestedListButton");
+            Click("1_SubscribeItem2");
+
+            Click("PlayButton");
+            Assert.True(PlayerLoop.RunUntil(() => Gui.GameScrn.IsShow() && !Gui.Shadow.IsShow(), 200));
+            Assert.False(Gui.WorkshopMainScrn.IsShow());
+            Assert.Null(GameObject.Find("WorkshopScreenMenu"));
+            Assert.Null(MenuInputManager.Instance.menu);
+            Assert.NotNull(GameObject.Find("AssetRoot/Level/UObjectsContainer/DynamicZ/Telephone"));
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

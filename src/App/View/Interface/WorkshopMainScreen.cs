@@ -784,6 +784,7 @@ namespace App.View.Interface
 		protected override void OnHide()
         {
 			CancelTasks();
+			menu.Hide();
 
 			#region Clear
 			//Clear arrays
