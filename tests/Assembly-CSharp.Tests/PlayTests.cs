@@ -9,8 +9,16 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class PlayTests : EngineTest
+    public class PlayTests : EngineTest, System.IDisposable
     {
+        /// <summary>A workshop level played leaves its choice and its loaded data, which a new process has not.</summary>
+        public new void Dispose()
+        {
+            GameController.Instance.playWorkshopLevel = false;
+            LevelManager.LastLoadedData = null;
+            base.Dispose();
+        }
+
         /// <summary>Presses the keys one after another, each past the key mapper's repeat delay for menu keys (15 frames).</summary>
         private static void Press(params KeyCode[] keys)
         {
@@ -79,6 +87,27 @@ namespace AssemblyCSharp.Tests
             Assert.False(menu.activeSelf);
             Assert.False(GameController.Instance.Paused);
             Assert.Equal(1f, Time.timeScale);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void AWorkshopLevelPickedOnTheBoardStartsWithItsObjects()
+        {
+            WorkshopPublishingTests.Publish("Pool party", "");
+            OpenTheBoardFromTheTitle();
+
+            // W slides out the board's workshop list on the level; Return picks it, then a skin,
+            // which starts it behind the server's shadow.
+            Press(KeyCode.W);
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardWorkshopMenu.currentItem != null, 100));
+            Press(KeyCode.Return, KeyCode.Return);
+
+            Assert.True(PlayerLoop.RunUntil(() => Gui.GameScrn.IsShow(), 100));
+            Assert.False(Gui.BoardScrn.IsShow());
+            Assert.True(GameController.Instance.playWorkshopLevel);
+            Assert.Equal(LevelManager.Levels.BasicWorkshop, LevelManager.Level);
+            Assert.NotNull(GameObject.Find("AssetRoot/Level/UObjectsContainer/DynamicZ/Telephone"));
+            Assert.True(PlayerLoop.RunUntil(() => !Gui.Shadow.IsShow(), 100));
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

@@ -9,12 +9,12 @@ namespace AssemblyCSharp.Tests
 {
     public class WorkshopPublishingTests : EngineTest
     {
-        /// <summary>Publishes a level folder as the editor's publish does, to the end of its sequence.</summary>
+        /// <summary>Publishes a level folder (the workshop's sample level) as the editor's publish does, to the end of its sequence.</summary>
         internal static PublishedFileId_t Publish(string title, string description)
         {
             string folder = Path.Combine(Application.persistentDataPath, "Workshop", title);
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "level"), "<WorkshopLevelData />");
+            File.WriteAllText(Path.Combine(folder, "level"), Resources.Load<TextAsset>("Workshop/BasicLevel1/level").text);
             File.WriteAllBytes(Path.Combine(folder, "preview.png"), new byte[] { 137, 80, 78, 71 });
 
             // The workshop's menu loads the lists before the editor can publish.
