@@ -64,8 +64,6 @@ namespace AssemblyCSharp.Tests
             Assert.Empty(PlayerLoop.Exceptions);
             Assert.Equal(LevelManager.Levels.BasicWorkshop, AppLoaderMainMenu.enterPoint.Level);
             Assert.Equal(6, WorkshopController.GetItemsList().Count);
-            // The height comes from the backdrop's art, which is not here; an object's depth is its height on it.
-            LevelManager.LevelHeigh = 720;
 
             // A guest and a telephone, each clicked in the item list and put down where the pointer is; a wall and a floor built where it is.
             Vector3 guestAt = PlaceAt("ItemList/Guest", 500, 300);

@@ -153,10 +153,6 @@ namespace Assets.Scripts.Controllers.Npc
             }
         }
 
-        /// <summary>
-        /// Matches on the GameObject name, so every spawner sharing the label fires, and none fires
-        /// when nothing matches.
-        /// </summary>
         /// <summary>Whether the level has a spawner of that name, which LaunchCustomSpawner launches.</summary>
         public bool HasCustomSpawner(string label)
         {
@@ -165,6 +161,10 @@ namespace Assets.Scripts.Controllers.Npc
                    _instance._npcVehicleSpawnerList.Any(s => s.name == label);
         }
 
+        /// <summary>
+        /// Matches on the GameObject name, so every spawner sharing the label fires, and none fires
+        /// when nothing matches.
+        /// </summary>
         public void LaunchCustomSpawner(string label)
         {
             foreach (var spawnerNpc in _instance._npcSpawnersNpcList)
