@@ -107,14 +107,22 @@ public static class Program
     }
 
     /// <summary>A touch on the widget (by name or path, as GameObject.Find takes it): the pointer
-    /// is on it and goes down for a frame and up, as the game's taps read it, then NGUI sends the
-    /// widget its click.</summary>
+    /// comes onto it (it moves, and for two frames the engine tells the widget that the pointer is
+    /// over it), goes down for a frame and up, as the game's taps read it, then NGUI sends the
+    /// widget its click. Where the widget stands on screen is the renderer's, which is not here,
+    /// so the pointer moves by a pixel.</summary>
     public static bool Click(string name)
     {
         GameObject widget = GameObject.Find(name);
         if (widget == null)
             return false;
         UICamera.hoveredObject = widget;
+        Input.mousePosition += Vector3.right;
+        for (int i = 0; i < 2; i++)
+        {
+            Frames(1);
+            widget.SendMessage("OnMouseOver", null, SendMessageOptions.DontRequireReceiver);
+        }
         Input.PressKey(KeyCode.Mouse0);
         Frames(2);
         UICamera.Notify(widget, "OnClick", null);

@@ -161,6 +161,12 @@ namespace AssemblyCSharp.Tests
             SaveGameController.Instance.Save();
 
             StartOnTheBoardWithLevel2Open();
+
+            // A click chooses level 2, which the keys have not selected (they stand on level 1).
+            Assert.True(Program.Click("BoardLevelsMenu/Menu/Buttons/Button1"));
+            PlayerLoop.Run(2);
+            Assert.Equal(2, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
+            Assert.True(Gui.BoardScrn.boardItemsMenu.IsShow());
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }

@@ -8,8 +8,9 @@ namespace Assets.Scripts.Workshop
     /// <summary>
     /// The level editor's input: items just spawned from the scroll list follow the mouse until a
     /// click puts them down; in wall or floor construct mode a click builds the mode's sample there;
-    /// input switched off while a window is open; a frame skipped after a click that something else
-    /// has handled.
+    /// the mouse's input on or off as SetInputAccess says (the save / publish window gives it back
+    /// when it has saved or published); a frame skipped after a click that something else has
+    /// handled.
     /// </summary>
     public class WorkshopInputController : MonoBehaviour
     {
@@ -27,7 +28,7 @@ namespace Assets.Scripts.Workshop
         public static ConstructModeE ConstructMode { get; private set; }
 
         /// <summary>
-        /// Whether the editor's keys are taken; off while a window has the keyboard.
+        /// Whether the editor's keys are taken, as SetInputAccess last said.
         /// </summary>
         public static bool KeyboardAccess { get; private set; } = true;
 

@@ -19,6 +19,7 @@ namespace Assets.Scripts.View.Menu
     public class TwitchConfigPopup : MenuContext
     {
         private static readonly string[] OnOff = { "OFF", "ON" };
+        /// <summary>The steps of the vote and pause pickers, a plain list around the options' default of 180 seconds.</summary>
         private static readonly string[] Seconds = { "10", "30", "60", "90", "120", "180", "240", "300" };
 
         private TwitchOptionSubmenu _enable;

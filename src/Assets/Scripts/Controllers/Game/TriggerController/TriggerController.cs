@@ -155,7 +155,9 @@ namespace Assets.Scripts.Controllers.Game.TriggerController
         /// <summary>
         /// Whether the level holds what the action works on (TriggerActions): the konga, the hot
         /// floor and the room fire use an object of the level, the zombies and the tornado a
-        /// spawner of the level of that name. The others drive their characters in.
+        /// spawner of the level of that name. The others drive a vehicle of the level in, and
+        /// nothing comes when the level has none (DriveInNpcVehicleSub answers null, which
+        /// TriggerActions allows), so they are offered everywhere.
         /// </summary>
         private static bool IsInLevel(TriggerActions.TrigerActionType action)
         {
