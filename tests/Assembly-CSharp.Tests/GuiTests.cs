@@ -70,6 +70,8 @@ namespace AssemblyCSharp.Tests
             Press(KeyCode.Return);
             LoadRequestedScene("cutscene");
             PlayerLoop.Run(60);
+            // The cutscene's root, not the voice channel, is the object that the cutscene finds by name.
+            Assert.True(AudioController.GetAudioContainer().transform.Find("CutsceneChannel").gameObject.activeInHierarchy);
             Input.PressKey(KeyCode.Escape);
             LoadRequestedScene("MainMenu");
 
@@ -118,7 +120,7 @@ namespace AssemblyCSharp.Tests
             Assert.IsType<MusicSubmenu>(MenuInputManager.Instance.subMenu);
             Press(KeyCode.D, KeyCode.RightArrow, KeyCode.A);
             Assert.Equal(60, (int)options.GetMusicVolume());
-            AudioSource menuMusic = AudioController.GetAudioContainer().transform.Find("Menu/MainMenu").GetComponent<AudioSource>();
+            AudioSource menuMusic = AudioController.GetAudioContainer().transform.Find("MenuChannel/MainMenu").GetComponent<AudioSource>();
             Assert.Equal(0.6f, menuMusic.volume, 3);
 
             Press(KeyCode.S);
@@ -126,7 +128,7 @@ namespace AssemblyCSharp.Tests
             Press(KeyCode.D, KeyCode.A, KeyCode.A);
             Assert.Equal(90, (int)options.GetSoundVolume());
             // The menus' click is an effect.
-            Assert.Equal(0.9f, AudioController.GetAudioContainer().transform.Find("Effects/gui_click").GetComponent<AudioSource>().volume, 3);
+            Assert.Equal(0.9f, AudioController.GetAudioContainer().transform.Find("EffectsChannel/gui_click").GetComponent<AudioSource>().volume, 3);
             Assert.Equal(0.6f, menuMusic.volume, 3);
 
             Press(KeyCode.Escape);
@@ -138,7 +140,7 @@ namespace AssemblyCSharp.Tests
             AudioController.Instance.SetAudioVolumeAll(AudioController.ChannelTypeE.Menu, 1f);
             LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
             Assert.Equal(60, (int)options.GetMusicVolume());
-            Assert.Equal(0.6f, AudioController.GetAudioContainer().transform.Find("Menu/MainMenu").GetComponent<AudioSource>().volume, 3);
+            Assert.Equal(0.6f, AudioController.GetAudioContainer().transform.Find("MenuChannel/MainMenu").GetComponent<AudioSource>().volume, 3);
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

@@ -47,7 +47,7 @@ namespace AssemblyCSharp.Tests
                 CutsceneAudioController.CutsceneAudioAct.Play, CutsceneAudioController.CutsceneChannel.Ambient, true);
 
             string name = AudioController.Instance.M_MAIN_THEME_BASS2[1];
-            var source = AudioController.GetAudioContainer().transform.Find("CutsceneAmbient/" + name).GetComponent<AudioSource>();
+            var source = AudioController.GetAudioContainer().transform.Find("CutsceneAmbientChannel/" + name).GetComponent<AudioSource>();
             Assert.True(source.isPlaying);
             Assert.True(source.loop);
             Assert.True(CutsceneAudioController.IsPlayed);

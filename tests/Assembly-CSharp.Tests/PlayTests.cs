@@ -57,6 +57,8 @@ namespace AssemblyCSharp.Tests
             Assert.True(GameController.Instance.PlayerCanControll);
             Assert.True(GameController.Instance.MainScreenScore.gameObject.activeInHierarchy);
             Assert.NotNull(GameObject.Find("AssetRoot/Level/NpcContainer"));
+            // No one has won yet, so no win star shows.
+            Assert.Null(GameObject.Find("WinStar(Clone)"));
 
             // Held, the key that walks right moves the character right.
             PlayerLoop.Run(20);

@@ -179,7 +179,9 @@ namespace Assets.Scripts.Controllers.Audio
             _listener.transform.parent = _container.transform;
             foreach (ChannelTypeE channel in System.Enum.GetValues(typeof(ChannelTypeE)))
             {
-                var go = new GameObject(channel.ToString());
+                // "Channel" is added so that no scene object shares the name (the cutscene's
+                // root is found as "Cutscene").
+                var go = new GameObject(channel + "Channel");
                 go.transform.parent = _container.transform;
                 _channels[channel] = go;
             }
