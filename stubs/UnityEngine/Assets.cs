@@ -193,11 +193,15 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Where the camera's position falls on the screen, in fractions of it: the middle,
+        /// as the engine's orthographic camera has it; 2D Toolkit's camera sets the lower left.</summary>
+        public Vector2 positionOnScreen = new Vector2(0.5f, 0.5f);
+
         private float UnitsPerPixel => orthographicSize * 2f / Screen.height;
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
-            Vector3 offset = new Vector3((position.x - Screen.width / 2f) * UnitsPerPixel, (position.y - Screen.height / 2f) * UnitsPerPixel, position.z);
+            Vector3 offset = new Vector3((position.x - Screen.width * positionOnScreen.x) * UnitsPerPixel, (position.y - Screen.height * positionOnScreen.y) * UnitsPerPixel, position.z);
             return transform.position + transform.rotation * offset;
         }
 

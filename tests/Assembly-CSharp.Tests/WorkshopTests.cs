@@ -33,14 +33,14 @@ namespace AssemblyCSharp.Tests
             PlayerLoop.Run(1);
         }
 
-        /// <summary>Clicks the item list's entry, then the mouse's button with the pointer at the screen point; where that is on the field.</summary>
+        /// <summary>Clicks the item list's entry, then the mouse's button with the pointer at the screen point, which is that point of the level.</summary>
         private static Vector3 PlaceAt(string entry, float x, float y)
         {
             Click(entry);
             Program.Mouse(x, y);
             Input.PressKey(KeyCode.Mouse0);
             PlayerLoop.Run(3);
-            return Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            return new Vector3(x, y);
         }
 
         private static bool HasObjectAt(UObjectBase.ObjectAiTypeE type, Vector3 at)
