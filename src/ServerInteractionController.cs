@@ -126,6 +126,7 @@ public static class ServerInteractionController
     {
         _state = state;
         App.View.Gui.TwitchUsersScrn.UpdateServerStatus();
+        Assets.Scripts.Controllers.Npc.NpcController.SendKeptCharacterCountToNameIt();
     }
 
     private static void Connect()

@@ -80,6 +80,11 @@ namespace AssemblyCSharp.Tests
             Assert.True(users.transform.Find("Points/User0").gameObject.activeSelf);
             Assert.False(users.transform.Find("Points/User1").gameObject.activeSelf);
             Assert.Equal("CONNECTED", Text(users, "TwitchLogoBackground/ServerStatus"));
+            // The level's count of characters to name reaches the server once the connection is
+            // open, in a request of its own that may come after the first join: the viewer joins
+            // until its name is over a guest.
+            Assert.True(Wait(() => _server.Command("join alice") != null &&
+                                   GameObject.Find("Guest(Clone)0/Face/TwitchUsernameOnNpc(Clone)/Message")?.GetComponent<tk2dTextMesh>().text == "ALICE"));
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

@@ -356,6 +356,7 @@ namespace App.View.Interface
         {
             SetUpTwitchUsersUI();
             RefreshActiveUsers();
+            UpdateServerStatus();
         }
 
         protected override void OnHide()

@@ -44,6 +44,7 @@ namespace Assets.Scripts.Controllers.Npc
         private NpcBase _player;
         private NpcBase _hellhound;
         private int _npcCounter;
+        private int _maxAvailableCharacterCount;
 
         public static NpcController Instance
         {
@@ -781,13 +782,20 @@ namespace Assets.Scripts.Controllers.Npc
 
         /// <summary>
         /// Tells the server of the connected session how many characters the viewers may name,
-        /// so that it gives no more names than there are characters.
+        /// so that it gives no more names than there are characters. The count is kept and sent
+        /// again when the connection opens, which may be after the level's spawners told it.
         /// </summary>
         public static void SendMaxAvailableCharacterCountToNameIt()
         {
+            _instance._maxAvailableCharacterCount = _instance._npcList.Count(CanBeNamed);
+            SendKeptCharacterCountToNameIt();
+        }
+
+        public static void SendKeptCharacterCountToNameIt()
+        {
             if (ServerInteractionController.IsConnected())
             {
-                App.Server.ServerRequest.SendMaxAvailableCharacterCountToNameIt(_instance._npcList.Count(CanBeNamed));
+                App.Server.ServerRequest.SendMaxAvailableCharacterCountToNameIt(_instance._maxAvailableCharacterCount);
             }
         }
 
