@@ -1,7 +1,7 @@
-// Stand-in for Twitch's chat (its IRC server): accepts the client's login (PASS, NICK), JOIN and
-// PART of channels, answers PING, and relays each chat line (PRIVMSG) to the other members of the
-// channel. Lines typed on standard input are said in every joined channel, as "nick: text" or, with
-// no nick, as the user "viewer".
+// Stand-in for Twitch's chat (its IRC server): takes the client's nick (NICK) and the channels it
+// joins (JOIN), and relays each chat line (PRIVMSG) to the other members of the channel. Lines
+// typed on standard input are said in every joined channel, as "nick: text" or, with no nick, as
+// the user "viewer".
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -147,14 +147,8 @@ namespace ChatServer
             string argument = parts.Length > 1 ? parts[1] : string.Empty;
             switch (command)
             {
-                case "PASS":
-                    break;
                 case "NICK":
                     client.Nick = argument.ToLowerInvariant();
-                    Send(client, ":" + HostName + " 001 " + client.Nick + " :Welcome, " + client.Nick);
-                    break;
-                case "PING":
-                    Send(client, "PONG " + argument);
                     break;
                 case "JOIN":
                     foreach (string channel in argument.ToLowerInvariant().Split(','))
@@ -163,24 +157,11 @@ namespace ChatServer
                         {
                             client.Channels.Add(channel);
                         }
-                        Send(client, Prefix(client.Nick) + " JOIN " + channel);
-                        Send(client, ":" + HostName + " 353 " + client.Nick + " = " + channel + " :" +
-                                     string.Join(" ", Members(channel)));
-                        Send(client, ":" + HostName + " 366 " + client.Nick + " " + channel + " :End of /NAMES list");
-                    }
-                    break;
-                case "PART":
-                    lock (_lock)
-                    {
-                        client.Channels.Remove(argument.ToLowerInvariant());
                     }
                     break;
                 case "PRIVMSG":
                     string text = parts.Length > 2 ? parts[2] : string.Empty;
                     Relay(client, argument.ToLowerInvariant(), Prefix(client.Nick) + " PRIVMSG " + argument.ToLowerInvariant() + " " + text);
-                    break;
-                case "QUIT":
-                    client.Tcp.Close();
                     break;
             }
         }

@@ -40,9 +40,6 @@ namespace GameServer
         private int _bribeCount;
         private int _maxCharacters;
 
-        /// <summary>The error reports that the game sent.</summary>
-        public readonly List<string> Logs = new List<string>();
-
         public GameServer(int port)
         {
             Port = port;
@@ -151,12 +148,13 @@ namespace GameServer
                         PushUserList();
                         return name + " gives " + amount + " to the bribe";
                     case "coin":
-                        int id = _coins.FirstOrDefault(c => c.Value == argument.ToUpperInvariant()).Key;
-                        if (!_coins.ContainsKey(id))
+                        KeyValuePair<int, string> coin = _coins.FirstOrDefault(c => c.Value == argument.ToUpperInvariant());
+                        if (coin.Value == null)
                         {
                             return "no coin " + argument;
                         }
-                        string code = _coins[id];
+                        int id = coin.Key;
+                        string code = coin.Value;
                         _coins.Remove(id);
                         viewer.Points += PointsForCoin;
                         Push("UpdatePointCoinListData", Entry(new Dictionary<string, object>
@@ -259,7 +257,6 @@ namespace GameServer
                         }
                         return true;
                     case "Log":
-                        Logs.Add(Field(fields, "log"));
                         Console.Error.WriteLine("error report: " + Field(fields, "log"));
                         return true;
                 }

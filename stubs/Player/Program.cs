@@ -158,11 +158,6 @@ public static class Program
         }
         string[] entrySpec = setup.entry.Split(' ');
         Type entry = FindType(entrySpec[0]);
-        if (entry == null)
-        {
-            Console.Error.WriteLine("scene " + scene + ": its entry component " + entrySpec[0] + " is not in the build");
-            return false;
-        }
         PlayerLoop.ClearScene();
         PlayerLoop.SceneLoaded(scene);
         foreach (string root in setup.roots)

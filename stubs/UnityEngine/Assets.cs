@@ -74,10 +74,6 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Material()
-        {
-        }
-
         public Shader shader { get; set; }
         public Texture mainTexture { get; set; }
     }
@@ -183,14 +179,10 @@ namespace UnityEngine
     {
         public float orthographicSize { get; set; } = 360f;
 
-        /// <summary>The camera tagged MainCamera, else the first camera in the scene.</summary>
+        /// <summary>The camera tagged MainCamera.</summary>
         public static Camera main
         {
-            get
-            {
-                Camera[] cameras = FindObjectsOfType<Camera>();
-                return cameras.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? cameras.FirstOrDefault();
-            }
+            get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); }
         }
 
         /// <summary>Where the camera's position falls on the screen, in fractions of it: the middle,
@@ -273,7 +265,7 @@ namespace UnityEngine
     /// </summary>
     public static class Resources
     {
-        private static readonly string[] TextExtensions = { ".xml", ".txt", ".json", ".bytes", ".csv" };
+        private static readonly string[] TextExtensions = { ".xml", ".txt", ".json", ".bytes" };
         private static readonly Dictionary<(string, Type), Object> _cache = new Dictionary<(string, Type), Object>();
 
         private static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");

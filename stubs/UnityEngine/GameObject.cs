@@ -190,23 +190,20 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// An active scene object by name, or by a path "a/b" of names down the hierarchy (a
-        /// leading '/' asks for a root).
+        /// An active scene object by name, or by a path "a/b" of names down the hierarchy.
         /// </summary>
         public static GameObject Find(string name)
         {
-            string[] parts = name.Split('/');
-            bool rooted = name.StartsWith("/");
-            var path = parts.Where(p => p.Length > 0).ToArray();
+            string[] path = name.Split('/');
             foreach (GameObject go in PlayerLoop.SceneObjects())
             {
-                if (go.activeInHierarchy && MatchesPath(go.transform, path, rooted))
+                if (go.activeInHierarchy && MatchesPath(go.transform, path))
                     return go;
             }
             return null;
         }
 
-        private static bool MatchesPath(Transform t, string[] path, bool rooted)
+        private static bool MatchesPath(Transform t, string[] path)
         {
             for (int i = path.Length - 1; i >= 0; i--)
             {
@@ -214,7 +211,7 @@ namespace UnityEngine
                     return false;
                 t = t.parent;
             }
-            return !rooted || t == null;
+            return true;
         }
 
         public static GameObject FindGameObjectWithTag(string tag)

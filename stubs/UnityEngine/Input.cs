@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Input: key and mouse state that the Player and the tests set
-// (SetKey, PressKey, SetMouseButton), read by the game with the engine's calls.
+// (SetKey, PressKey), read by the game with the engine's calls.
 using System.Collections.Generic;
 using System.Linq;
 

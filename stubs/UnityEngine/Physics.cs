@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's physics: colliders are boxes, spheres and character capsules
+// Stand-in for the Unity engine's physics: colliders are boxes and character capsules
 // with world bounds; Raycast and OverlapSphere test those bounds against layer masks, and a
 // CharacterController's Move stops at the solid colliders in its way.
 using System.Collections.Generic;
@@ -40,14 +40,6 @@ namespace UnityEngine
         public Vector3 size { get; set; } = Vector3.one;
 
         public override Bounds bounds => WorldBox(center, size);
-    }
-
-    public class SphereCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-
-        public override Bounds bounds => WorldBox(center, Vector3.one * radius * 2f);
     }
 
     public class ControllerColliderHit

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop: the scene's objects and the order of the engine's
 // calls to MonoBehaviours. Not part of Unity's API: the Player (stubs/Player) and the tests drive
-// it with Step, Run and LoadLevel.
+// it with Step, Run, ClearScene and SceneLoaded.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,9 +27,6 @@ namespace UnityEngine
         /// <summary>The scene that Application.LoadLevel asked for and that the Player has not loaded yet.</summary>
         public static string RequestedLevel { get; private set; }
 
-        /// <summary>Called with the scene's name when Application.LoadLevel asks for one.</summary>
-        public static event Action<string> LevelRequested;
-
         public static bool QuitRequested { get; set; }
 
         /// <summary>Exceptions that the engine's calls threw; logged, as the engine does, and counted.</summary>
@@ -37,7 +34,7 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> SceneObjects()
         {
-            return _objects.Where(o => !o.destroyed).ToList();
+            return _objects.ToList();
         }
 
         internal static void Register(GameObject go)
@@ -58,9 +55,7 @@ namespace UnityEngine
             ConstructingOwner = owner;
             try
             {
-                var component = (Component)Activator.CreateInstance(type, true);
-                component.owner = owner;
-                return component;
+                return (Component)Activator.CreateInstance(type, true);
             }
             finally
             {
@@ -182,12 +177,7 @@ namespace UnityEngine
                 return;
             if (b.enabled)
             {
-                if (!b.awoken)
-                {
-                    b.awoken = true;
-                    Call(mb, "Awake");
-                }
-                Call(mb, "OnEnable");
+                Activate(b);
             }
             else if (b.awoken)
             {
@@ -291,7 +281,6 @@ namespace UnityEngine
         internal static void RequestLevel(string name)
         {
             RequestedLevel = name;
-            LevelRequested?.Invoke(name);
         }
 
         /// <summary>Marks the scene as loaded: its name is Application.loadedLevelName from now on.</summary>
@@ -309,7 +298,6 @@ namespace UnityEngine
                 if (!go.destroyed && go.transform.parent == null && !_keep.Contains(go))
                     DestroyNow(go);
             }
-            _objects.RemoveAll(o => o.destroyed);
         }
 
         /// <summary>A new start for the tests: every object goes, and time and input start again.</summary>
@@ -321,7 +309,6 @@ namespace UnityEngine
             _destroyQueue.Clear();
             Exceptions.Clear();
             QuitRequested = false;
-            LevelRequested = null;
             _fixedAccumulator = 0;
             Time.Reset();
             Input.Reset();

@@ -6,11 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        Self = 1
-    }
-
     public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
@@ -78,16 +73,6 @@ namespace UnityEngine
         private static float Div(float a, float b)
         {
             return b == 0f ? a : a / b;
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t._parent)
-            {
-                if (t == parent)
-                    return true;
-            }
-            return false;
         }
 
         /// <summary>A child by name, or a path "a/b" of names down from this transform.</summary>
@@ -164,23 +149,9 @@ namespace UnityEngine
             get { return rotation * Vector3.forward; }
         }
 
-        public void Rotate(Vector3 eulers)
-        {
-            Rotate(eulers, Space.Self);
-        }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-                localRotation = localRotation * q;
-            else
-                rotation = q * rotation;
-        }
-
         public void Rotate(float xAngle, float yAngle, float zAngle)
         {
-            Rotate(new Vector3(xAngle, yAngle, zAngle));
+            localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
         }
 
         public void LookAt(Vector3 worldPosition)

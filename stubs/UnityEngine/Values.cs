@@ -111,11 +111,6 @@ namespace UnityEngine
         public static bool operator !=(Color a, Color b) => !(a == b);
         public override bool Equals(object other) => other is Color c && this == c;
         public override int GetHashCode() => r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1);
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-        }
     }
 
     [Serializable]
@@ -144,40 +139,17 @@ namespace UnityEngine
         {
             return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
         }
-
-        public override string ToString()
-        {
-            return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
-        }
     }
 
     public static class ColorUtility
     {
-        /// <summary>Reads "#RGB", "#RRGGBB", "#RRGGBBAA" or a few colour names.</summary>
+        /// <summary>Reads "#RRGGBB" or "#RRGGBBAA"; anything else leaves the colour transparent black.</summary>
         public static bool TryParseHtmlString(string htmlString, out Color color)
         {
-            color = new Color(0f, 0f, 0f, 1f);
-            if (string.IsNullOrEmpty(htmlString))
-                return false;
-            switch (htmlString.ToLowerInvariant())
-            {
-                case "red": color = Color.red; return true;
-                case "green": color = Color.green; return true;
-                case "blue": color = Color.blue; return true;
-                case "white": color = Color.white; return true;
-                case "black": color = Color.black; return true;
-                case "yellow": color = Color.yellow; return true;
-            }
-            if (htmlString[0] != '#')
+            color = default(Color);
+            if (string.IsNullOrEmpty(htmlString) || htmlString[0] != '#')
                 return false;
             string hex = htmlString.Substring(1);
-            if (hex.Length == 3 || hex.Length == 4)
-            {
-                var sb = new System.Text.StringBuilder();
-                foreach (char ch in hex)
-                    sb.Append(ch).Append(ch);
-                hex = sb.ToString();
-            }
             if ((hex.Length != 6 && hex.Length != 8) || !uint.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uint v))
                 return false;
             if (hex.Length == 6)
@@ -224,19 +196,16 @@ namespace UnityEngine
         public Vector3 size
         {
             get { return extents * 2f; }
-            set { extents = value * 0.5f; }
         }
 
         public Vector3 min
         {
             get { return center - extents; }
-            set { SetMinMax(value, max); }
         }
 
         public Vector3 max
         {
             get { return center + extents; }
-            set { SetMinMax(min, value); }
         }
 
         public void SetMinMax(Vector3 min, Vector3 max)
@@ -298,11 +267,6 @@ namespace UnityEngine
                 return false;
             distance = (float)Math.Max(tMin, 0.0);
             return true;
-        }
-
-        public override string ToString()
-        {
-            return "Center: " + center + ", Extents: " + extents;
         }
     }
 
