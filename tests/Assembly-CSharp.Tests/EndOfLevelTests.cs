@@ -2,7 +2,6 @@ using App.View;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Npc;
-using Assets.Scripts.Cutscene;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Weapons;
 using Assets.Scripts.View.Menu;
@@ -16,19 +15,8 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class EndOfLevelTests : EngineTest, System.IDisposable
+    public class EndOfLevelTests : EngineTest
     {
-        /// <summary>
-        /// The process-wide choices that ending a level leaves for the next scene (a workshop level
-        /// being played, the cutscene to play) go back to a new process's, for the tests after.
-        /// </summary>
-        public new void Dispose()
-        {
-            GameController.Instance.playWorkshopLevel = false;
-            EnterPointCutscene.Cutscene = CutsceneController.CutscenesEn.Intro;
-            base.Dispose();
-        }
-
         [Fact]
         public void WinningShowsTheScoreAndContinueGoesOn()
         {
@@ -50,7 +38,10 @@ namespace AssemblyCSharp.Tests
             GameObject line = GameObject.Find("WinScreen/ScoreContainer/Line5/Score/Label");
             Assert.Equal(saved.ToString(), line.GetComponent<tk2dTextMesh>().text);
             Assert.Equal("120", GameObject.Find("WinScreen/ScoreContainer/Line0/Score/Label").GetComponent<tk2dTextMesh>().text);
+            // The title of the level played, alone.
             Assert.True(GameObject.Find("WinScreen/LevelTitle/Level1").activeSelf);
+            Assert.Null(GameObject.Find("WinScreen/LevelTitle/Level0"));
+            Assert.Null(GameObject.Find("WinScreen/LevelTitle/Level2"));
 
             // Continue goes on to the level's cutscene, which returns to the board.
             Input.PressKey(KeyCode.Return);
@@ -61,34 +52,15 @@ namespace AssemblyCSharp.Tests
             Assert.Empty(PlayerLoop.Exceptions);
         }
 
-        /// <summary>A level published to the workshop (its folder with the level file and a preview); its id.</summary>
-        private static PublishedFileId_t Publish(string title)
-        {
-            string folder = Path.Combine(Application.persistentDataPath, "Workshop", title);
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "level"), "<WorkshopLevelData />");
-            File.WriteAllBytes(Path.Combine(folder, "preview.png"), new byte[] { 137, 80, 78, 71 });
-            var published = PublishedFileId_t.Invalid;
-            bool updated = false;
-            WorkshopContentController.SetOnCreateItemAction(() => published = WorkshopContentController.GetPublishedFileId());
-            WorkshopContentController.SetOnUpdateItemAction(() => updated = true);
-            WorkshopContentController.CreateNewItemAndUpdate(folder, new[] { "Party" }, title, "A party");
-            Assert.True(PlayerLoop.RunUntil(() => updated && WorkshopContentController.GetPublishedFileId() == PublishedFileId_t.Invalid, 20));
-            return published;
-        }
-
         /// <summary>
         /// Two levels in the workshop, its lists loaded, the first of them played and won; runs
         /// until the rating asks for the vote. Gives the two levels' ids.
         /// </summary>
         private static (PublishedFileId_t played, PublishedFileId_t next) WinAWorkshopLevel()
         {
+            PublishedFileId_t played = WorkshopPublishingTests.Publish("First party", "");
+            PublishedFileId_t next = WorkshopPublishingTests.Publish("Second party", "");
             bool loaded = false;
-            WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
-            Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
-            PublishedFileId_t played = Publish("First party");
-            PublishedFileId_t next = Publish("Second party");
-            loaded = false;
             WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
             Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
 
@@ -169,16 +141,6 @@ namespace AssemblyCSharp.Tests
             Assert.Empty(PlayerLoop.Exceptions);
         }
 
-        /// <summary>Presses the keys one after another, each past the key mapper's repeat delay for menu keys (15 frames).</summary>
-        private static void Press(params KeyCode[] keys)
-        {
-            foreach (KeyCode key in keys)
-            {
-                Input.PressKey(key);
-                PlayerLoop.Run(17);
-            }
-        }
-
         /// <summary>A level with the player and its guests, running, paused by Escape.</summary>
         private static void PauseARunningLevel()
         {
@@ -207,6 +169,14 @@ namespace AssemblyCSharp.Tests
             PlayerLoop.Run(10);
             Assert.True(Time.time > paused);
             Assert.True(GameController.Instance.TimeScore < timeScore);
+
+            // Paused again, Escape (back) resumes too, and no menu is left to take the keys.
+            Press(KeyCode.Escape);
+            Assert.True(Gui.GamePauseScrn.IsShow());
+            Press(KeyCode.Escape);
+            Assert.False(Gui.GamePauseScrn.IsShow());
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Null(MenuInputManager.Instance.menu);
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

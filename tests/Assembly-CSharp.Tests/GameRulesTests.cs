@@ -33,9 +33,7 @@ namespace AssemblyCSharp.Tests
             near.SetPostion(RunningLevel.At(8, 0));
             PlayerLoop.Run(2);
 
-            // The attack key starts the blow; it lands on the attack clip's event frame.
-            Input.PressKey(KeyCode.E);
-            PlayerLoop.Run(15);
+            RunningLevel.Attack();
 
             Assert.True(near.StatusData.IsDead);
             Assert.False(guests[1].StatusData.IsDead);

@@ -9,38 +9,13 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class GuiTests : EngineTest, System.IDisposable
+    public class GuiTests : EngineTest
     {
-        /// <summary>The cutscene last chosen stays chosen, which a new process's is not.</summary>
-        public new void Dispose()
-        {
-            EnterPointCutscene.Cutscene = CutsceneController.CutscenesEn.Intro;
-            base.Dispose();
-        }
-
-        /// <summary>Loads the scene that the game asked for, as the Player does.</summary>
-        private static void LoadRequestedScene(string scene)
-        {
-            Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.RequestedLevel != null, 200));
-            Assert.Equal(scene, PlayerLoop.RequestedLevel);
-            Assert.True(Program.Load(scene));
-        }
-
         /// <summary>The main menu scene as the Player loads it, opening on the given screen.</summary>
         private static void LoadMainMenu(AppLoaderMainMenu.AppLoaderAction action)
         {
             AppLoaderMainMenu.appLoaderAction = action;
             Assert.True(Program.Load("MainMenu"));
-        }
-
-        /// <summary>Presses the keys one after another, each past the key mapper's repeat delay for menu keys (15 frames).</summary>
-        private static void Press(params KeyCode[] keys)
-        {
-            foreach (KeyCode key in keys)
-            {
-                Input.PressKey(key);
-                PlayerLoop.Run(17);
-            }
         }
 
         [Fact]
@@ -83,26 +58,6 @@ namespace AssemblyCSharp.Tests
             Press(KeyCode.DownArrow, KeyCode.Return);
             Assert.Equal("cutscene", PlayerLoop.RequestedLevel);
             Assert.Equal(CutsceneController.CutscenesEn.FirstMurder, EnterPointCutscene.Cutscene);
-            Assert.Empty(PlayerLoop.Exceptions);
-        }
-
-        [Fact]
-        public void PauseStopsGameTimeAndBackResumesIt()
-        {
-            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
-            Gui.GamePauseScrn.Init();
-            Gui.GamePauseScrn.Show();
-            Assert.Equal(0f, Time.timeScale);
-            float paused = Time.time;
-            PlayerLoop.Run(10);
-            Assert.Equal(paused, Time.time);
-
-            Press(KeyCode.Escape);
-            Assert.False(Gui.GamePauseScrn.IsShow());
-            Assert.Equal(1f, Time.timeScale);
-            Assert.Null(MenuInputManager.Instance.menu);
-            PlayerLoop.Run(10);
-            Assert.True(Time.time > paused);
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

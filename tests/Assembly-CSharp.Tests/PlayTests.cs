@@ -9,26 +9,8 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class PlayTests : EngineTest, System.IDisposable
+    public class PlayTests : EngineTest
     {
-        /// <summary>A workshop level played leaves its choice and its loaded data, which a new process has not.</summary>
-        public new void Dispose()
-        {
-            GameController.Instance.playWorkshopLevel = false;
-            LevelManager.LastLoadedData = null;
-            base.Dispose();
-        }
-
-        /// <summary>Presses the keys one after another, each past the key mapper's repeat delay for menu keys (15 frames).</summary>
-        private static void Press(params KeyCode[] keys)
-        {
-            foreach (KeyCode key in keys)
-            {
-                Input.PressKey(key);
-                PlayerLoop.Run(17);
-            }
-        }
-
         /// <summary>The main menu scene as the Player loads it, then PLAY, until the board has come in.</summary>
         private static void OpenTheBoardFromTheTitle()
         {
@@ -47,6 +29,8 @@ namespace AssemblyCSharp.Tests
             OpenTheBoardFromTheTitle();
             Press(KeyCode.Return);
             Assert.True(Gui.BoardScrn.boardItemsMenu.IsShow());
+            // The character of an earlier play in the process, which the skin chosen replaces.
+            GameController.CurrentPlayerType = NpcStatusData.PlayerTypeE.Ninja;
             Press(KeyCode.Return);
             Assert.Equal(NpcStatusData.PlayerTypeE.Common, GameController.CurrentPlayerType);
 

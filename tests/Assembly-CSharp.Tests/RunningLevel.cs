@@ -34,12 +34,10 @@ namespace AssemblyCSharp.Tests
         /// <summary>
         /// What a new process starts with that an earlier test's scenes leave: no frame callbacks,
         /// no interface's screens made (no pause screen, no fade shadow up), no workshop level
-        /// loaded or being made.
+        /// being made (EngineTest's Dispose puts back a workshop level played).
         /// </summary>
         public static void NewProcess()
         {
-            LevelManager.LastLoadedData = null;
-            GameController.Instance.playWorkshopLevel = false;
             GameController.Instance.IsWorkshop = false;
             GameController.Instance.IsWorkshopPlayMode = false;
             FrameCreator.CleanFixed();

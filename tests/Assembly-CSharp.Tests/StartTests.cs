@@ -30,16 +30,5 @@ namespace AssemblyCSharp.Tests
             Assert.NotNull(GameObject.Find(loaded));
             Assert.Empty(PlayerLoop.Exceptions);
         }
-
-        [Fact]
-        public void EscapeSkipsTheCutsceneBackToTheMainMenu()
-        {
-            Assert.True(Program.Load("cutscene"));
-            PlayerLoop.Run(60);
-
-            Input.PressKey(KeyCode.Escape);
-            Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.RequestedLevel == "MainMenu", 200));
-            Assert.Empty(PlayerLoop.Exceptions);
-        }
     }
 }

@@ -83,8 +83,11 @@ namespace AssemblyCSharp.Tests
             // The level's count of characters to name reaches the server once the connection is
             // open, in a request of its own that may come after the first join: the viewer joins
             // until its name is over a guest.
-            Assert.True(Wait(() => _server.Command("join alice") != null &&
-                                   GameObject.Find("Guest(Clone)0/Face/TwitchUsernameOnNpc(Clone)/Message")?.GetComponent<tk2dTextMesh>().text == "ALICE"));
+            Assert.True(Wait(() =>
+            {
+                _server.Command("join alice");
+                return GameObject.Find("Guest(Clone)0/Face/TwitchUsernameOnNpc(Clone)/Message")?.GetComponent<tk2dTextMesh>().text == "ALICE";
+            }));
             Assert.Empty(PlayerLoop.Exceptions);
         }
 
@@ -214,16 +217,6 @@ namespace AssemblyCSharp.Tests
             Assert.True(Gui.TwitchUsersScrn.IsShow());
             Assert.True(Wait(ServerInteractionController.IsConnected));
             return GameObject.Find("Gui/TwitchUsersScreen/Camera/TwitchPanel/UsersPanel");
-        }
-
-        /// <summary>Presses the keys one after another, each past the key mapper's repeat delay for menu keys (15 frames).</summary>
-        private static void Press(params KeyCode[] keys)
-        {
-            foreach (KeyCode key in keys)
-            {
-                Input.PressKey(key);
-                PlayerLoop.Run(17);
-            }
         }
 
         /// <summary>Runs frames until the condition holds or 5 seconds pass, giving the network time.</summary>

@@ -10,16 +10,8 @@ using Xunit;
 
 namespace AssemblyCSharp.Tests
 {
-    public class WorkshopScreenTests : EngineTest, System.IDisposable
+    public class WorkshopScreenTests : EngineTest
     {
-        /// <summary>A workshop level played leaves its choice and its loaded data, which a new process has not.</summary>
-        public new void Dispose()
-        {
-            GameController.Instance.playWorkshopLevel = false;
-            LevelManager.LastLoadedData = null;
-            base.Dispose();
-        }
-
         /// <summary>A level made in the editor and saved: an empty one, titled as given.</summary>
         private static string SaveLocalLevel(string title, string description)
         {
@@ -28,16 +20,6 @@ namespace AssemblyCSharp.Tests
             TrackController.SetTrackList(new List<WorkshopTrackData>());
             WorkshopFileController.Save(title, description);
             return WorkshopController.Instance.workshopUGCData.path;
-        }
-
-        /// <summary>Presses the keys one after another, each past the key mapper's repeat delay for menu keys.</summary>
-        private static void Press(params KeyCode[] keys)
-        {
-            foreach (KeyCode key in keys)
-            {
-                Input.PressKey(key);
-                PlayerLoop.Run(17);
-            }
         }
 
         /// <summary>The main menu scene as the Player loads it, then WORKSHOP (second on the title menu) until its lists are loaded.</summary>
@@ -50,27 +32,11 @@ namespace AssemblyCSharp.Tests
             Assert.True(PlayerLoop.RunUntil(() => Gui.WorkshopMainScrn.completeLoad, 200));
         }
 
-        /// <summary>Clicks the widget, as the Player's `click` does.</summary>
-        private static void Click(string name)
-        {
-            Assert.True(Program.Click(name));
-            PlayerLoop.Run(2);
-        }
-
         private static List<string> ListedRows()
         {
             return Object.FindObjectOfType<UIGrid>().GetChildList()
                 .Where(row => row.gameObject.activeSelf && row.GetComponent<UIToggle>() != null)
                 .Select(row => row.Find("Label").GetComponent<UILabel>().text).ToList();
-        }
-
-        /// <summary>Loads the scene that the game asked for, as the Player does.</summary>
-        private static void LoadRequestedScene(string scene)
-        {
-            Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.RequestedLevel != null, 100));
-            Assert.Equal(scene, PlayerLoop.RequestedLevel);
-            Assert.True(Program.Load(PlayerLoop.RequestedLevel));
-            PlayerLoop.Run(5);
         }
 
         [Fact]

@@ -26,13 +26,6 @@ namespace AssemblyCSharp.Tests
             PlayerLoop.Run(2);
         }
 
-        /// <summary>Clicks the widget, as the Player's `click` does.</summary>
-        private static void Click(string name)
-        {
-            Assert.True(Program.Click(name));
-            PlayerLoop.Run(1);
-        }
-
         /// <summary>Clicks the item list's entry, then the mouse's button with the pointer at the screen point, which is that point of the level.</summary>
         private static Vector3 PlaceAt(string entry, float x, float y)
         {
