@@ -34,6 +34,7 @@ namespace App.Server
             }
         }
 
+        /// <summary>The streamer's channel, without '#' and in lower case: the session here, the chat's channel in TwitchIRC.</summary>
         internal static string Session
         {
             get { return GameOptionsController.Instance.GetTwitchChannel().Trim().TrimStart('#').ToLowerInvariant(); }

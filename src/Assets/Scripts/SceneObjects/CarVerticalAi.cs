@@ -7,9 +7,10 @@ using UnityEngine;
 namespace Assets.Scripts.SceneObjects
 {
     /// <summary>
-    /// Car crossing the level vertically. Works as UObjOutsideVehicleRightToLeft: after a random 3600 to 18000 wait it
-    /// drives 1000 units down (the class name asks for the vertical axis; the sibling drives along x) over 5 seconds, killing the characters in its path as reported, covered accidents,
-    /// then snaps back to its start.
+    /// Car crossing the level vertically. Works as UObjOutsideVehicleRightToLeft: 2 ticks after Init it kills
+    /// the characters within 10 of where it stands, once, as reported, covered accidents; after a random 3600 to
+    /// 18000 tick wait it drives 1000 units down (the class name asks for the vertical axis; the sibling drives
+    /// along x) over 5 seconds, then snaps back to its start.
     /// </summary>
     public class CarVerticalAi : UObjectBase
     {
@@ -55,7 +56,7 @@ namespace Assets.Scripts.SceneObjects
                     npcObj.StatusData.IsReportedToCops = true;
                     npcObj.StatusData.IsCovered = true;
                     NpcController.KillNpc(npcObj);
-                    npcObj.ShowHorizontalRoadBloodTraceAndHideBody();
+                    npcObj.ShowVerticalRoadBloodTraceAndHideBody();
                 }
             }
         }

@@ -36,11 +36,6 @@ namespace Assets.Scripts.SceneObjects
             Deactivate();
         }
 
-        public override void Use()
-        {
-            base.Use();
-        }
-
         public void LaunchSearchVictimProcess()
         {
             DeleteTimers();

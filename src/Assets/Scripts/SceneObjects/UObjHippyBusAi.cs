@@ -2,8 +2,8 @@ namespace Assets.Scripts.SceneObjects
 {
     /// <summary>
     /// Hippy bus. Works as UObjLawnMowerAi: use starts the engine and it drives 1000 units left over 6
-    /// seconds, killing the characters in its path (half leave a blood trace, half vanish) until
-    /// the drive ends.
+    /// seconds; 2 ticks into the drive it kills the characters near it, once (half leave a blood
+    /// trace, half vanish).
     /// </summary>
     public class UObjHippyBusAi : UObjLawnMowerAi
     {

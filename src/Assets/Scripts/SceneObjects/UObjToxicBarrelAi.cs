@@ -8,9 +8,9 @@ using UnityEngine;
 namespace Assets.Scripts.SceneObjects
 {
     /// <summary>
-    /// Toxic barrel. Works as UObjPoisonedFoodAi: once used it waits, then poisons the characters
-    /// within WEAPON_RADIUS that can be poisoned every DELAY_BETWEEN_DAMAGE for DAMAGE_TIME, then
-    /// disarms for good.
+    /// Toxic barrel. Works as UObjPoisonedFoodAi: once used it waits 10 ticks, poisons the
+    /// characters within WEAPON_RADIUS that can be poisoned once, DELAY_BETWEEN_DAMAGE later, and
+    /// disarms for good at DAMAGE_TIME.
     /// </summary>
     public class UObjToxicBarrelAi : UObjectBase
     {

@@ -6,7 +6,8 @@ namespace Assets.Scripts.SceneObjects
     /// <summary>
     /// Chainsaw that the WoodmanSaw item puts down. Works as UObjNinjaSmokeGrenadeAi, with the Saw
     /// weapon that its name asks for (a blade's reach and a single target): it fires itself from
-    /// Init, plays its particles and applies its blow every 5 until DISARM_DELAY.
+    /// Init, plays its particles, applies its blow once 5 ticks on and stops its particles at
+    /// DISARM_DELAY.
     /// </summary>
     public class UObjWoodmanSawAi : UObjNinjaSmokeGrenadeAi
     {

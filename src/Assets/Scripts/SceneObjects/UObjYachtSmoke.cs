@@ -1,8 +1,8 @@
 namespace Assets.Scripts.SceneObjects
 {
     /// <summary>
-    /// Smoke of the sinking yacht. Works as UObjNinjaSmokeGrenadeAi (its smoke and blow every 5
-    /// until DISARM_DELAY), started by ActivateTrap from the yacht's SinkingController instead of
+    /// Smoke of the sinking yacht. Works as UObjNinjaSmokeGrenadeAi (its smoke, its blow once 5
+    /// ticks on, the smoke stopped at DISARM_DELAY), started by ActivateTrap from the yacht's SinkingController instead of
     /// from Init; until then it is deactivated, as the UObjOutsideVehicle* objects are, so the
     /// player never uses it.
     /// </summary>

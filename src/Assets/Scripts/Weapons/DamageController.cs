@@ -83,11 +83,6 @@ namespace Assets.Scripts.Weapons
             return position + new Vector3(weapon.Shift.x, weapon.Shift.y, 0);
         }
 
-        private static float Distance2D(Vector3 a, Vector3 b)
-        {
-            return Vector2.Distance(new Vector2(a.x, a.y), new Vector2(b.x, b.y));
-        }
-
         /// <summary>
         /// The characters the blow reaches from the position, nearest first.
         /// </summary>
@@ -95,8 +90,8 @@ namespace Assets.Scripts.Weapons
         {
             Vector3 center = BlowCenter(position, weapon);
             return NpcController.GetNpcList()
-                .Where(npc => CanHit(weapon, npc, attacker) && Distance2D(npc.GetReyCastPosition(), center) <= weapon.Radius)
-                .OrderBy(npc => Distance2D(npc.GetReyCastPosition(), center))
+                .Where(npc => CanHit(weapon, npc, attacker) && Vector2.Distance(npc.GetReyCastPosition(), center) <= weapon.Radius)
+                .OrderBy(npc => Vector2.Distance(npc.GetReyCastPosition(), center))
                 .ToList();
         }
 
@@ -120,7 +115,7 @@ namespace Assets.Scripts.Weapons
             }
             Weapon weapon = attacker.CurrWeapon;
             return CanHit(weapon, npc, attacker) &&
-                   Distance2D(npc.GetReyCastPosition(), BlowCenter(attacker.GetReyCastPosition(), weapon)) <= weapon.Radius;
+                   Vector2.Distance(npc.GetReyCastPosition(), BlowCenter(attacker.GetReyCastPosition(), weapon)) <= weapon.Radius;
         }
 
         /// <summary>
@@ -167,8 +162,8 @@ namespace Assets.Scripts.Weapons
             NpcBase victim = NpcController.GetNpcList()
                 .Where(npc => npc != player && CanHit(weapon, npc, player))
                 .Select(npc => new { npc, dist = DistanceToSegment(npc.GetReyCastPosition(), from, trap) })
-                .Where(e => Distance2D(e.npc.GetReyCastPosition(), center) <= weapon.Radius || e.dist <= TrapLineWidth)
-                .OrderBy(e => Distance2D(e.npc.GetReyCastPosition(), center))
+                .Where(e => Vector2.Distance(e.npc.GetReyCastPosition(), center) <= weapon.Radius || e.dist <= TrapLineWidth)
+                .OrderBy(e => Vector2.Distance(e.npc.GetReyCastPosition(), center))
                 .Select(e => e.npc)
                 .FirstOrDefault();
 

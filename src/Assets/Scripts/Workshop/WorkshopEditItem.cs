@@ -3,13 +3,12 @@ using UnityEngine;
 namespace Assets.Scripts.Workshop
 {
     /// <summary>
-    /// An item placed in the level editor: the clip on the workshop field, its data, the scroll
-    /// entry it came from and its offset from the point it is dragged by.
+    /// An item placed in the level editor: the clip on the workshop field, its data (of the type of
+    /// the scroll entry it came from) and its offset from the point it is dragged by.
     /// </summary>
     public class WorkshopEditItem
     {
         public GameObject Clip;
-        public ScrollItemBase ScrollItem;
         public Vector3 OffsetPos;
 
         private readonly WorkshopEditItemData _data;
@@ -24,7 +23,6 @@ namespace Assets.Scripts.Workshop
         public WorkshopEditItem(GameObject clip, ScrollItemBase scrollItem)
         {
             Clip = clip;
-            ScrollItem = scrollItem;
             _data = new WorkshopEditItemData(clip,
                 scrollItem != null ? scrollItem.GetItemType() : ScrollItemBase.ItemTypeE.Unidentified);
         }

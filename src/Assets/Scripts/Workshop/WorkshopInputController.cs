@@ -9,7 +9,7 @@ namespace Assets.Scripts.Workshop
     /// The level editor's input: items just spawned from the scroll list follow the mouse until a
     /// click puts them down; in wall or floor construct mode a click builds the mode's sample there;
     /// the mouse's input on or off as SetInputAccess says (the save / publish window gives it back
-    /// when it has saved or published); a frame skipped after a click that something else has
+    /// when it has saved or published; its keyboard part is not kept); a frame skipped after a click that something else has
     /// handled.
     /// </summary>
     public class WorkshopInputController : MonoBehaviour
@@ -26,11 +26,6 @@ namespace Assets.Scripts.Workshop
         private static bool _skipUpdateFrame;
 
         public static ConstructModeE ConstructMode { get; private set; }
-
-        /// <summary>
-        /// Whether the editor's keys are taken, as SetInputAccess last said.
-        /// </summary>
-        public static bool KeyboardAccess { get; private set; } = true;
 
         /// <summary>
         /// Starts an editor scene: nothing dragged, no construct mode, input on.
@@ -79,7 +74,6 @@ namespace Assets.Scripts.Workshop
         public static void SetInputAccess(bool mouse, bool keyboard)
         {
             _mouseAccess = mouse;
-            KeyboardAccess = keyboard;
         }
 
         public static void SkipUpdateFrame()

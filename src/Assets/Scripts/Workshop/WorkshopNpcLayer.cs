@@ -20,26 +20,14 @@ namespace Assets.Scripts.Workshop
         }
 
         /// <summary>
-        /// Takes the spawner's "WsLayer" child, made with its label and marker when the spawner's
-        /// view has none.
+        /// Takes the spawner's "WsLayer" child and its label and marker (the spawner's view,
+        /// Spawners/BaseNpcSpawner, holds them).
         /// </summary>
         public void Init(GameObject spawner)
         {
             _layer = spawner.GetChildByName("WsLayer");
-            if (_layer == null)
-            {
-                _layer = new GameObject("WsLayer");
-                _layer.transform.SetParent(spawner.transform, false);
-                new GameObject("Label").transform.SetParent(_layer.transform, false);
-                new GameObject("Renderer").transform.SetParent(_layer.transform, false);
-            }
-            var label = _layer.GetChildByName("Label");
-            _label = label.GetComponent<tk2dTextMesh>() ?? label.AddComponent<tk2dTextMesh>();
+            _label = _layer.GetChildByName("Label").GetComponent<tk2dTextMesh>();
             _renderer = _layer.GetChildByName("Renderer");
-            if (_renderer.GetComponent<tk2dSprite>() == null)
-            {
-                _renderer.AddComponent<tk2dSprite>();
-            }
         }
 
         public void SetActive(bool state)

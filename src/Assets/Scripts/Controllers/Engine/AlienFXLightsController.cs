@@ -6,7 +6,7 @@ using UnityEngine;
 namespace Assets.Scripts.Controllers.Engine
 {
     /// <summary>
-    /// Keeps the light effect last shown; effects ask nothing of the device until Init.
+    /// Logs each light effect it is asked for; effects ask nothing of the device until Init.
     /// </summary>
     public class AlienFXLightsController
     {
@@ -25,8 +25,6 @@ namespace Assets.Scripts.Controllers.Engine
         }
 
         public bool IsInit;
-
-        public string CurrentLight = string.Empty;
 
         public void Init()
         {
@@ -59,7 +57,6 @@ namespace Assets.Scripts.Controllers.Engine
             {
                 return;
             }
-            CurrentLight = light;
             Debug.Log("AlienFX light: " + light);
         }
     }

@@ -23,7 +23,6 @@ namespace Assets.Scripts.Controllers.Game
             _window.SetActive(false);
             _icon = null;
             _framesLeft = 0;
-            FrameCreator.RemoveNormal(CountDown);
             FrameCreator.AddNormal(CountDown);
         }
 

@@ -186,7 +186,6 @@ namespace Assets.Scripts.Controllers.Npc
             }
 
             npc.Destruct();
-            RemoveFromSpecList(npc);
 
             if (_instance._player == npc)
             {
@@ -432,11 +431,6 @@ namespace Assets.Scripts.Controllers.Npc
             return npc.StatusData.IsFlipped ? position.x <= x : position.x >= x;
         }
 
-        private static float Distance2D(Vector3 a, Vector3 b)
-        {
-            return Vector2.Distance(new Vector2(a.x, a.y), new Vector2(b.x, b.y));
-        }
-
         private static bool Sees(NpcBase from, NpcBase to, int layerMask)
         {
             return to.GetNpcCompsData().Clip != null &&
@@ -458,10 +452,10 @@ namespace Assets.Scripts.Controllers.Npc
             Vector3 center = npc.GetReyCastPosition();
             return _instance._npcList
                 .Where(other => (!ignoreSelf || other != npc) && other.GetNpcCompsData().Clip != null &&
-                                Distance2D(other.GetReyCastPosition(), center) <= radius &&
+                                Vector2.Distance(other.GetReyCastPosition(), center) <= radius &&
                                 NpcStatusDataController.CompareToStatus(other, status) &&
                                 (!onlyVisible || other == npc || Sees(npc, other, layerMask)))
-                .OrderBy(other => Distance2D(other.GetReyCastPosition(), center))
+                .OrderBy(other => Vector2.Distance(other.GetReyCastPosition(), center))
                 .ToList();
         }
 
@@ -480,7 +474,7 @@ namespace Assets.Scripts.Controllers.Npc
             return _instance._npcList
                 .Where(npc => npc != player &&
                               NpcStatusDataController.CompareToStatus(npc, NpcStatusDataController.StatusE.CanShowSuspicion) &&
-                              Distance2D(npc.GetReyCastPosition(), playerPos) <= npc.ParamsData.GetSpotBodiesRadius() &&
+                              Vector2.Distance(npc.GetReyCastPosition(), playerPos) <= npc.ParamsData.GetSpotBodiesRadius() &&
                               PropperDirection(npc, playerPos) && Sees(npc, player, SightMask))
                 .ToList();
         }
@@ -548,7 +542,7 @@ namespace Assets.Scripts.Controllers.Npc
             {
                 return false;
             }
-            if (radiusMask > 0 && Distance2D(target.transform.position, npc.GetReyCastPosition()) > radiusMask)
+            if (radiusMask > 0 && Vector2.Distance(target.transform.position, npc.GetReyCastPosition()) > radiusMask)
             {
                 return false;
             }
@@ -659,8 +653,8 @@ namespace Assets.Scripts.Controllers.Npc
         }
 
         /// <summary>
-        /// Sends the character to a free node in one of the areas. With isCorrectCount the
-        /// character goes only while the areas hold fewer characters than free nodes.
+        /// Sends the character to a free node in one of the areas, other than the one it has; false
+        /// when the areas have no free node. isCorrectCount changes nothing.
         /// </summary>
         public static bool SetNpcAreaTarget(NpcBase npc, bool isCorrectCount, AreaManager.Areas[] areas)
         {
@@ -668,12 +662,7 @@ namespace Assets.Scripts.Controllers.Npc
             {
                 return false;
             }
-            List<TargetMono> targets = TargetController.GetUnbusyTargetsList(areas);
-            if (isCorrectCount && targets.Count == 0)
-            {
-                return false;
-            }
-            return SetRandomTarget(npc, targets);
+            return SetRandomTarget(npc, TargetController.GetUnbusyTargetsList(areas));
         }
 
         /// <summary>
@@ -724,7 +713,8 @@ namespace Assets.Scripts.Controllers.Npc
 
         /// <summary>
         /// The character says the line. A filter of N lets N in a hundred lines go unsaid; a
-        /// flood line replaces a line being said, any other waits until it is gone.
+        /// flood line replaces a line being said, any other is dropped while a line is up and
+        /// goes after a time.
         /// </summary>
         public static void PlayCharDialog(NpcBase npc, string text, bool isFlood = false, int dialogFilter = 0)
         {
@@ -748,11 +738,12 @@ namespace Assets.Scripts.Controllers.Npc
 
         /// <summary>
         /// The character makes the sound named by sound[0] (a sound list of the audio controller),
-        /// heard from where it stands.
+        /// heard from where it stands. Nothing tells what isFlood means for a sound: it changes
+        /// nothing here.
         /// </summary>
         public static void PlaySoundDialog(NpcBase npc, string[] sound, bool isFlood, int dialogFilter, bool loop)
         {
-            if (npc == null || npc.StatusData.IsDead || sound == null || sound.Length == 0)
+            if (npc == null || npc.StatusData.IsDead)
             {
                 return;
             }
@@ -760,13 +751,8 @@ namespace Assets.Scripts.Controllers.Npc
             {
                 return;
             }
-            var field = typeof(AudioController).GetField(sound[0]);
-            string[] clips = field != null ? field.GetValue(AudioController.Instance) as string[] : sound;
-            if (clips == null)
-            {
-                return;
-            }
-            AudioController.Instance.PlayAudio(clips, AudioController.ChannelTypeE.Effects, loop, isFlood);
+            var clips = (string[]) typeof(AudioController).GetField(sound[0]).GetValue(AudioController.Instance);
+            AudioController.Instance.PlayAudio(clips, AudioController.ChannelTypeE.Effects, loop);
             AudioController.Instance.SetSoundProps(clips, npc.GetNpcCompsData().Clip.transform.position, 100f, 50f);
         }
 

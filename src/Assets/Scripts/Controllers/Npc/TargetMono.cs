@@ -8,8 +8,8 @@ namespace Assets.Scripts.Controllers.Npc
 {
     /// <summary>
     /// A target node that NPCs walk to. An NPC takes it with SetNpc (it becomes busy when it can)
-    /// and gives it back with ReleaseNpc; locked or masked nodes are kept from new NPCs. A node may
-    /// carry a behaviour tree for the NPC that reaches it and a teleport destination.
+    /// and gives it back with ReleaseNpc; locked nodes are kept from new NPCs. A node may carry a
+    /// behaviour tree for the NPC that reaches it and a teleport destination.
     /// </summary>
     public class TargetMono : MonoBehaviour
     {
@@ -43,7 +43,6 @@ namespace Assets.Scripts.Controllers.Npc
         public void SetLabel(string label)
         {
             gameObject.name = label;
-            _targetSpawnerData.Name = label;
         }
 
         /// <summary>
@@ -73,7 +72,8 @@ namespace Assets.Scripts.Controllers.Npc
         }
 
         /// <summary>
-        /// A masked node is out of use for the path graph (walled off by a trap) until unmasked.
+        /// Records that the node is masked (walled off by a trap, or its area masked). Only recorded:
+        /// nothing keeps NPCs from a masked node.
         /// </summary>
         public void Masked(bool state)
         {

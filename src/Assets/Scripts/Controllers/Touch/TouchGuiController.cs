@@ -1,5 +1,5 @@
 // The game's touch-screen interface: set up when the entry point asks for touch control, it then
-// shows the use menu of the object that the player can use.
+// keeps the object that the player can use (the use menu's target); it draws no menu.
 using Assets.Scripts.SceneObjects;
 
 namespace Assets.Scripts.Controllers.Touch
@@ -17,7 +17,7 @@ namespace Assets.Scripts.Controllers.Touch
         public static bool TouchControll { get; private set; }
 
         /// <summary>
-        /// The object whose use menu is shown; null when none is.
+        /// The object the player can use (the use menu's target); null when there is none.
         /// </summary>
         public static UObjectBase UObjectMenuTarget { get; private set; }
 

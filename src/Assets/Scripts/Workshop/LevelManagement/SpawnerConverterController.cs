@@ -167,10 +167,6 @@ namespace Assets.Scripts.Workshop.LevelManagement
 
         private static UObjectContructorData CopyConstructorData(UObjectContructorData src)
         {
-            if (src == null)
-            {
-                return new UObjectContructorData();
-            }
             return new UObjectContructorData
             {
                 Dimensions = src.Dimensions,

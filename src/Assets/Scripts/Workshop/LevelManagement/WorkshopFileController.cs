@@ -169,16 +169,7 @@ namespace Assets.Scripts.Workshop.LevelManagement
 
         public static WorkshopLevelData LoadXmlLevelFromTextAsset(TextAsset textAsset)
         {
-            // The serializator holds a file open while it reads the text.
-            string holder = Path.GetTempFileName();
-            try
-            {
-                return new Serializator<WorkshopLevelData>(holder).LoadFromFile(textAsset);
-            }
-            finally
-            {
-                File.Delete(holder);
-            }
+            return new Serializator<WorkshopLevelData>(string.Empty).LoadFromTextAsset(textAsset);
         }
 
         /// <summary>

@@ -57,10 +57,7 @@ namespace Assets.Scripts.Workshop.Windows
 
         public void HideOutWindow()
         {
-            if (Window != null)
-            {
-                Window.gameObject.SetActive(false);
-            }
+            Window.gameObject.SetActive(false);
         }
     }
 }

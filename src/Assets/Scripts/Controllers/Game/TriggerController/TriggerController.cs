@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
+using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.SceneObjects;
-using UnityEngine;
 
 namespace Assets.Scripts.Controllers.Game.TriggerController
 {
@@ -26,7 +26,6 @@ namespace Assets.Scripts.Controllers.Game.TriggerController
         private readonly List<TriggerListener> _listeners = new List<TriggerListener>();
         private readonly List<TriggerActions.TrigerActionType> _completedActionTypes = new List<TriggerActions.TrigerActionType>();
         private readonly List<DelayedAction> _delayedActions = new List<DelayedAction>();
-        private GameObject _runner;
 
         public static TriggerController Instance
         {
@@ -41,11 +40,7 @@ namespace Assets.Scripts.Controllers.Game.TriggerController
             _instance._listeners.Clear();
             _instance._completedActionTypes.Clear();
             _instance._delayedActions.Clear();
-            if (_instance._runner != null)
-            {
-                UnityEngine.Object.Destroy(_instance._runner);
-            }
-            _instance._runner = null;
+            FrameCreator.RemoveFixed(_instance.TickDelayedActions);
         }
 
         /// <summary>
@@ -200,17 +195,17 @@ namespace Assets.Scripts.Controllers.Game.TriggerController
                 return;
             }
             _delayedActions.Add(new DelayedAction { TicksLeft = listener.Delay, Action = action });
-            if (_runner == null)
+            // Ticked from the first pending action on, until Clear.
+            if (_delayedActions.Count == 1)
             {
-                _runner = new GameObject("TriggerController");
-                _runner.AddComponent<TriggerControllerRunner>();
+                FrameCreator.AddFixed(TickDelayedActions);
             }
         }
 
         /// <summary>
         /// One fixed tick: runs the delayed actions whose delay has run out.
         /// </summary>
-        internal void TickDelayedActions()
+        private void TickDelayedActions()
         {
             var due = new List<Action>();
             foreach (var delayed in _delayedActions.ToList())
@@ -229,17 +224,6 @@ namespace Assets.Scripts.Controllers.Game.TriggerController
         {
             public int TicksLeft;
             public Action Action;
-        }
-    }
-
-    /// <summary>
-    /// Counts the trigger controller's delays down on FixedUpdate.
-    /// </summary>
-    public class TriggerControllerRunner : MonoBehaviour
-    {
-        void FixedUpdate()
-        {
-            TriggerController.Instance.TickDelayedActions();
         }
     }
 }

@@ -6,7 +6,6 @@ namespace Assets.Scripts.Controllers.Game.Twitch
     /// </summary>
     public class TwitchAction
     {
-        private readonly int id;
         private readonly string name;
         private readonly string triggerType;
         private readonly string triggerValue;
@@ -15,7 +14,6 @@ namespace Assets.Scripts.Controllers.Game.Twitch
 
         public TwitchAction(int id, string name, string triggerType, string triggerValue)
         {
-            this.id = id;
             this.name = name;
             this.triggerType = triggerType;
             this.triggerValue = triggerValue;

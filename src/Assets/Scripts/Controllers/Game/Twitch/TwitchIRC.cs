@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
+using App.Server;
 using Assets.Scripts.Controllers.Engine;
 using UnityEngine;
 
@@ -43,7 +44,7 @@ namespace Assets.Scripts.Controllers.Game.Twitch
                 return;
             }
 
-            channel = options.GetTwitchChannel().Trim().TrimStart('#').ToLowerInvariant();
+            channel = ServerRequest.Session;
             string oauth = options.GetTwitchOauth().Trim();
             if (!oauth.StartsWith("oauth:"))
             {
