@@ -1,13 +1,10 @@
 // Stand-in for Behavior Designer's BehaviorTree component and external trees: an ExternalBehavior
-// is an asset that holds a tree (its tasks, run in order as one sequence, and its variables); the
-// BehaviorTree component takes its own copy of the tree that its ExternalBehavior names, and runs
-// it on the engine's frames: each task gets OnStart when it begins, OnUpdate each frame while it
-// returns Running and OnEnd when it ends; a Failure ends the tree, and so does the last Success.
-using System;
-using System.Collections;
+// is an asset that holds a tree (its tasks, run in order as one sequence); the BehaviorTree
+// component takes the tasks of the tree that its ExternalBehavior names, and runs them on the
+// engine's frames: each task gets OnStart when it begins and OnUpdate each frame while it returns
+// Running; a Failure ends the tree, and so does the last Success.
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using BehaviorDesigner.Runtime.Tasks;
 using UnityEngine;
 
@@ -17,9 +14,6 @@ namespace BehaviorDesigner.Runtime
     {
         /// <summary>The tree's tasks, run in this order.</summary>
         public List<Task> Tasks = new List<Task>();
-
-        /// <summary>The tree's variables, by their names.</summary>
-        public List<SharedVariable> Variables = new List<SharedVariable>();
     }
 
     public class ExternalBehaviorTree : ExternalBehavior
@@ -101,11 +95,7 @@ namespace BehaviorDesigner.Runtime
             }
             _run++;
             _state = State.Inactive;
-            if (_taskStarted)
-            {
-                _taskStarted = false;
-                _tasks[_index].OnEnd();
-            }
+            _taskStarted = false;
             _index = 0;
         }
 
@@ -118,7 +108,6 @@ namespace BehaviorDesigner.Runtime
         /// <summary>Gives the tree the variable under that name; one of the same type already there takes its value.</summary>
         public void SetVariable(string name, SharedVariable item)
         {
-            item.Name = name;
             SharedVariable existing = GetVariable(name);
             if (existing != null && existing.GetType() == item.GetType())
                 existing.SetValue(item.GetValue());
@@ -164,7 +153,7 @@ namespace BehaviorDesigner.Runtime
                 Tick();
         }
 
-        /// <summary>Makes this tree's own tasks and variables from the external tree.</summary>
+        /// <summary>Takes the external tree's tasks; the variables start empty.</summary>
         private void Load()
         {
             _variables.Clear();
@@ -173,10 +162,11 @@ namespace BehaviorDesigner.Runtime
             _index = 0;
             if (_externalBehavior == null)
                 return;
-            foreach (SharedVariable variable in _externalBehavior.Variables)
-                _variables[variable.Name] = variable.Copy();
             foreach (Task task in _externalBehavior.Tasks)
-                _tasks.Add(Serialized.CopyTask(task, this));
+            {
+                task.owner = this;
+                _tasks.Add(task);
+            }
         }
 
         private void Begin()
@@ -225,57 +215,12 @@ namespace BehaviorDesigner.Runtime
                 if (run != _run || _state != State.Running || status == TaskStatus.Running)
                     return;
                 _taskStarted = false;
-                task.OnEnd();
-                if (run != _run || _state != State.Running)
-                    return;
                 if (status == TaskStatus.Failure)
                     break;
                 _index++;
             }
             _state = State.Inactive;
             _index = 0;
-        }
-    }
-
-    /// <summary>Copies of tree data as the engine's serialization makes them: public and [SerializeField] fields.</summary>
-    internal static class Serialized
-    {
-        public static Task CopyTask(Task source, BehaviorTree owner)
-        {
-            Type type = source.GetType();
-            var copy = (Task)Activator.CreateInstance(type, true);
-            copy.owner = owner;
-            copy.NodeData = new NodeData { Comment = source.NodeData.Comment };
-            for (Type t = type; t != typeof(Task); t = t.BaseType)
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField))))
-                        continue;
-                    object value = f.GetValue(source);
-                    if (value is SharedVariable variable)
-                        f.SetValue(copy, (variable.Name != null ? owner.GetVariable(variable.Name) : null) ?? variable.Copy());
-                    else
-                        f.SetValue(copy, CopyValue(value));
-                }
-            }
-            return copy;
-        }
-
-        /// <summary>Lists and arrays are new ones with the same items; other values are kept as they are.</summary>
-        public static object CopyValue(object value)
-        {
-            if (value is Array array)
-                return array.Clone();
-            Type type = value?.GetType();
-            if (value is IList list && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                var copy = (IList)Activator.CreateInstance(type);
-                foreach (object item in list)
-                    copy.Add(item);
-                return copy;
-            }
-            return value;
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Behavior Designer's tasks: the Task base (its owner tree, the owner's GameObject and
-// Transform, its node data, and the calls a tree makes: OnAwake, OnStart, OnUpdate, OnEnd), the
+// Transform, its node data, and the calls a tree makes: OnAwake, OnStart, OnUpdate), the
 // Action and Conditional kinds, the status a task returns, and the editor attributes tasks carry.
 using System;
 using UnityEngine;
@@ -49,11 +49,6 @@ namespace BehaviorDesigner.Runtime.Tasks
         public virtual TaskStatus OnUpdate()
         {
             return TaskStatus.Success;
-        }
-
-        /// <summary>When the task ends, by its status or because its tree stopped.</summary>
-        public virtual void OnEnd()
-        {
         }
     }
 

@@ -7,25 +7,9 @@ namespace BehaviorDesigner.Runtime
 {
     public abstract class SharedVariable
     {
-        [SerializeField] private string _name;
-
-        public string Name
-        {
-            get { return _name; }
-            set { _name = value; }
-        }
-
         public abstract object GetValue();
 
         public abstract void SetValue(object value);
-
-        /// <summary>A copy for another tree: same name, its own value (lists and arrays copied).</summary>
-        internal SharedVariable Copy()
-        {
-            var copy = (SharedVariable)MemberwiseClone();
-            copy.SetValue(Serialized.CopyValue(GetValue()));
-            return copy;
-        }
     }
 
     public abstract class SharedVariable<T> : SharedVariable

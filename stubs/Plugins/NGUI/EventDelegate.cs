@@ -13,12 +13,9 @@ public class EventDelegate
         _callback = callback;
     }
 
-    public bool Execute()
+    public void Execute()
     {
-        if (_callback == null)
-            return false;
         _callback();
-        return true;
     }
 
     /// <summary>Adds the callback to the list unless the list already holds it; returns its entry.</summary>
@@ -37,9 +34,7 @@ public class EventDelegate
     /// <summary>Runs every callback of the list, in order; the list may change while it runs.</summary>
     public static void Execute(List<EventDelegate> list)
     {
-        if (list == null)
-            return;
         foreach (EventDelegate entry in list.ToArray())
-            entry?.Execute();
+            entry.Execute();
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for NGUI's UIGrid: lays its children out in cells of cellWidth by cellHeight, one
-// under the other (as the game's lists are), when it starts, when a child is added with sorting
-// and on the frame after repositionNow is set.
+// Stand-in for NGUI's UIGrid: lays its children out one under the other, cellHeight apart (as the
+// game's lists are; cellWidth is only read by the game), when it starts, when a child is added
+// with sorting and on the frame after repositionNow is set.
 using System.Collections.Generic;
 using UnityEngine;
 

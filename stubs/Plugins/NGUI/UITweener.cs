@@ -1,7 +1,6 @@
 // Stand-in for NGUI's UITweener, TweenPosition and TweenRotation: while enabled, a tweener moves
 // its value from `from` to `to` over `duration` seconds of real time, frame by frame, forward or in
-// reverse; played once it stops at the end and runs onFinished, looped it starts over, ping-pong
-// it turns back.
+// reverse; played once it stops at the end and runs onFinished, looped it starts over.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,7 +10,6 @@ public abstract class UITweener : MonoBehaviour
     {
         Once,
         Loop,
-        PingPong,
     }
 
     public Style style = Style.Once;
@@ -57,19 +55,6 @@ public abstract class UITweener : MonoBehaviour
                 _factor -= Mathf.Floor(_factor);
             else if (_factor < 0f)
                 _factor += Mathf.Ceil(-_factor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (_factor > 1f)
-            {
-                _factor = 2f - _factor;
-                _direction = -_direction;
-            }
-            else if (_factor < 0f)
-            {
-                _factor = -_factor;
-                _direction = -_direction;
-            }
         }
 
         if (style == Style.Once && (_direction > 0f ? _factor >= 1f : _factor <= 0f))

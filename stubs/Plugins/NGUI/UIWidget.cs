@@ -22,7 +22,6 @@ public class UIWidget : MonoBehaviour
     public int height
     {
         get { return _height; }
-        set { _height = Mathf.Max(0, value); }
     }
 
     /// <summary>Puts the widget on whole pixels: its local position rounded, its scale back to one.</summary>

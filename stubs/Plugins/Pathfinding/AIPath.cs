@@ -1,5 +1,5 @@
 // Stand-in for the A* Pathfinding Project's AIPath, as the game extends it: moves its object to a
-// target along the path that its Seeker finds (straight, here), at Speed units a second, on the
+// target along a path (straight, here: no graph is authored), at Speed units a second, on the
 // plane of x and y, through the object's CharacterController when it has one; a chased target is
 // followed where it goes. At the path's end the path is done and OnPathCompleteAction runs.
 using System;
@@ -41,10 +41,9 @@ public class AIPath : MonoBehaviour
             ReleasePathData();
             return;
         }
-        Seeker seeker = GetComponent<Seeker>();
         Vector3 start = transform.position;
         Vector3 end = new Vector3(target.position.x, target.position.y, start.z);
-        _path = seeker != null ? seeker.StartPath(start, end) : new List<Vector3> { start, end };
+        _path = new List<Vector3> { start, end };
         _nextPoint = 1;
     }
 

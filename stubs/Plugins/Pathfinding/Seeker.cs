@@ -1,12 +1,8 @@
 // Stand-in for the A* Pathfinding Project's Seeker: the component that finds an object's path to
-// a point. With no graph authored here, the path is the straight line there: its start and end.
-using System.Collections.Generic;
+// a point. The game only holds it and switches it off; with no graph authored here, AIPath's path
+// is the straight line.
 using UnityEngine;
 
 public class Seeker : MonoBehaviour
 {
-    internal List<Vector3> StartPath(Vector3 start, Vector3 end)
-    {
-        return new List<Vector3> { start, end };
-    }
 }

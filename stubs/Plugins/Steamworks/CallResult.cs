@@ -4,7 +4,6 @@
 // when the game pumps its callbacks.
 using System;
 using System.Collections.Generic;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 namespace Steamworks
@@ -14,7 +13,7 @@ namespace Steamworks
     {
         public delegate void APIDispatchDelegate(T param, bool bIOFailure);
 
-        private APIDispatchDelegate _func;
+        private readonly APIDispatchDelegate _func;
         private SteamAPICall_t _call = SteamAPICall_t.Invalid;
 
         private CallResult(APIDispatchDelegate func)
@@ -22,16 +21,14 @@ namespace Steamworks
             _func = func;
         }
 
-        public static CallResult<T> Create(APIDispatchDelegate func = null)
+        public static CallResult<T> Create(APIDispatchDelegate func)
         {
             return new CallResult<T>(func);
         }
 
-        /// <summary>Waits for this call's result instead of any earlier one; a handler given here replaces the current one.</summary>
+        /// <summary>Waits for this call's result instead of any earlier one, for the handler given to Create.</summary>
         public void Set(SteamAPICall_t hAPICall, APIDispatchDelegate func = null)
         {
-            if (func != null)
-                _func = func;
             CallbackDispatcher.Forget(_call, this);
             _call = hAPICall;
             CallbackDispatcher.Await(hAPICall, this);
@@ -151,45 +148,31 @@ namespace Steamworks
 
         /// <summary>
         /// Hands out the results queued before this frame; results of calls made by the handlers
-        /// wait for the next. A handler that throws does not stop the others: the first exception
-        /// goes on to the engine once all are handed out, the rest are logged.
+        /// wait for the next.
         /// </summary>
         internal static void RunCallbacks()
         {
             List<Ready> due = _ready;
             _ready = new List<Ready>();
-            Exception first = null;
             foreach (Ready ready in due)
             {
-                try
+                if (ready.call != 0)
                 {
-                    if (ready.call != 0)
+                    if (_awaiting.TryGetValue(ready.call, out ICallResult receiver))
                     {
-                        if (_awaiting.TryGetValue(ready.call, out ICallResult receiver))
-                        {
-                            _awaiting.Remove(ready.call);
-                            receiver.Deliver(ready.result, false);
-                        }
-                    }
-                    else
-                    {
-                        foreach (ICallback listener in _listeners.ToArray())
-                        {
-                            if (listener.Kind == ready.result.GetType())
-                                listener.Deliver(ready.result);
-                        }
+                        _awaiting.Remove(ready.call);
+                        receiver.Deliver(ready.result, false);
                     }
                 }
-                catch (Exception e)
+                else
                 {
-                    if (first == null)
-                        first = e;
-                    else
-                        Debug.LogException(e);
+                    foreach (ICallback listener in _listeners.ToArray())
+                    {
+                        if (listener.Kind == ready.result.GetType())
+                            listener.Deliver(ready.result);
+                    }
                 }
             }
-            if (first != null)
-                ExceptionDispatchInfo.Capture(first).Throw();
         }
     }
 }

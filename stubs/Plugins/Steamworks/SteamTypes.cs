@@ -102,11 +102,6 @@ namespace Steamworks
         {
             m_AccountID = value;
         }
-
-        public override string ToString()
-        {
-            return m_AccountID.ToString();
-        }
     }
 
     /// <summary>A 64-bit Steam id; the low 32 bits are the account id.</summary>
@@ -137,11 +132,6 @@ namespace Steamworks
         public override int GetHashCode()
         {
             return m_SteamID.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            return m_SteamID.ToString();
         }
 
         public static bool operator ==(CSteamID a, CSteamID b)
@@ -214,11 +204,6 @@ namespace Steamworks
         {
             m_SteamAPICall = value;
         }
-
-        public override string ToString()
-        {
-            return m_SteamAPICall.ToString();
-        }
     }
 
     public struct UGCQueryHandle_t
@@ -245,11 +230,6 @@ namespace Steamworks
         public UGCUpdateHandle_t(ulong value)
         {
             m_UGCUpdateHandle = value;
-        }
-
-        public override string ToString()
-        {
-            return m_UGCUpdateHandle.ToString();
         }
     }
 

@@ -19,11 +19,8 @@ namespace Steamworks
             public PublishedFileId_t item;
             public string title;
             public string description;
-            public string metadata;
-            public string language;
             public ERemoteStoragePublishedFileVisibility? visibility;
             public List<string> tags;
-            public readonly List<string[]> keyValueTags = new List<string[]>();
             public string content;
             public string preview;
         }
@@ -87,14 +84,16 @@ namespace Steamworks
             return Change(handle, u => u.description = pchDescription);
         }
 
+        /// <summary>The workshop here keeps no language: true for a handle being updated.</summary>
         public static bool SetItemUpdateLanguage(UGCUpdateHandle_t handle, string pchLanguage)
         {
-            return Change(handle, u => u.language = pchLanguage);
+            return _updates.ContainsKey(handle.m_UGCUpdateHandle);
         }
 
+        /// <summary>The workshop here keeps no metadata: true for a handle being updated.</summary>
         public static bool SetItemMetadata(UGCUpdateHandle_t handle, string pchMetaData)
         {
-            return Change(handle, u => u.metadata = pchMetaData);
+            return _updates.ContainsKey(handle.m_UGCUpdateHandle);
         }
 
         public static bool SetItemVisibility(UGCUpdateHandle_t handle, ERemoteStoragePublishedFileVisibility eVisibility)
@@ -107,9 +106,10 @@ namespace Steamworks
             return Change(updateHandle, u => u.tags = new List<string>(pTags));
         }
 
+        /// <summary>The workshop here keeps no key-value tags: true for a handle being updated.</summary>
         public static bool AddItemKeyValueTag(UGCUpdateHandle_t handle, string pchKey, string pchValue)
         {
-            return Change(handle, u => u.keyValueTags.Add(new[] { pchKey, pchValue }));
+            return _updates.ContainsKey(handle.m_UGCUpdateHandle);
         }
 
         /// <summary>The folder whose files become the item's content when the update is submitted.</summary>
@@ -148,15 +148,10 @@ namespace Steamworks
                 record.Title = update.title;
             if (update.description != null)
                 record.Description = update.description;
-            if (update.metadata != null)
-                record.Metadata = update.metadata;
-            if (update.language != null)
-                record.Language = update.language;
             if (update.visibility.HasValue)
                 record.Visibility = update.visibility.Value;
             if (update.tags != null)
                 record.Tags = update.tags;
-            record.KeyValueTags.AddRange(update.keyValueTags);
             if (update.content != null)
                 WorkshopStore.StoreContent(record, update.content);
             if (update.preview != null)

@@ -22,11 +22,8 @@ namespace Steamworks
         public EWorkshopFileType FileType;
         public string Title = string.Empty;
         public string Description = string.Empty;
-        public string Metadata = string.Empty;
-        public string Language = string.Empty;
         public ERemoteStoragePublishedFileVisibility Visibility;
         public List<string> Tags = new List<string>();
-        public List<string[]> KeyValueTags = new List<string[]>();
         public string PreviewFile = string.Empty;
         public uint Created;
         public uint Updated;

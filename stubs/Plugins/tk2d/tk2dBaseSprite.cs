@@ -1,9 +1,9 @@
 // Stand-in for 2D Toolkit's sprites (tk2dBaseSprite, tk2dSprite, tk2dSlicedSprite,
 // tk2dClippedSprite, tk2dTiledSprite): a sprite keeps the state the code sets (collection, sprite
 // id, colour, scale, flip, sorting order, sliced and tiled dimensions, clip rectangle) and answers
-// from it. SetSprite by collection name and SetAlpha are called by the code on these types and
-// declared nowhere in it, so they are here. Build makes the object's mesh the sprite's box (so that
-// its renderer's bounds are the sprite's), as do a new sprite id and scale; nothing is drawn here.
+// from it. SetSprite by collection name is called by the code on these types and declared nowhere
+// in it, so it is here. Build makes the object's mesh the sprite's box (so that its renderer's
+// bounds are the sprite's), as do a new sprite id and scale; nothing is drawn here.
 // A sprite whose art is not here is a blank placeholder of no size, or of the size a view gives. A name that the sprite's
 // collection lacks (a blank placeholder collection knows no sprites) leaves the sprite as it was,
 // as 2D Toolkit does when a sprite is missing.
@@ -90,12 +90,6 @@ public class tk2dBaseSprite : MonoBehaviour
         SetSprite(spriteName);
     }
 
-    /// <summary>Keeps the colour and sets its alpha.</summary>
-    public void SetAlpha(float alpha)
-    {
-        _color = new Color(_color.r, _color.g, _color.b, alpha);
-    }
-
     /// <summary>The id of the sprite of that name in the sprite's collection, or -1 when it has none.</summary>
     public int GetSpriteIdByName(string name)
     {
@@ -105,7 +99,7 @@ public class tk2dBaseSprite : MonoBehaviour
     /// <summary>The definition of the sprite shown, or null when the collection has no such sprite.</summary>
     public tk2dSpriteDefinition GetCurrentSpriteDef()
     {
-        if (collection == null || collection.spriteDefinitions == null)
+        if (collection == null)
             return null;
         if (_spriteId < 0 || _spriteId >= collection.spriteDefinitions.Length)
             return null;

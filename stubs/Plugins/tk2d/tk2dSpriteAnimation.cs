@@ -1,9 +1,9 @@
 // Stand-in for 2D Toolkit's animation library (tk2dSpriteAnimation, tk2dSpriteAnimationClip,
-// tk2dSpriteAnimationFrame): a library is a list of named clips; a clip is a list of frames (a
-// sprite of a collection each, some marked to trigger an event), played at its frames per second,
-// once or in a loop. Libraries are art, which is not here: one loaded as a blank placeholder holds
-// no clips, and gives each clip that the code asks it for one blank frame that fires its event
-// (a fifth of a second, played once), so that what waits on a clip's event or end goes on.
+// tk2dSpriteAnimationFrame): a library is a list of named clips; a clip is a list of frames (some
+// marked to trigger an event), played at its frames per second, once or in a loop. Libraries are
+// art, which is not here: one loaded as a blank placeholder holds no clips, and gives each clip
+// that the code asks it for one blank frame that fires its event (a fifth of a second, played
+// once), so that what waits on a clip's event or end goes on.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,7 +19,7 @@ public class tk2dSpriteAnimation : MonoBehaviour
     {
         foreach (tk2dSpriteAnimationClip clip in clips)
         {
-            if (clip != null && clip.name == name)
+            if (clip.name == name)
                 return clip;
         }
         if (clips.Length > 0)
@@ -57,7 +57,5 @@ public class tk2dSpriteAnimationClip
 [Serializable]
 public class tk2dSpriteAnimationFrame
 {
-    public tk2dSpriteCollectionData spriteCollection;
-    public int spriteId;
     public bool triggerEvent;
 }

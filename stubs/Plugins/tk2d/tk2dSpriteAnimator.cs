@@ -1,7 +1,8 @@
-// Stand-in for 2D Toolkit's tk2dSpriteAnimator: plays a clip of its library on the sprite of its
-// object. Each Update advances the clip by Time.deltaTime at the clip's frames per second, shows
-// each frame's sprite, calls AnimationEventTriggered for a frame marked to trigger an event, and,
-// when a clip played once has shown its last frame, stops and calls AnimationCompleted.
+// Stand-in for 2D Toolkit's tk2dSpriteAnimator: plays a clip of its library (the frames' art is
+// not here, so the object's sprite keeps what the game sets). Each Update advances the clip by
+// Time.deltaTime at the clip's frames per second, moves to each frame in turn (CurrentFrame), calls
+// AnimationEventTriggered for a frame marked to trigger an event, and, when a clip played once has
+// reached its last frame, stops and calls AnimationCompleted.
 //
 // Libraries are art, which is not here (a blank placeholder library gives a one-frame clip for
 // each name, see tk2dSpriteAnimation), yet much of the code goes on only when a clip it started
@@ -88,7 +89,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
             return -1;
         for (int i = 0; i < library.clips.Length; i++)
         {
-            if (library.clips[i] != null && library.clips[i].name == name)
+            if (library.clips[i].name == name)
                 return i;
         }
         return -1;
@@ -145,7 +146,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
         int start = count > 0 ? Mathf.Clamp(frame, 0, count - 1) : 0;
         clipTime = start;
         lastFrameReached = start - 1;
-        ShowFrame(start);
+        currentFrame = start;
     }
 
     public void Stop()
@@ -156,31 +157,17 @@ public class tk2dSpriteAnimator : MonoBehaviour
     public void StopAndResetFrame()
     {
         playing = false;
-        ShowFrame(0);
+        currentFrame = 0;
     }
 
-    /// <summary>Shows that frame of the current clip without starting or stopping it.</summary>
+    /// <summary>Moves the current clip to that frame without starting or stopping it.</summary>
     public void SetFrame(int frame)
     {
         int count = currentClip != null ? currentClip.frames.Length : 0;
         int shown = count > 0 ? Mathf.Clamp(frame, 0, count - 1) : frame;
         clipTime = shown;
         lastFrameReached = shown;
-        ShowFrame(shown);
-    }
-
-    private void ShowFrame(int frame)
-    {
-        currentFrame = frame;
-        if (currentClip == null || frame < 0 || frame >= currentClip.frames.Length)
-            return;
-        tk2dSpriteAnimationFrame shown = currentClip.frames[frame];
-        tk2dBaseSprite sprite = Sprite;
-        if (sprite == null || shown == null)
-            return;
-        if (shown.spriteCollection != null)
-            sprite.Collection = shown.spriteCollection;
-        sprite.SetSprite(shown.spriteId);
+        currentFrame = shown;
     }
 
     private void Start()
@@ -210,8 +197,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
         {
             lastFrameReached++;
             int frame = once ? lastFrameReached : lastFrameReached % count;
-            ShowFrame(frame);
-            if (clip.frames[frame] != null && clip.frames[frame].triggerEvent)
+            currentFrame = frame;
+            if (clip.frames[frame].triggerEvent)
                 AnimationEventTriggered?.Invoke(this, clip, frame);
             if (!playing || currentClip != clip)
                 return;

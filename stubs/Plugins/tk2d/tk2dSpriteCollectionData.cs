@@ -14,7 +14,7 @@ public class tk2dSpriteCollectionData : MonoBehaviour
     {
         for (int i = 0; i < spriteDefinitions.Length; i++)
         {
-            if (spriteDefinitions[i] != null && spriteDefinitions[i].name == name)
+            if (spriteDefinitions[i].name == name)
                 return i;
         }
         return -1;

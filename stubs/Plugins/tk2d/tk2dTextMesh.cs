@@ -1,7 +1,6 @@
 // Stand-in for 2D Toolkit's tk2dTextMesh: a text shown in the world. It keeps its text, colour,
 // scale and the most characters it may show; nothing is drawn here, so Commit has no mesh to
-// rebuild and the text is in effect as soon as it is set. SetAlpha is called by the code on this
-// type and declared nowhere in it, so it is here.
+// rebuild and the text is in effect as soon as it is set.
 using UnityEngine;
 
 [RequireComponent(typeof(MeshFilter))]
@@ -35,12 +34,6 @@ public class tk2dTextMesh : MonoBehaviour
     {
         get { return _maxChars; }
         set { _maxChars = value; }
-    }
-
-    /// <summary>Keeps the colour and sets its alpha.</summary>
-    public void SetAlpha(float alpha)
-    {
-        _color = new Color(_color.r, _color.g, _color.b, alpha);
     }
 
     public void Commit()
