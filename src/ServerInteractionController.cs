@@ -52,7 +52,8 @@ public static class ServerInteractionController
         { "UpdateBribeData", UpdateBribeData },
         { "HandleConnectionStatus", AppData.HandleConnectionStatus },
         { "UpdatePointCoinListData", AppData.UpdatePointCoinListData },
-        { "ChangeNpcSkin", AppData.ChangeNpcSkin }
+        { "ChangeNpcSkin", AppData.ChangeNpcSkin },
+        { "HandleErrors", AppData.HandleErrors }
     };
 
     private class Message
@@ -210,13 +211,6 @@ public static class ServerInteractionController
         {
             if (message.Connection != _connection)
             {
-                continue;
-            }
-            if (message.Handler == "HandleErrors")
-            {
-                // The connection is over: a new one may be opened by the handler.
-                _connection = null;
-                AppData.HandleErrors(message.Data);
                 continue;
             }
             Action<object> handler;

@@ -137,7 +137,7 @@ namespace App.View
                 next.Show();
             };
 
-            if (instant || Shadow == null || !Shadow.IsInit() || Shadow.IsShow())
+            if (instant || !Shadow.IsInit() || Shadow.IsShow())
             {
                 change();
                 if (onComplete != null)

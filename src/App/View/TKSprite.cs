@@ -2,20 +2,15 @@ using UnityEngine;
 
 namespace App.View
 {
-    /// <summary>Holds the tk2dSprite of an object (the shadow's background) until Destruct.</summary>
+    /// <summary>The shadow's background as GameShadow makes and destructs it; nothing reads it.</summary>
     public class TKSprite
     {
-        private tk2dSprite _sprite;
-
         public TKSprite(GameObject clip)
         {
-            if (clip != null)
-                _sprite = clip.GetComponent<tk2dSprite>();
         }
 
         public void Destruct()
         {
-            _sprite = null;
         }
     }
 }

@@ -3,9 +3,10 @@ using UnityEngine;
 namespace App.View
 {
     /// <summary>
-    /// The text of an object's tk2dTextMesh: SetText writes it (and, when asked, its colour) and
-    /// commits the mesh. An absent object or one without a text mesh is tolerated, so that
-    /// optional labels (a button without a shadow label) can be wrapped alike.
+    /// The text of an object's tk2dTextMesh: SetText writes it and commits the mesh (the flag and
+    /// colour its callers pass, false and the default colour, change nothing). An absent object or
+    /// one without a text mesh is tolerated, so that optional labels (a button without a shadow
+    /// label) can be wrapped alike.
     /// </summary>
     public class TKText
     {
@@ -22,13 +23,11 @@ namespace App.View
                 Debug.LogError("TKText: no tk2dTextMesh on " + (clip != null ? clip.name : "null"));
         }
 
-        public void SetText(string text, bool setColor = false, Color color = default(Color))
+        public void SetText(string text, bool roundCoord = false, Color color = default(Color))
         {
             if (_textMesh == null)
                 return;
             _textMesh.text = text;
-            if (setColor)
-                _textMesh.color = color;
             _textMesh.Commit();
         }
 

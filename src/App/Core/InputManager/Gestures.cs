@@ -3,6 +3,7 @@
 // pointer down and up to the gestures of the innermost object there that has any, as a touch
 // goes to the widget on top.
 using System.Collections.Generic;
+using Assets.Scripts.Core.FrameManager;
 using UnityEngine;
 
 namespace App.Core.InputManager
@@ -10,28 +11,14 @@ namespace App.Core.InputManager
     public static class Gestures
     {
         private static readonly List<TapGesture> _list = new List<TapGesture>();
-        private static GameObject _driver;
 
         /// <summary>
-        /// Reads the pointer every frame while gestures are registered.
+        /// Registers the gesture; Process reads the pointer every frame as a FrameCreator callback.
         /// </summary>
-        private class Driver : MonoBehaviour
-        {
-            void Update()
-            {
-                Process();
-            }
-        }
-
         public static void Add(TapGesture gesture)
         {
             _list.Add(gesture);
-            if (_driver == null)
-            {
-                _driver = new GameObject("Gestures");
-                Object.DontDestroyOnLoad(_driver);
-                _driver.AddComponent<Driver>();
-            }
+            FrameCreator.AddNormal(Process);
         }
 
         public static void Remove(TapGesture gesture)

@@ -27,7 +27,7 @@ namespace App.View.Interface
         /// <summary>The level is ready: a shadow still up from loading goes.</summary>
         public void LevelIsInit()
         {
-            if (Gui.Shadow != null && Gui.Shadow.IsShow())
+            if (Gui.Shadow.IsShow())
                 Gui.Shadow.HideServerShadow();
         }
     }

@@ -247,7 +247,10 @@ namespace Assets.Scripts.Npc
         {
             // Timers tick before the null check, so pending actions still fire even when the clip
             // has gone.
-            _timerList.ToList().ForEach(e => e.ProcessTimer());
+            for (int i = 0; i < _timerList.Count; i++)
+            {
+                _timerList[i].ProcessTimer();
+            }
 
             if (_npcCompsData.Clip == null)
             {

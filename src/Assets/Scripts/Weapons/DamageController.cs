@@ -114,7 +114,7 @@ namespace Assets.Scripts.Weapons
         /// </summary>
         public static bool CanReachNpc(NpcBase attacker, NpcBase npc)
         {
-            if (attacker == null || npc == null || attacker.CurrWeapon == null)
+            if (attacker.CurrWeapon == null)
             {
                 return false;
             }
@@ -196,7 +196,7 @@ namespace Assets.Scripts.Weapons
         /// </summary>
         public static void AddDamageToNpc(NpcBase npc, Weapon weapon)
         {
-            if (npc == null || npc.StatusData.WeaponImmuneList.Contains(weapon.WeaponType))
+            if (npc.StatusData.WeaponImmuneList.Contains(weapon.WeaponType))
             {
                 return;
             }

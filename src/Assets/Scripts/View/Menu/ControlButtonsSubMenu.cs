@@ -16,12 +16,14 @@ namespace Assets.Scripts.View.Menu
     public class ControlButtonsSubMenu : SubmenuContext
     {
         private readonly int _index;
+        private readonly GameControlsOptions _parent;
         private readonly TKText _mainLabel;
         private readonly TKText _altLabel;
 
         public ControlButtonsSubMenu(GameObject clip, int index, GameControlsOptions parent)
         {
             _index = index;
+            _parent = parent;
             GameObject main = GOManager.GetChildByName(clip, "Main");
             GameObject alt = GOManager.GetChildByName(clip, "Alt");
             _menuButtonsGO.Add(main);
@@ -46,11 +48,7 @@ namespace Assets.Scripts.View.Menu
 
         private string KeyName(KeyboardInputMapperData.KeyboardInputKeyE slot)
         {
-            GameObject mapperObject = GameObject.FindGameObjectWithTag("KeyboardMapper");
-            KeyboardInputMapper mapper = mapperObject != null ? mapperObject.GetComponent<KeyboardInputMapper>() : null;
-            if (mapper == null)
-                return string.Empty;
-            return mapper.GetKeyByAction((GameEventE)(_index + 1), slot).ToString().ToUpper();
+            return _parent.keyboardInputMapper.GetKeyByAction((GameEventE)(_index + 1), slot).ToString().ToUpper();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using App.Core.ButtonsManager;
 using App.View;
-using App.View.Interface;
 using Assets.Scripts.Core.GameObjectManager;
 using UnityEngine;
 
@@ -23,16 +22,6 @@ namespace Assets.Scripts.View.Menu
 
         private TKText _valueLabel;
         private TKText _valueLabelShadow;
-
-        protected static TitleScreen TitleScrn
-        {
-            get { return Gui.TitleScrn; }
-        }
-
-        protected static GamePauseScreen GamePauseScrn
-        {
-            get { return Gui.GamePauseScrn; }
-        }
 
         /// <summary>Binds the entry's ButtonLeft, ButtonRight and its ValueLabel (with ValueLabelShadow).</summary>
         protected virtual void InitChilds(GameObject clip)

@@ -1,5 +1,5 @@
 using App.Core.ButtonsManager;
-using App.View.Interface;
+using static App.View.Gui;
 using Assets.Scripts.Controllers.Engine;
 using UnityEngine;
 

@@ -26,11 +26,6 @@ namespace Assets.Scripts.View.Menu
             MenuInputManager.Instance.SetMenuContext(this);
         }
 
-        protected override void OnHide()
-        {
-            MenuInputManager.Instance.SetMenuContext(null);
-        }
-
         protected override void CreateButtons()
         {
             _backButton = new GestureButton(_menuButtonsGO[0], () => onClickButton0());
