@@ -4,8 +4,10 @@
 // AddPointsToExistedUser, GeneratePointCoin, MakeBribe, SendMaxAvailableCharacterCountToNameIt,
 // DecreaseNamedCharacterCount, Log) and pushes
 // to the game, over GET /events (one JSON line a message: {"handler": ..., "data": ...}), the
-// messages computed from them. What the viewers do on the stream comes in as text commands
-// (Command: standard input or a test), listed in README.md.
+// messages computed from them. A count of characters to name is that of the level now played: it
+// starts the naming afresh, giving characters to the joined viewers up to the count. What the
+// viewers do on the stream comes in as text commands (Command: standard input or a test), listed
+// in README.md.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -97,8 +99,7 @@ namespace GameServer
                     }
                     if (!viewer.HasCharacter && _viewers.Values.Count(v => v.HasCharacter) < _maxCharacters)
                     {
-                        viewer.HasCharacter = true;
-                        Push("GiveChar", Entry(new Dictionary<string, object> { { "user", name } }));
+                        GiveCharacter(name, viewer);
                     }
                     PushUserList();
                     return name + " joined";
@@ -249,6 +250,14 @@ namespace GameServer
                         return true;
                     case "SendMaxAvailableCharacterCountToNameIt":
                         _maxCharacters = fields["count"].GetInt32();
+                        foreach (Viewer each in _viewers.Values)
+                        {
+                            each.HasCharacter = false;
+                        }
+                        foreach (KeyValuePair<string, Viewer> pair in _viewers.Take(_maxCharacters).ToList())
+                        {
+                            GiveCharacter(pair.Key, pair.Value);
+                        }
                         return true;
                     case "DecreaseNamedCharacterCount":
                         if (_viewers.TryGetValue(Field(fields, "user"), out viewer))
@@ -268,6 +277,12 @@ namespace GameServer
         {
             JsonElement value;
             return fields.TryGetValue(name, out value) ? value.GetString() : string.Empty;
+        }
+
+        private void GiveCharacter(string name, Viewer viewer)
+        {
+            viewer.HasCharacter = true;
+            Push("GiveChar", Entry(new Dictionary<string, object> { { "user", name } }));
         }
 
         private void PushUserList()

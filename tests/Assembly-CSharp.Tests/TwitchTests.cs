@@ -88,6 +88,12 @@ namespace AssemblyCSharp.Tests
                 _server.Command("join alice");
                 return GameObject.Find("Guest(Clone)0/Face/TwitchUsernameOnNpc(Clone)/Message")?.GetComponent<tk2dTextMesh>().text == "ALICE";
             }));
+
+            // RESTART from the pause: the new level's count names the joined viewer again, with no new join.
+            Press(KeyCode.Escape, KeyCode.S, KeyCode.Return);
+            LoadRequestedScene("MainMenu");
+            Assert.True(Wait(() => GameObject.FindObjectsOfType<tk2dTextMesh>()
+                .Any(text => text.name == "Message" && text.transform.parent.name == "TwitchUsernameOnNpc(Clone)" && text.text == "ALICE")));
             Assert.Empty(PlayerLoop.Exceptions);
         }
 
