@@ -254,7 +254,7 @@ namespace GameServer
                         {
                             each.HasCharacter = false;
                         }
-                        foreach (KeyValuePair<string, Viewer> pair in _viewers.Take(_maxCharacters).ToList())
+                        foreach (KeyValuePair<string, Viewer> pair in _viewers.Take(_maxCharacters))
                         {
                             GiveCharacter(pair.Key, pair.Value);
                         }

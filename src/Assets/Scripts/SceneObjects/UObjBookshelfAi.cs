@@ -57,7 +57,7 @@ namespace Assets.Scripts.SceneObjects
             ShowForcedUObjTypeAnimation(UObjTypeAnimationE.UObjExplosionTimerSign.ToString());
         }
 
-        public void LaunchSearchVictimProcess()
+        public virtual void LaunchSearchVictimProcess()
         {
             DeleteTimers();
             

@@ -58,21 +58,25 @@ namespace Assets.Scripts.SceneObjects {
           npcObj.StatusData.IsReportedToCops = true;
           npcObj.StatusData.IsCovered = true;
           NpcController.KillNpc (npcObj);
-          npcObj.ShowHorizontalRoadBloodTraceAndHideBody ();
+          ShowRoadBloodTrace(npcObj);
         }
       }
+    }
+
+    protected virtual void ShowRoadBloodTrace(NpcBase npcObj) {
+      npcObj.ShowHorizontalRoadBloodTraceAndHideBody ();
     }
 
     private void HitAndRunTimer() {
       AddTimer(2, RoadKill);
     }
 
-    public void DriveIn() {
+    public virtual void DriveIn() {
       // Linear 5 second move, -1000 on x relative to the current position.
       HOTween.To(transform, 5f, new TweenParms().Prop("localPosition", new Vector3(-1000, 0, 0), true).Ease(EaseType.Linear).OnComplete(ResetPosition));
     }
 
-    private void ResetPosition(){
+    protected void ResetPosition(){
       Clip.transform.position = defaultPosition;
     }
 
