@@ -188,7 +188,7 @@ public static class Program
         {
             string[] pair = setting.Split('=');
             FieldInfo field = entry.GetField(pair[0]);
-            field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, pair[1]) : Convert.ChangeType(pair[1], field.FieldType));
+            field.SetValue(component, Enum.Parse(field.FieldType, pair[1]));
         }
         enterPoint.SetActive(true);
         return true;

@@ -101,7 +101,7 @@ namespace UnityEngine
                 return list;
             }
             if (type == typeof(Vector2))
-                return new Vector2((float)FieldValue(typeof(float), text.Split(';')[0]), (float)FieldValue(typeof(float), text.Split(';')[1]));
+                return (Vector2)(Vector3)FieldValue(typeof(Vector3), text);
             if (type.IsEnum)
                 return Enum.Parse(type, text);
             if (type == typeof(Vector3))

@@ -95,8 +95,6 @@ namespace BehaviorDesigner.Runtime
             }
             _run++;
             _state = State.Inactive;
-            _taskStarted = false;
-            _index = 0;
         }
 
         public SharedVariable GetVariable(string name)
@@ -159,7 +157,6 @@ namespace BehaviorDesigner.Runtime
             _variables.Clear();
             _tasks = new List<Task>();
             _tasksAwoken = false;
-            _index = 0;
             if (_externalBehavior == null)
                 return;
             foreach (Task task in _externalBehavior.Tasks)

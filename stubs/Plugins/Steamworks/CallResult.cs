@@ -37,7 +37,7 @@ namespace Steamworks
         void CallbackDispatcher.ICallResult.Deliver(object result, bool ioFailure)
         {
             _call = SteamAPICall_t.Invalid;
-            _func?.Invoke((T)result, ioFailure);
+            _func((T)result, ioFailure);
         }
     }
 

@@ -39,6 +39,23 @@ namespace App.View.Interface
         {
         }
 
+        /// <summary>A button on the menu's button of that index, labelled, green when selected.</summary>
+        protected GestureButton AddButton(int index, string label, System.Action onClick)
+        {
+            GestureButton button = new GestureButton(_menuButtonsGO[index], onClick);
+            button.SetLabel(Lang.Transl(label).ToUpper());
+            button.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
+            _menuButtons.Add(button);
+            return button;
+        }
+
+        /// <summary>The submenu takes the input, its buttons selected.</summary>
+        protected void SelectSubmenu(SubmenuContext submenu)
+        {
+            MenuInputManager.Instance.SetSubmenuContext(submenu);
+            submenu.SelectButtons();
+        }
+
         protected override void InitChilds()
         {
 			GameObject Menu = GOManager.GetChildByName(_clip, "Menu");

@@ -12,12 +12,19 @@ namespace Assets.Scripts.Controllers.Engine
     /// </summary>
     public class GameOptionsController
     {
-        /// <summary>The language codes that the language menu offers.</summary>
+        /// <summary>The language codes that Language holds.</summary>
         public enum LanguageE
         {
             en,
             ru,
-            de
+            de,
+            ro,
+            es,
+            fr,
+            ua,
+            jp,
+            ptbr,
+            smch
         }
 
         /// <summary>

@@ -32,13 +32,5 @@ namespace Assets.Scripts.View.Menu
             AddButton(2, "Options", () => Gui.TitleScrn.ShowOptions());
             buttonsCreated = true;
         }
-
-        private void AddButton(int index, string label, System.Action onClick)
-        {
-            GestureButton button = new GestureButton(_menuButtonsGO[index], onClick);
-            button.SetLabel(Lang.Transl(label).ToUpper());
-            button.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
-            _menuButtons.Add(button);
-        }
     }
 }

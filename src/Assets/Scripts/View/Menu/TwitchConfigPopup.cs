@@ -66,21 +66,8 @@ namespace Assets.Scripts.View.Menu
         {
             TwitchOptionSubmenu picker = new TwitchOptionSubmenu(_menuButtonsGO[index], values, read, SaveOptions);
             _submenuList.Add(picker);
-            AddButton(index, label, () =>
-            {
-                MenuInputManager.Instance.SetSubmenuContext(picker);
-                picker.SelectButtons();
-            });
+            AddButton(index, label, () => SelectSubmenu(picker));
             return picker;
-        }
-
-        private GestureButton AddButton(int index, string label, Action onClick)
-        {
-            GestureButton button = new GestureButton(_menuButtonsGO[index], onClick);
-            button.SetLabel(Lang.Transl(label).ToUpper());
-            button.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
-            _menuButtons.Add(button);
-            return button;
         }
 
         /// <summary>The pickers' values into the options, saved.</summary>
@@ -93,6 +80,7 @@ namespace Assets.Scripts.View.Menu
 
         private void OnClickBack()
         {
+            DeselectButtons();
             Hide();
             MenuInputManager.Instance.SetMenuContext(Gui.TitleScrn.optionsMenu);
         }

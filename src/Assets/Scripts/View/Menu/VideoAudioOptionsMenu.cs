@@ -48,21 +48,6 @@ namespace Assets.Scripts.View.Menu
             buttonsCreated = true;
         }
 
-        private GestureButton AddButton(int index, string label, System.Action onClick)
-        {
-            GestureButton button = new GestureButton(_menuButtonsGO[index], onClick);
-            button.SetLabel(Lang.Transl(label).ToUpper());
-            button.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
-            _menuButtons.Add(button);
-            return button;
-        }
-
-        private void SelectSubmenu(SubmenuContext submenu)
-        {
-            MenuInputManager.Instance.SetSubmenuContext(submenu);
-            submenu.SelectButtons();
-        }
-
         private void OnClickBack()
         {
             DeselectButtons();

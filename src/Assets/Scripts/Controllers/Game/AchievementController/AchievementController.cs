@@ -7,7 +7,8 @@ namespace Assets.Scripts.Controllers.Game.AchievementController
 {
     /// <summary>
     /// Gives the game states that the game reports to Steam's user stats, a stat a state under the
-    /// state's name: each report adds its value to the stat, and ResetAchievement starts it again;
+    /// state's name: each report adds its value to the stat (KillWithHorse keeps the best value
+    /// reported), and ResetAchievement starts it again;
     /// what the stats unlock is Steam's side. The two level achievements (CompleteLevelWithoutAlarm,
     /// PassLevelWithoutTraps) are reported with -1 when something in a level spoils them;
     /// ProcessAchievementFinishLevel adds one to the stat of each that the finished level did not
@@ -84,7 +85,8 @@ namespace Assets.Scripts.Controllers.Game.AchievementController
         {
             int current;
             SteamUserStats.GetStat(state.ToString(), out current);
-            SteamUserStats.SetStat(state.ToString(), current + value);
+            // The horse reports the running count of its ride's victims: that stat keeps the best ride.
+            SteamUserStats.SetStat(state.ToString(), state == GameState.KillWithHorse ? Math.Max(current, value) : current + value);
         }
     }
 }

@@ -84,14 +84,9 @@ namespace Assets.Scripts.Controllers.Game.TriggerController
                 string name = action.ToString();
                 if (!name.StartsWith("Tutorial") && !name.StartsWith("Yacht"))
                 {
-                    CreateTwitchListener(name, action);
+                    CreateTriggerListener(name, TwitchTriggerType, name, 1, action, 0);
                 }
             }
-        }
-
-        private void CreateTwitchListener(string name, TriggerActions.TrigerActionType action)
-        {
-            CreateTriggerListener(name, TwitchTriggerType, action.ToString(), 1, action, 0);
         }
 
         /// <summary>
