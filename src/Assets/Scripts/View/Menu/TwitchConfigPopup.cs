@@ -80,7 +80,6 @@ namespace Assets.Scripts.View.Menu
 
         private void OnClickBack()
         {
-            DeselectButtons();
             Hide();
             MenuInputManager.Instance.SetMenuContext(Gui.TitleScrn.optionsMenu);
         }
