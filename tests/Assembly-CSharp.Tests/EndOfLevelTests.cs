@@ -45,8 +45,7 @@ namespace AssemblyCSharp.Tests
 
             // Continue goes on to the level's cutscene, which returns to the board.
             Input.PressKey(KeyCode.Return);
-            Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.RequestedLevel != null, 200));
-            Assert.Equal("cutscene", PlayerLoop.RequestedLevel);
+            RunUntilSceneRequested("cutscene");
             Assert.Equal(AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen, AppLoaderMainMenu.appLoaderAction);
             Assert.Equal(2, save.CurrentLevelNum);
             Assert.Empty(PlayerLoop.Exceptions);
@@ -60,9 +59,7 @@ namespace AssemblyCSharp.Tests
         {
             PublishedFileId_t played = WorkshopPublishingTests.Publish("First party", "");
             PublishedFileId_t next = WorkshopPublishingTests.Publish("Second party", "");
-            bool loaded = false;
-            WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
-            Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
+            WorkshopPublishingTests.LoadTheWorkshopLists();
 
             RunningLevel.Start();
             // The level is played as the first workshop level, as the workshop screen starts it
@@ -95,8 +92,7 @@ namespace AssemblyCSharp.Tests
             Assert.IsType<WinPlayNextWindowMenu>(MenuInputManager.Instance.menu);
             Assert.Equal("SECOND PARTY", GameObject.Find("WinPlayNextWindow/Camera/MainScreen/Background/TitleLabel").GetComponent<UILabel>().text);
             Press(KeyCode.Return);
-            Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.RequestedLevel != null, 200));
-            Assert.Equal("MainMenu", PlayerLoop.RequestedLevel);
+            RunUntilSceneRequested("MainMenu");
             Assert.Equal(AppLoaderMainMenu.AppLoaderAction.OpenGame, AppLoaderMainMenu.appLoaderAction);
             Assert.Equal((int)next.m_PublishedFileId, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
             Assert.True(File.Exists(Path.Combine(GameController.Instance.workshopLevelPath, "level")));
@@ -107,6 +103,7 @@ namespace AssemblyCSharp.Tests
         public void AVoteBeforeThePreviewHasComeClosesTheRating()
         {
             WinAWorkshopLevel();
+            Assert.Null(GameObject.Find("WinRateWindow/Camera/MainScreen/Background/PreviewParent/ImageLoader/WebImage"));
             Press(KeyCode.Escape);
 
             Assert.IsType<WinPlayNextWindowMenu>(MenuInputManager.Instance.menu);
@@ -134,8 +131,7 @@ namespace AssemblyCSharp.Tests
             // Once the title has played, a key restarts the level through the main menu scene.
             PlayerLoop.Run(100);
             Input.PressKey(KeyCode.Space);
-            Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.RequestedLevel != null, 200));
-            Assert.Equal("MainMenu", PlayerLoop.RequestedLevel);
+            RunUntilSceneRequested("MainMenu");
             Assert.Equal(AppLoaderMainMenu.AppLoaderAction.OpenGame, AppLoaderMainMenu.appLoaderAction);
             Assert.Equal(1, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
             Assert.Empty(PlayerLoop.Exceptions);
@@ -188,8 +184,7 @@ namespace AssemblyCSharp.Tests
             Assert.True(Gui.GamePauseScrn.quitPopUp.IsShow());
             Press(KeyCode.S, KeyCode.Return);
 
-            Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.RequestedLevel != null, 200));
-            Assert.Equal("MainMenu", PlayerLoop.RequestedLevel);
+            RunUntilSceneRequested("MainMenu");
             Assert.Equal(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu, AppLoaderMainMenu.appLoaderAction);
             Assert.Equal(1f, Time.timeScale);
             Assert.Empty(PlayerLoop.Exceptions);

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
+using App.View;
+using App.View.Interface;
+using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Cutscene;
 using Assets.Scripts.Npc;
 using UnityEngine;
@@ -24,17 +28,29 @@ namespace AssemblyCSharp.Tests
         }
 
         /// <summary>
-        /// Also puts back the process-wide choices that a test's scenes leave (a workshop level
-        /// being played and its loaded data, the cutscene to play, the character played) to a new
-        /// process's, for the tests after.
+        /// Also puts back what a new process starts with that a test's scenes leave, for the tests
+        /// after: no workshop level being played or made and no loaded level data, the first
+        /// cutscene to play, the common character, no frame callbacks, no interface's screens made
+        /// (no pause screen, no fade shadow up), and the options of no options file (language,
+        /// volumes, Twitch), read once the save folder is gone.
         /// </summary>
         public void Dispose()
         {
             GameController.Instance.playWorkshopLevel = false;
+            GameController.Instance.IsWorkshop = false;
+            GameController.Instance.IsWorkshopPlayMode = false;
             LevelManager.LastLoadedData = null;
             EnterPointCutscene.Cutscene = CutsceneController.CutscenesEn.Intro;
             GameController.CurrentPlayerType = NpcStatusData.PlayerTypeE.Common;
+            FrameCreator.CleanFixed();
+            FrameCreator.CleanNormal();
+            FrameCreator.CleanLateUpdate();
+            Gui.GamePauseScrn = null;
+            Gui.Shadow = new GameShadow();
             PlayerLoop.Reset();
+            Directory.Delete(DataPath, true);
+            // Reading them makes the save folder anew, empty.
+            GameOptionsController.Instance.LoadGameOptions();
             Directory.Delete(DataPath, true);
         }
 
@@ -48,11 +64,17 @@ namespace AssemblyCSharp.Tests
             }
         }
 
-        /// <summary>Loads the scene that the game asked for, as the Player does.</summary>
-        protected static void LoadRequestedScene(string scene)
+        /// <summary>Runs until the game asks for a scene, which is to be that one.</summary>
+        protected static void RunUntilSceneRequested(string scene)
         {
             Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.RequestedLevel != null, 200));
             Assert.Equal(scene, PlayerLoop.RequestedLevel);
+        }
+
+        /// <summary>Loads the scene that the game asked for, as the Player does.</summary>
+        protected static void LoadRequestedScene(string scene)
+        {
+            RunUntilSceneRequested(scene);
             Assert.True(Program.Load(scene));
             PlayerLoop.Run(5);
         }

@@ -9,7 +9,6 @@ using Assets.Scripts.Controllers.Game.Twitch;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Weapons;
 using Assets.Scripts.Core.AlignManager;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
@@ -76,38 +75,6 @@ namespace AssemblyCSharp.Tests
             Assert.Equal(30, witness.StatusData.SuspVal);
             Assert.True(victim.StatusData.IsReportedToCops);
             Assert.Equal(0, faraway.StatusData.SuspVal);
-            Assert.Empty(PlayerLoop.Exceptions);
-        }
-
-        [Fact]
-        public void TrapHitsOnlyTheVictimsItCanReach()
-        {
-            RunningLevel.Start();
-            NpcController.GetPlayer().SetPostion(RunningLevel.At(-200, 0));
-            NpcBase inside = RunningLevel.Guests()[0];
-            NpcBase outside = RunningLevel.Guests()[1];
-            inside.SetPostion(RunningLevel.At(110, 0));
-            outside.SetPostion(RunningLevel.At(130, 0));
-            NpcBase cop = RunningLevel.Bring(NpcAiController.NpcAiTypeE.Cop, RunningLevel.At(95, 0));
-            PlayerLoop.Run(2);
-
-            // A trap's blow, as UObjInflictDamageInstantAi deals it at the trap.
-            var weapon = new Weapon(Weapon.WeaponTypeE.InflictDamage);
-            DamageController.PlayDamageInPosition(RunningLevel.At(100, 0), weapon);
-
-            Assert.True(inside.StatusData.IsDead);
-            Assert.True(inside.StatusData.KilledWithAccident);
-            Assert.True(cop.StatusData.IsDead);
-            Assert.False(outside.StatusData.IsDead);
-            Assert.False(RunningLevel.Guests()[2].StatusData.IsDead);
-            Assert.Equal(2, weapon.KilledCount);
-            Assert.Equal(2, NpcController.GetLiveKillableNpcCount());
-
-            // Bodies already down are not killed twice.
-            DamageController.PlayDamageInPosition(RunningLevel.At(100, 0), weapon);
-            Assert.Equal(0, weapon.KilledCount);
-            // Only the guests that count towards the level count as kills; the cop does not.
-            Assert.Equal(1, GameController.Instance.GetKilled());
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

@@ -56,7 +56,7 @@ namespace AssemblyCSharp.Tests
             Assert.False(Gui.TitleScrn.mainMenu.IsShow());
             // Its keys play the second cutscene.
             Press(KeyCode.DownArrow, KeyCode.Return);
-            Assert.Equal("cutscene", PlayerLoop.RequestedLevel);
+            RunUntilSceneRequested("cutscene");
             Assert.Equal(CutsceneController.CutscenesEn.FirstMurder, EnterPointCutscene.Cutscene);
             Assert.Empty(PlayerLoop.Exceptions);
         }
@@ -64,19 +64,18 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void VolumePickersStepTheirValuesIntoTheOptionsAndTheAudio()
         {
-            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
+            RunningLevel.Start();
             GameOptionsController options = GameOptionsController.Instance;
             options.SetMusicVolume("50");
             options.SetSoundVolume("100");
-            Gui.GamePauseScrn.Init();
-            Gui.GamePauseScrn.Show();
-
-            Press(KeyCode.S, KeyCode.S, KeyCode.Return);
+            // The pause (Escape), then OPTIONS, third on its menu.
+            Press(KeyCode.Escape, KeyCode.S, KeyCode.S, KeyCode.Return);
             Assert.IsType<MusicSubmenu>(MenuInputManager.Instance.subMenu);
             Press(KeyCode.D, KeyCode.RightArrow, KeyCode.A);
             Assert.Equal(60, (int)options.GetMusicVolume());
-            AudioSource menuMusic = AudioController.GetAudioContainer().transform.Find("MenuChannel/MainMenu").GetComponent<AudioSource>();
-            Assert.Equal(0.6f, menuMusic.volume, 3);
+            // The level's music.
+            AudioSource music = AudioController.GetAudioContainer().transform.Find("MusicChannel/ComeOnBaby").GetComponent<AudioSource>();
+            Assert.Equal(0.6f, music.volume, 3);
 
             Press(KeyCode.S);
             Assert.IsType<SoundSubmenu>(MenuInputManager.Instance.subMenu);
@@ -84,7 +83,7 @@ namespace AssemblyCSharp.Tests
             Assert.Equal(90, (int)options.GetSoundVolume());
             // The menus' click is an effect.
             Assert.Equal(0.9f, AudioController.GetAudioContainer().transform.Find("EffectsChannel/gui_click").GetComponent<AudioSource>().volume, 3);
-            Assert.Equal(0.6f, menuMusic.volume, 3);
+            Assert.Equal(0.6f, music.volume, 3);
 
             Press(KeyCode.Escape);
             Assert.Same(Gui.GamePauseScrn.gamePauseMenu, MenuInputManager.Instance.menu);
@@ -108,7 +107,7 @@ namespace AssemblyCSharp.Tests
             Assert.True(Gui.TitleScrn.gameControlsOptions.IsShow());
 
             // The fifth row is the attack, bound to E.
-            Assert.True(Program.Click("GameControlsOptions/Menu/Buttons/Button4/Main"));
+            Click("GameControlsOptions/Menu/Buttons/Button4/Main");
             Assert.True(GameObject.Find("GameControlsOptions/Menu/ButtonSubmition") != null);
             Press(KeyCode.K);
             var mapper = GameObject.FindGameObjectWithTag("KeyboardMapper").GetComponent<KeyboardInputMapper>();

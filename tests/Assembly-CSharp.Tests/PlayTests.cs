@@ -59,7 +59,6 @@ namespace AssemblyCSharp.Tests
         public void EscapeInTheGameScenePausesAndEscapeAgainGoesOn()
         {
             // A new process started on the game scene.
-            RunningLevel.NewProcess();
             Assert.True(Program.Load("test2"));
             PlayerLoop.Run(5);
 
@@ -149,8 +148,7 @@ namespace AssemblyCSharp.Tests
             StartOnTheBoardWithLevel2Open();
 
             // A click chooses level 2, which the keys have not selected (they stand on level 1).
-            Assert.True(Program.Click("BoardLevelsMenu/Menu/Buttons/Button1"));
-            PlayerLoop.Run(2);
+            Click("BoardLevelsMenu/Menu/Buttons/Button1");
             Assert.Equal(2, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
             Assert.True(Gui.BoardScrn.boardItemsMenu.IsShow());
             Assert.Empty(PlayerLoop.Exceptions);

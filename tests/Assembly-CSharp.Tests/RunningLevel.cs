@@ -1,10 +1,7 @@
 using System.Linq;
-using App.View;
-using App.View.Interface;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Npc;
-using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Npc;
 using UnityEngine;
@@ -22,29 +19,12 @@ namespace AssemblyCSharp.Tests
         /// </summary>
         public static void Start()
         {
-            NewProcess();
             SaveGameController.Instance.CreateNewSaveGameData();
             SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
             SaveGameController.Instance.Save();
             AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenGame;
             Assert.True(Program.Load("MainMenu"));
             Assert.True(PlayerLoop.RunUntil(() => NpcController.GetPlayer() != null && Guests().Length > 0, 100));
-        }
-
-        /// <summary>
-        /// What a new process starts with that an earlier test's scenes leave: no frame callbacks,
-        /// no interface's screens made (no pause screen, no fade shadow up), no workshop level
-        /// being made (EngineTest's Dispose puts back a workshop level played).
-        /// </summary>
-        public static void NewProcess()
-        {
-            GameController.Instance.IsWorkshop = false;
-            GameController.Instance.IsWorkshopPlayMode = false;
-            FrameCreator.CleanFixed();
-            FrameCreator.CleanNormal();
-            FrameCreator.CleanLateUpdate();
-            Gui.GamePauseScrn = null;
-            Gui.Shadow = new GameShadow();
         }
 
         /// <summary>The point at that offset from where the level puts its player.</summary>

@@ -11,7 +11,6 @@ namespace AssemblyCSharp.Tests
         {
             SaveGameController saves = SaveGameController.Instance;
             saves.CreateNewSaveGameData();
-            saves.GetSaveGameData().CompleteLevel();
             saves.GetSaveGameData().NextLevel();
             saves.GetSaveGameData().OpenItem(ItemTemplate.ItemTidE.Baton);
             var level = saves.GetSaveGameData().GetLevel();

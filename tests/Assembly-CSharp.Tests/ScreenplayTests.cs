@@ -35,8 +35,10 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void RedFlashRampsUpThenFadesOutAndHides()
         {
+            // The level's red light, from its view; the view does not give it the scene's look
+            // (hidden, transparent red), which it is given here.
+            RunningLevel.Start();
             var game = GameController.Instance;
-            game.RedFlashSprite = new GameObject("RedLight").AddComponent<tk2dSprite>();
             game.RedFlashSprite.color = new Color(1f, 0f, 0f, 0f);
             game.RedFlashSprite.gameObject.SetActive(false);
 

@@ -81,13 +81,9 @@ namespace AssemblyCSharp.Tests
             Assert.False(users.transform.Find("Points/User1").gameObject.activeSelf);
             Assert.Equal("CONNECTED", Text(users, "TwitchLogoBackground/ServerStatus"));
             // The level's count of characters to name reaches the server once the connection is
-            // open, in a request of its own that may come after the first join: the viewer joins
-            // until its name is over a guest.
-            Assert.True(Wait(() =>
-            {
-                _server.Command("join alice");
-                return GameObject.Find("Guest(Clone)0/Face/TwitchUsernameOnNpc(Clone)/Message")?.GetComponent<tk2dTextMesh>().text == "ALICE";
-            }));
+            // open, in a request of its own that may come after the join: the server then names
+            // the viewer already joined, and its name comes over a guest.
+            Assert.True(Wait(() => GameObject.Find("Guest(Clone)0/Face/TwitchUsernameOnNpc(Clone)/Message")?.GetComponent<tk2dTextMesh>().text == "ALICE"));
 
             // RESTART from the pause: the new level's count names the joined viewer again, with no new join.
             Press(KeyCode.Escape, KeyCode.S, KeyCode.Return);
@@ -119,10 +115,9 @@ namespace AssemblyCSharp.Tests
             AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
             Assert.True(Program.Load("MainMenu"));
             PlayerLoop.Run(5);
-            Gui.TitleScrn.ShowOptions();
-            PlayerLoop.Run(5);
-            Gui.TitleScrn.twitchConfigPopup.Show();
-            PlayerLoop.Run(5);
+            // OPTIONS, third on the title menu; TWITCH CONFIG, fifth on the options.
+            Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
+            Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);
 
             // Twitch: on; then the vote, a step up from three minutes.
             Press(KeyCode.Return, KeyCode.RightArrow);
@@ -157,7 +152,6 @@ namespace AssemblyCSharp.Tests
             }
             TriggerController.Clear();
             Dispose();
-            GameOptionsController.Instance.LoadGameOptions();
         }
 
         /// <summary>

@@ -42,6 +42,7 @@ namespace AssemblyCSharp.Tests
             UObjectBase shotgun = Shotgun();
             NpcBase victim = Guest(0, 105, 100);
             NpcBase farGuest = Guest(1, 200, 100);
+            NpcBase cop = RunningLevel.Bring(NpcAiController.NpcAiTypeE.Cop, RunningLevel.At(95, 100));
             PlayerLoop.Run(5);
             int score = GameController.Instance.GetScore();
 
@@ -49,11 +50,22 @@ namespace AssemblyCSharp.Tests
 
             Assert.True(victim.StatusData.IsDead);
             Assert.True(victim.StatusData.KilledWithAccident);
+            Assert.True(cop.StatusData.IsDead);
             Assert.False(farGuest.StatusData.IsDead);
-            Assert.Equal(score + 23, GameController.Instance.GetScore());
+            Assert.False(RunningLevel.Guests()[2].StatusData.IsDead);
+            // 23 for each of the two kills, and 200 for the cop's (an escape).
+            Assert.Equal(score + 246, GameController.Instance.GetScore());
+            Assert.Equal(2, NpcController.GetLiveKillableNpcCount());
+            // Only the guests that count towards the level count as kills; the cop does not.
+            Assert.Equal(1, GameController.Instance.GetKilled());
             Assert.True(shotgun.IsUsed);
             Assert.True(shotgun.Clip.GetChildByName("Used").activeSelf);
             Assert.False(shotgun.Clip.GetChildByName("Normal").activeSelf);
+
+            // Another shotgun's blow there: bodies already down are not killed twice.
+            Assert.Equal(1, PlayerUses(Shotgun()));
+            Assert.Equal(score + 246, GameController.Instance.GetScore());
+            Assert.Equal(1, GameController.Instance.GetKilled());
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

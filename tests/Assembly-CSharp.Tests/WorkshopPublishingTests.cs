@@ -9,6 +9,14 @@ namespace AssemblyCSharp.Tests
 {
     public class WorkshopPublishingTests : EngineTest
     {
+        /// <summary>Loads the workshop's lists, as its menu does, to the end of the query.</summary>
+        internal static void LoadTheWorkshopLists()
+        {
+            bool loaded = false;
+            WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
+            Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
+        }
+
         /// <summary>Publishes a level folder (the workshop's sample level) as the editor's publish does, to the end of its sequence.</summary>
         internal static PublishedFileId_t Publish(string title, string description)
         {
@@ -18,9 +26,7 @@ namespace AssemblyCSharp.Tests
             File.WriteAllBytes(Path.Combine(folder, "preview.png"), new byte[] { 137, 80, 78, 71 });
 
             // The workshop's menu loads the lists before the editor can publish.
-            bool loaded = false;
-            WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
-            Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
+            LoadTheWorkshopLists();
 
             var published = PublishedFileId_t.Invalid;
             bool updated = false;
@@ -37,9 +43,7 @@ namespace AssemblyCSharp.Tests
         {
             PublishedFileId_t published = Publish("Beach party", "Sand and screams");
 
-            bool loaded = false;
-            WorkshopContentController.LoadWorkshopUGC(() => loaded = true);
-            Assert.True(PlayerLoop.RunUntil(() => loaded, 60));
+            LoadTheWorkshopLists();
 
             WorkshopItem item = Assert.Single(WorkshopContentController.GetWorkshopUGCList());
             Assert.Equal(published, item.publishedFileId);

@@ -23,7 +23,7 @@ namespace AssemblyCSharp.Tests
         }
 
         /// <summary>The main menu scene as the Player loads it, then WORKSHOP (second on the title menu) until its lists are loaded.</summary>
-        private static void OpenWorkshopScreenFromTheTitle()
+        internal static void OpenWorkshopScreenFromTheTitle()
         {
             AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
             Assert.True(Program.Load("MainMenu"));
@@ -61,27 +61,6 @@ namespace AssemblyCSharp.Tests
         }
 
         [Fact]
-        public void EditOnTheSelectedLocalLevelOpensItInTheEditor()
-        {
-            string id = SaveLocalLevel("Pool party", "Splash");
-            OpenWorkshopScreenFromTheTitle();
-            Click("SubscribedListButton");
-
-            Click("1_SubscribeItem2");
-            Assert.Equal("POOL PARTY", GameObject.Find("AuthorText").GetComponent<UILabel>().text);
-            Click("EditButton");
-            LoadRequestedScene("Workshop");
-
-            Assert.Equal("Workshop", Application.loadedLevelName);
-            Assert.Equal(WorkshopFileController.Instance.workshopFilesDataPath + id, ApploaderWorkshop.workshopLevelPath);
-            WorkshopUGCData edited = WorkshopController.Instance.workshopUGCData;
-            Assert.Equal(id, edited.path);
-            Assert.False(edited.isNew);
-            Assert.Equal("Pool party", edited.title);
-            Assert.Empty(PlayerLoop.Exceptions);
-        }
-
-        [Fact]
         public void PlayOnAPublishedLevelStartsItAndLeavesNoWorkshopMenu()
         {
             WorkshopPublishingTests.Publish("Pool party", "");
@@ -95,20 +74,6 @@ namespace AssemblyCSharp.Tests
             Assert.Null(GameObject.Find("WorkshopScreenMenu"));
             Assert.Null(MenuInputManager.Instance.menu);
             Assert.NotNull(GameObject.Find("AssetRoot/Level/UObjectsContainer/DynamicZ/Telephone"));
-            Assert.Empty(PlayerLoop.Exceptions);
-        }
-
-        [Fact]
-        public void CreateOpensTheEditorOnTheSampleLevel()
-        {
-            OpenWorkshopScreenFromTheTitle();
-
-            Click("CreateButton");
-            LoadRequestedScene("Workshop");
-
-            Assert.Equal("Workshop", Application.loadedLevelName);
-            Assert.True(WorkshopController.Instance.workshopUGCData.isNew);
-            Assert.Equal(6, WorkshopController.GetItemsList().Count);
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }

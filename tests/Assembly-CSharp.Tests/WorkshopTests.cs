@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.SceneObjects;
 using Assets.Scripts.Workshop;
@@ -12,20 +11,6 @@ namespace AssemblyCSharp.Tests
 {
     public class WorkshopTests : EngineTest
     {
-        /// <summary>Loads the editor's scene as the Player does: the objects that the code looks up, then its entry.</summary>
-        private static void OpenWorkshop()
-        {
-            PlayerLoop.ClearScene();
-            PlayerLoop.SceneLoaded("Workshop");
-            Object.Instantiate(Resources.Load<GameObject>("Scenes/Workshop/AssetRoot")).name = "AssetRoot";
-            var camera = new GameObject("tk2dCamera") { tag = "MainCamera" };
-            camera.AddComponent<Camera>();
-            camera.AddComponent<tk2dCamera>();
-            new GameObject("KeyboardMapper") { tag = "KeyboardMapper" }.AddComponent<KeyboardInputMapper>();
-            new GameObject("EnterPoint").AddComponent<EnterPointWorkshop>();
-            PlayerLoop.Run(2);
-        }
-
         /// <summary>Clicks the item list's entry, then the mouse's button with the pointer at the screen point, which is that point of the level.</summary>
         private static Vector3 PlaceAt(string entry, float x, float y)
         {
@@ -42,19 +27,16 @@ namespace AssemblyCSharp.Tests
         }
 
         [Fact]
-        public void ItemsPlacedFromTheItemListAreSavedFromTheSaveWindowAndOpenAgain()
+        public void CreateOpensTheSampleLevelWhoseItemsPlacedFromTheItemListAreSavedAndOpenAgainOnEdit()
         {
-            // The editor is opened from the main menu, whose entry gets the level's background.
-            var menuEntry = new GameObject("EnterPoint");
-            menuEntry.SetActive(false);
-            AppLoaderMainMenu.enterPoint = menuEntry.AddComponent<EnterPointMainMenu>();
-
-            // "Create": the editor starts on the sample level.
-            ApploaderWorkshop.workshopLevelPath = string.Empty;
-            ApploaderWorkshop.WorkshopTextAsset = Resources.Load("Workshop/BasicLevel1/level") as TextAsset;
-            WorkshopController.Instance.workshopUGCData = new WorkshopUGCData();
-            OpenWorkshop();
+            // CREATE on the workshop screen: the editor starts on the sample level, a new one.
+            WorkshopScreenTests.OpenWorkshopScreenFromTheTitle();
+            Click("CreateButton");
+            LoadRequestedScene("Workshop");
             Assert.Empty(PlayerLoop.Exceptions);
+            Assert.Equal("Workshop", Application.loadedLevelName);
+            Assert.True(WorkshopController.Instance.workshopUGCData.isNew);
+            // The main menu's entry gets the level's background.
             Assert.Equal(LevelManager.Levels.BasicWorkshop, AppLoaderMainMenu.enterPoint.Level);
             Assert.Equal(6, WorkshopController.GetItemsList().Count);
 
@@ -68,21 +50,30 @@ namespace AssemblyCSharp.Tests
 
             // Saved from the menu's save window, which refuses an empty title.
             Click("SaveMenuButton");
-            GameObject.Find("TitleInput").GetComponent<UIInput>().value = " ";
+            Assert.True(Program.TypeInto("TitleInput", " "));
             Click("SaveButton");
             Assert.False(Directory.Exists(WorkshopFileController.Instance.workshopFilesDataPath));
-            GameObject.Find("TitleInput").GetComponent<UIInput>().value = "Two guests";
+            Assert.True(Program.TypeInto("TitleInput", "Two guests"));
             Click("SaveButton");
             Assert.Null(GameObject.Find("SaveButton"));
-            string folder = WorkshopFileController.Instance.workshopFilesDataPath + WorkshopController.Instance.workshopUGCData.path;
-            Assert.Equal("Two guests", WorkshopFileController.GetLocalFileLevelData(WorkshopController.Instance.workshopUGCData.path).title);
+            string id = WorkshopController.Instance.workshopUGCData.path;
+            Assert.Equal("Two guests", WorkshopFileController.GetLocalFileLevelData(id).title);
 
-            // "Edit": the editor opens the saved folder.
-            ApploaderWorkshop.WorkshopTextAsset = null;
-            ApploaderWorkshop.workshopLevelPath = folder;
-            TrackController.SetTrackList(new System.Collections.Generic.List<WorkshopTrackData>());
-            OpenWorkshop();
+            // The editor has no way back to the menus: the game started again, EDIT on the level
+            // selected in the workshop screen's list opens the saved folder.
+            WorkshopScreenTests.OpenWorkshopScreenFromTheTitle();
+            Click("SubscribedListButton");
+            Click("1_SubscribeItem2");
+            Assert.Equal("TWO GUESTS", GameObject.Find("AuthorText").GetComponent<UILabel>().text);
+            Click("EditButton");
+            LoadRequestedScene("Workshop");
             Assert.Empty(PlayerLoop.Exceptions);
+            Assert.Equal("Workshop", Application.loadedLevelName);
+            Assert.Equal(WorkshopFileController.Instance.workshopFilesDataPath + id, ApploaderWorkshop.workshopLevelPath);
+            WorkshopUGCData edited = WorkshopController.Instance.workshopUGCData;
+            Assert.Equal(id, edited.path);
+            Assert.False(edited.isNew);
+            Assert.Equal("Two guests", edited.title);
 
             var items = WorkshopController.GetItemsList();
             Assert.Equal(10, items.Count);
