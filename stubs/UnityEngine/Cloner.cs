@@ -100,6 +100,11 @@ namespace UnityEngine
                     list.Add(FieldValue(type.GetGenericArguments()[0], item));
                 return list;
             }
+            if (type == typeof(Color))
+            {
+                float[] c = text.Split(';').Select(n => (float)FieldValue(typeof(float), n)).ToArray();
+                return new Color(c[0], c[1], c[2], c[3]);
+            }
             if (type == typeof(Vector2))
                 return (Vector2)(Vector3)FieldValue(typeof(Vector3), text);
             if (type.IsEnum)

@@ -17,6 +17,7 @@ using BehaviorDesigner.Runtime;
 using Steamworks;
 using UnityEngine;
 using Xunit;
+using Achievements = Assets.Scripts.Controllers.Game.AchievementController.AchievementController;
 
 namespace AssemblyCSharp.Tests
 {
@@ -109,6 +110,12 @@ namespace AssemblyCSharp.Tests
 
             RunningLevel.KillEveryGuest();
             Assert.True(GameController.Instance.IsWinGame);
+            // A horse reports its ride's running count of victims on each hit, one that kills
+            // nobody too: the best ride counts, not the sum.
+            foreach (int victims in new[] { 1, 2, 2 })
+            {
+                Achievements.Instance.ProcessAchievement(SteamStatsAndAchievements.EClientGameState.KillWithHorse, victims);
+            }
 
             var stats = JsonSerializer.Deserialize<Dictionary<string, int>>(File.ReadAllText(Path.Combine(DataPath, "SteamUserStatsStandIn.json")));
             // The level's three guests.
@@ -116,6 +123,7 @@ namespace AssemblyCSharp.Tests
             // The level ended with no alarm and no trap.
             Assert.Equal(1, stats["CompleteLevelWithoutAlarm"]);
             Assert.Equal(1, stats["PassLevelWithoutTraps"]);
+            Assert.Equal(2, stats["KillWithHorse"]);
             Assert.Empty(PlayerLoop.Exceptions);
         }
     }

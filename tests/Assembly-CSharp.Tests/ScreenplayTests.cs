@@ -35,12 +35,10 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void RedFlashRampsUpThenFadesOutAndHides()
         {
-            // The level's red light, from its view; the view does not give it the scene's look
-            // (hidden, transparent red), which it is given here.
+            // The level's red light, from its view: hidden, transparent red.
             RunningLevel.Start();
             var game = GameController.Instance;
-            game.RedFlashSprite.color = new Color(1f, 0f, 0f, 0f);
-            game.RedFlashSprite.gameObject.SetActive(false);
+            Assert.False(game.RedFlashSprite.gameObject.activeSelf);
 
             game.ActivateRedFlash();
             Assert.True(game.RedFlashSprite.gameObject.activeSelf);
