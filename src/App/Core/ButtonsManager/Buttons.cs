@@ -165,10 +165,10 @@ namespace App.Core.ButtonsManager
 
         public static void RemoveEscapeListener(Action act)
         {
-            // Enumerating a Stack yields top first and pushing reverses it, so the rebuilt stack
-            // has the original order reversed.
+            // Enumerating a Stack yields top first, so it is walked in reverse and pushing keeps
+            // the original order in the rebuilt stack.
             Stack<Action> q = new Stack<Action>();
-            foreach (Action temp in _stackEscape)
+            foreach (Action temp in _stackEscape.Reverse())
             {
                 if (temp != act)
                 {
