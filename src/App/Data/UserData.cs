@@ -68,12 +68,11 @@ namespace App.Data {
                     if (rawPair != null) {
                         var name = rawPair["user"].ToString ();
                         var phrase = rawPair["phrase"].ToString ();
-                        // Find returns null for a viewer not in UserList, so reading Color throws
-                        // for a name the last user update did not include.
-                        var skin = UserList.Find (p => p.Uid == name).Color;
-                        // Searches the list a second time; both lookups must see the same entry
-                        // for skin and badge to belong to one viewer.
-                        var badge = UserList.Find (p => p.Uid == name).Badge;
+                        // A name the last user update did not include gets the default colour and
+                        // badge; one lookup gives skin and badge from the same viewer.
+                        var friend = UserList.Find (p => p.Uid == name) ?? new FriendData ();
+                        var skin = friend.Color;
+                        var badge = friend.Badge;
                         Assets.Scripts.Controllers.Game.GameController.GetTwitchPhraseController ().AddPhrase (name, phrase, skin, badge);
                     }
                 }
@@ -221,13 +220,13 @@ namespace App.Data {
             UnityEngine.Debug.Log ("HandleErrors " + obj);
             if (obj is Dictionary<string, object>) {
                 var rawData = obj as Dictionary<string, object>;
-                UnityEngine.Debug.Log ("HandleErrors not null " + rawData["0"]);
+                UnityEngine.Debug.Log ("HandleErrors not null " + (rawData.ContainsKey ("0") ? rawData["0"] : null));
 
                 foreach (KeyValuePair<string, object> pair in rawData) {
                     UnityEngine.Debug.Log ("pair " + pair.Key + " " + pair.Value);
-                    // Unboxing to int throws unless the value is boxed exactly as int; a code of 1
-                    // asks for a reconnect and every other code for a disconnect.
-                    if ((int) (pair.Value) == 1) {
+                    // Codes boxed as int or long are read; a code of 1 asks for a reconnect and
+                    // every other code for a disconnect.
+                    if ((pair.Value is int ? (int) (pair.Value) : ToInt (pair.Value)) == 1) {
                         ServerInteractionController.ChangeConnectionAction (ServerInteractionController.ServerConnectionActionE.Reconnect);
                     } else {
                         ServerInteractionController.ChangeConnectionAction (ServerInteractionController.ServerConnectionActionE.Disconect);
