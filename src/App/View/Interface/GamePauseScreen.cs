@@ -219,6 +219,10 @@ namespace App.View.Interface
             // Escape or the device Menu button resumes the game from any submenu state.
             if (Input.GetKeyDown("escape") || InControl.InputManager.ActiveDevice.MenuWasPressed)
             {
+                if (!controlsHelp.activeSelf)
+                {
+                    HideOptions();
+                }
                 Continue();
             }
         }
