@@ -61,6 +61,8 @@ namespace App.View.Interface
 			GameObject Menu = GOManager.GetChildByName(_clip, "Menu");
 
             _menuButtonsGO = new List<GameObject>();
+            _menuButtons = new List<GestureButton>();
+            _menuButtonsCount = 0;
             _buttonsContainer = GOManager.GetChildByName(Menu, "Buttons");
             // Looks for Button0 to Button25; missing numbers are skipped, so list positions close
             // up and no longer equal the child number.
