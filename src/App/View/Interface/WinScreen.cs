@@ -413,7 +413,8 @@ namespace App.View.Interface {
                 alpha1.FadeOut(0.5, 10, 0);
             };
             alpha1.OnFadeOut = () => {
-                alpha1.FadeIn(1, 10, false, 0);
+                if( lensFlares[1] != null )
+                    alpha1.FadeIn(1, 10, false, 0);
             };
             alpha1.FadeIn(1, 5, true, 0);
 
@@ -422,7 +423,8 @@ namespace App.View.Interface {
                 alpha2.FadeOut(0.5, 10, 0);
             };
             alpha2.OnFadeOut = () => {
-                alpha2.FadeIn(1, 10, false, 0);
+                if( lensFlares[2] != null )
+                    alpha2.FadeIn(1, 10, false, 0);
             };
             alpha2.FadeIn(1, 5, true, 0);    
         
@@ -431,7 +433,8 @@ namespace App.View.Interface {
                 alpha4.FadeOut(0.5, 10, 0);
             };
             alpha4.OnFadeOut = () => {
-                alpha4.FadeIn(1, 10, false, 0);
+                if( lensFlares[4] != null )
+                    alpha4.FadeIn(1, 10, false, 0);
             };
             alpha4.FadeIn(1, 5, true, 0);
         
