@@ -570,9 +570,9 @@ namespace App.View.Interface
 					taskManager.Clean();
 				}
 				// Selecting a row queues three steps on the shared executor: start the download,
-				// wait until the loader has created the "WebImage" child, then lay it out. Any
-				// preview load still in progress is cleaned from the queue first, so the steps of
-				// an earlier selection cannot run against the new one.
+				// wait until the loader has created the "WebImage" child, then lay it out. Steps
+				// of an earlier selection that are still queued stop waiting once ClearPreview has
+				// reset _loadingPreview.
 				taskManager.AddInstantTask(new TaskAction(LoadPreviewImage));
 				taskManager.AddTask(new TaskFunction(IsPreviewLoaded));
 				taskManager.AddInstantTask(new TaskAction(SetWebImage));
@@ -590,9 +590,10 @@ namespace App.View.Interface
 		{
 			if (_levelPreview != null)
 			{
-				GOManager.Destroy(_levelPreview);
+				GameObject.DestroyImmediate(_levelPreview);
 				_levelPreview = null;
 			}
+			_loadingPreview = false;
 		}
 
 		private void LoadItem(ButtonItem item)
@@ -614,18 +615,21 @@ namespace App.View.Interface
 		{
 			if (_currentItem != null)
 			{
-				// Even when no item is selected, _loadingPreview is still set to true.
 				// IsPreviewLoaded then waits until a "WebImage" child shows up under the preview
 				// parent.
 				App.Core.ImageManager.WebImageLoader.Load(_previewParent, _currentItem.workshopItem.itemPrewiewPath);
+				_loadingPreview = true;
 			}
-			_loadingPreview = true;
 		}
 		
 		private bool IsPreviewLoaded()
 		{
 			// This method is polled repeatedly until it returns true. SetWebImage depends on both
 			// _levelPreview and _webImage having been found.
+			if (!_loadingPreview)
+			{
+				return true;
+			}
 			_levelPreview = GOManager.GetChildByName(_previewParent, "ImageLoader");
 			_webImage = GOManager.GetChildByName(_levelPreview, "WebImage");
 			return _webImage != null;
@@ -633,6 +637,10 @@ namespace App.View.Interface
 
 		private void SetWebImage()
 		{
+			if (!_loadingPreview)
+			{
+				return;
+			}
 			// Устанавливаем слой картинки и ее родителя
 			_levelPreview.layer = _previewParent.layer;
 			_webImage.layer = _previewParent.layer;
