@@ -116,5 +116,10 @@ namespace UnityEngine
         {
             return PlayerLoop.StartCoroutine(this, routine);
         }
+
+        public void StopAllCoroutines()
+        {
+            PlayerLoop.StopCoroutines(this);
+        }
     }
 }

@@ -377,7 +377,7 @@ namespace UnityEngine
             return coroutine;
         }
 
-        private static void StopCoroutines(MonoBehaviour owner)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine c in _coroutines.Where(c => c.owner == owner).ToList())
             {

@@ -17,6 +17,10 @@ namespace Assets.Scripts.AppData {
 		private string _path = string.Empty;
 
 		public void Load (string path, Action<string> onComplete, Action onError = null) {
+			if (_isStartLoad) {
+				StopAllCoroutines();
+				_isStartLoad = false;
+			}
 			_httpResponse = new WWW(path);
 			_onComplete = onComplete;
 			_onError = onError;
@@ -52,16 +56,15 @@ namespace Assets.Scripts.AppData {
 		/// </summary>
 		/// <param name="www">завершённый запрос</param> 
 		private void Complete(WWW www) {
-			// Unity sets error to null on success; when the matching callback is null _isStartLoad
-			// stays true and later loads are refused.
+			// Unity sets error to null on success; _isStartLoad is cleared whether or not the
+			// matching callback is set.
+			_isStartLoad = false;
 			if (ReferenceEquals(www.error, null)) {
 				if(_onComplete != null) {
-					_isStartLoad = false;
 					_onComplete(www.text);
 				}
 			}
 			else if(_onError != null) {
-				_isStartLoad = false;
 				_onError();
 			}
 		}
