@@ -214,7 +214,7 @@ namespace Assets.Scripts.Char
       // The player's own npc is removed so it cannot pick itself up.
       npcs.RemoveAll(e => e.GetinstId() == Npc.GetinstId());
 
-      if (npcs.Count <= 0)
+      if (npcs.Count <= 0 || !NpcStatusDataController.CompareToStatus(Npc, NpcStatusDataController.StatusE.PlayerCanPickBody))
       {
         Debug.Log("3");
         int result = UseKillAndHideBodyInRange();
@@ -417,7 +417,7 @@ namespace Assets.Scripts.Char
       {
         if (Npc.StatusData.PlayerType == NpcStatusData.PlayerTypeE.Hellsing)
         {
-          PickBodyInRange();
+          PickBodyInRangeHellsing();
         }
         else
         {
