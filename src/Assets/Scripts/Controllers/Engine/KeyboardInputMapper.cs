@@ -360,9 +360,11 @@ namespace Assets.Scripts.Controllers.Engine
                 if (File.Exists(Application.persistentDataPath + fileName))
                 {
                     	BinaryFormatter bf = new BinaryFormatter();
-                    	FileStream file = File.Open(Application.persistentDataPath + fileName, FileMode.Open);
-                    	keyboardInputMapperData = (KeyboardInputMapperData)bf.Deserialize(file);
-                    	file.Close();
+                    	using (FileStream file = File.Open(Application.persistentDataPath + fileName, FileMode.Open))
+                    	{
+                    		keyboardInputMapperData = (KeyboardInputMapperData)bf.Deserialize(file);
+                    		file.Close();
+                    	}
                 }
                 else
                 {
