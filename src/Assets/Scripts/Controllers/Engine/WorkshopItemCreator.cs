@@ -50,16 +50,28 @@ namespace Assets.Scripts.Controllers.Engine
 		{
 			taskManager.AddInstantTask(new TaskAction(CreateItem), false);
 			// Blocks the queue until OnCreateItemResult sets isCreated, which happens even when
-			// creation failed, so the update still runs on a failed create.
+			// creation failed; a failed create leaves an invalid id, so update and subscribe are skipped.
 			taskManager.AddTask(new TaskFunction(IsCreated), false);
 			taskManager.AddInstantTask(new TaskAction(delegate
 			{
+				if (GetPublishedFileId() == Steamworks.PublishedFileId_t.Invalid)
+				{
+					isUpdated = true;
+					if (onUpdateItemAction != null)
+					{
+						onUpdateItemAction();
+					}
+					return;
+				}
 				UpdateItem(GetPublishedFileId(), path, tags, title, description);
 			}), false);
 			taskManager.AddTask(new TaskFunction(IsUpdated), false);
 			taskManager.AddInstantTask(new TaskAction(delegate
 			{
-				WorkshopContentController.SubscribeItem(GetPublishedFileId());
+				if (GetPublishedFileId() != Steamworks.PublishedFileId_t.Invalid)
+				{
+					WorkshopContentController.SubscribeItem(GetPublishedFileId());
+				}
 			}), false);
 			// Reset runs last so the flags and callbacks do not leak into the next queued
 			// sequence.
@@ -84,9 +96,9 @@ namespace Assets.Scripts.Controllers.Engine
 
 		public void OnCreateItemResult(CreateItemResult_t pCallback, bool bIOFailure)
 		{
-			// The id is stored and isCreated set before the result is checked, so waiting tasks
-			// resume on error as well as on success.
-			m_PublishedFileId = pCallback.m_nPublishedFileId;
+			// The id (invalid on error) is stored and isCreated set before the result is checked,
+			// so waiting tasks resume on error as well as on success.
+			m_PublishedFileId = (bIOFailure || pCallback.m_eResult != EResult.k_EResultOK) ? Steamworks.PublishedFileId_t.Invalid : pCallback.m_nPublishedFileId;
 			isCreated = true;
 			if (onCreateItemAction != null)
 			{
