@@ -47,6 +47,7 @@ namespace Assets.Scripts.Controllers.Engine
 		private bool loadFeaturedComplete = false;
 
 		private int _subPage = 1;
+		private uint _subReceived = 0;
 		private int _featuredItemIndex = 0;
 
 		private UGSState currentState = UGSState.defaultState;
@@ -222,11 +223,12 @@ namespace Assets.Scripts.Controllers.Engine
 
         void OnSteamQueryUGCDetailsComplete(SteamUGCQueryCompleted_t pCallback, bool bIOFailure)
         {
-			// On failure this returns before clearing currentState or setting
-			// loadFeaturedComplete.
+			// On failure this clears currentState and counts the featured list as loaded, empty.
 			if (pCallback.m_eResult != EResult.k_EResultOK)
             {
                 Debug.Log("Fail request !!!");
+                loadFeaturedComplete = true;
+                currentState = UGSState.defaultState;
                 return;
             }
             for (uint i = 0; i < pCallback.m_unNumResultsReturned; i++)
@@ -418,7 +420,8 @@ namespace Assets.Scripts.Controllers.Engine
 			// CanLoad gate. It runs only after this handler has reset currentState to
 			// defaultState. Example: 120 subscriptions with 50 returned per page take pages 1, 2
 			// and 3 before the completion flag is set.
-			if (pCallback.m_unTotalMatchingResults > (uint)gameSubscribedItems.Count)
+			_subReceived += pCallback.m_unNumResultsReturned;
+			if (pCallback.m_unNumResultsReturned > 0 && pCallback.m_unTotalMatchingResults > _subReceived)
 			{
 				_subPage ++;
 
@@ -429,6 +432,7 @@ namespace Assets.Scripts.Controllers.Engine
 			{
 				// The page counter is reset here so that a later Load starts again from page 1.
 				_subPage = 1;
+				_subReceived = 0;
 				loadSubscribedComplete = true;
 			}
 			Debug.Log ("GetSubscribedWorkshopItems =" + gameSubscribedItems.Count);
