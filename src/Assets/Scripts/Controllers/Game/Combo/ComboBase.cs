@@ -35,6 +35,7 @@ namespace Assets.Scripts.Controllers.Game.Combo
         /// </summary>
         protected int defaultTimerDuration = 100;
         protected int defaultPoints = 12;
+        private int startTimerDuration;
 
         protected Dictionary<ComboTypeE, String> message = new Dictionary<ComboTypeE, String>();
         protected Dictionary<Weapon.WeaponTypeE, String> weaponTypeSubmessage = new Dictionary<Assets.Scripts.Weapons.Weapon.WeaponTypeE, string>();
@@ -69,6 +70,8 @@ namespace Assets.Scripts.Controllers.Game.Combo
         /// </summary>
         public void AddKill()
         {
+            if (killCount == 0)
+                startTimerDuration = timerDuration;
             killCount++;
             ShowComboTable();
             AddTimer(timerDuration, OnComplete, ComboTypeE.SingleKill);
@@ -96,7 +99,7 @@ namespace Assets.Scripts.Controllers.Game.Combo
 
             int points = this.points * killCount;
             GameController.Instance.AddComboScore(points, "X" + killCount + " " + message[comboType]);
-            timerDuration = defaultTimerDuration;
+            timerDuration = startTimerDuration;
             shownComboPlate.Clear();
             killCount = 0;
 
