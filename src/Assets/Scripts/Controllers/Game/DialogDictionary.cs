@@ -2,8 +2,7 @@ using System.Collections.Generic;
 namespace Assets.Scripts.Controllers.Game
 {
     /// <summary>
-    /// Phrase text keyed by name. The "OhNo " key has a trailing space, so "OhNo" does not match
-    /// it.
+    /// Phrase text keyed by name. Each key matches the name it is looked up by, such as "OhNo".
     /// </summary>
     public class DialogDictionary
     {
@@ -17,7 +16,7 @@ namespace Assets.Scripts.Controllers.Game
             dialogDictionary.Add("IMissYou", "I miss you!");
             dialogDictionary.Add("WaitForMe", "Wait for me!");
             dialogDictionary.Add("Why", "Why...");
-            dialogDictionary.Add("OhNo ", "Oh no...");
+            dialogDictionary.Add("OhNo", "Oh no...");
             dialogDictionary.Add("IGotYou", "I got you!");
             dialogDictionary.Add("YouAreFast", "You Are Fast");
             dialogDictionary.Add("IAmSickOfYou", "I\'m sick of you!");
