@@ -775,7 +775,7 @@ namespace Assets.Scripts.Controllers.Game
                 return;
             }
 
-            Debug.Log("GameController::WinGame " + currentLevelNum + " " + NpcController.GetPlayer().StatusData.PlayerType);
+            Debug.Log("GameController::WinGame " + currentLevelNum + " " + (NpcController.GetPlayer() != null ? NpcController.GetPlayer().StatusData.PlayerType.ToString() : "null"));
 
             if (GameOptionsController.Instance.IsTwitchEnable())
             {
