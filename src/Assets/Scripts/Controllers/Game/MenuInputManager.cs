@@ -187,7 +187,8 @@ namespace Assets.Scripts.Controllers.Game
             // Navigation unlocks only once the stick is back within the 0.2 deadzone on both axes.
             // With no gamepad it is always unlocked, so keys rely on the mapper for edge
             // detection.
-            if (CheckGamepad() && Math.Abs(_gamepad.LeftStickX) < 0.2 && Math.Abs(_gamepad.LeftStickY) < 0.2)
+            if (CheckGamepad() && Math.Abs(_gamepad.LeftStickX) < 0.2 && Math.Abs(_gamepad.LeftStickY) < 0.2
+                && !_gamepad.DPad.Up && !_gamepad.DPad.Down && !_gamepad.DPad.Left && !_gamepad.DPad.Right)
             {
                 canBeUpdated = true;
             }
