@@ -253,7 +253,7 @@ namespace Assets.Scripts.Controllers.Game.SaveGame
         /// <summary>
         /// Upgrades one version step at a time until v3. UpdateSaveGameData calls back into this
         /// method, so each step must raise currentVersion or the recursion never ends. A def save
-        /// is never raised, so it keeps recursing.
+        /// is upgraded the same way as a v1 save.
         /// </summary>
         public void CheckForUpdates()
         {
@@ -269,6 +269,7 @@ namespace Assets.Scripts.Controllers.Game.SaveGame
         {
             switch (currentVersion)
             {
+                case SaveVersionList.def:
                 case SaveVersionList.v1:
                     UpdateToVersion2();
                     break;
@@ -328,7 +329,8 @@ namespace Assets.Scripts.Controllers.Game.SaveGame
             SaveGameController.Instance.Save();
 
             var van = new SaveGameLevelData(21, LevelManager.Levels.LvlVanKiller, "Flyer_Bus");
-            levelPool.Add(van);
+            if (!levelPool.Exists(l => l.LevelNumber == 21))
+                levelPool.Add(van);
 
 
             characterPool.Add(new SaveGameCharacterData(NpcStatusData.PlayerTypeE.Hellsing));
