@@ -91,7 +91,14 @@ namespace Assets.Scripts.Controllers.Game.SaveGame
 
         public List< NpcStatusData.PlayerTypeE> CompletedWithCharacter
         {
-            get { return completedWithCharacterNew; }
+            get
+            {
+                if (completedWithCharacterNew == null)
+                {
+                    completedWithCharacterNew = new List<NpcStatusData.PlayerTypeE>();
+                }
+                return completedWithCharacterNew;
+            }
         }
 
 
