@@ -46,7 +46,7 @@ namespace Assets.Scripts.Controllers.Game
         public void Init()
         {
             // Five score digits, filled right to left by UpdateScore; a score longer than five
-            // characters would index below zero.
+            // characters shows only its last five.
             digits = new tk2dBaseSprite[_digitCount];
             
             var gObj = GOManager.GetChildByName(gameObject, "bg");
@@ -175,15 +175,15 @@ namespace Assets.Scripts.Controllers.Game
                 SetKills(str);
             }
 
-            // Slots 3-4 are chosen by the length of the total, yet the characters come from count;
-            // with all = 12 and count = 0 only slot 3 is set.
+            // Slots 3-4 are chosen by the length of the total and show its characters;
+            // with all = 12 slot 3 shows '1' and slot 4 shows '2'.
             if (all > 0)
             {
-                var str = count.ToString();
+                var str = all.ToString();
                 switch (all.ToString().Length)
                 {
                     case 1:
-                        countDigits [4].SetSprite((int) count.ToString()[0]);
+                        countDigits [4].SetSprite((int) str[0]);
                         break;
                     case 2:
                         countDigits [3].SetSprite((int) str[0]);
@@ -255,7 +255,7 @@ namespace Assets.Scripts.Controllers.Game
             // Fills from slot 4 towards slot 0, so a score of 37 draws into slots 3 and 4 and
             // leaves slots 0-2 as they were.
             var z = 4;
-            for (var i = scoreStr.Length - 1; i >= 0; i--)
+            for (var i = scoreStr.Length - 1; i >= 0 && z >= 0; i--)
             {
                 digits[z].SetSprite((int)scoreStr[i]);
                 z --;
