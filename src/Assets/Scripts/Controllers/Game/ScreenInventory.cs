@@ -16,6 +16,7 @@ namespace Assets.Scripts.Controllers.Game
         /// enumeration order.
         /// </summary>
         private readonly Dictionary<ItemTidE, GameObject> myDictionary = new Dictionary<ItemTidE, GameObject>();
+        private readonly HashSet<GameObject> shiftedReloadBars = new HashSet<GameObject>();
 
         public void Init()
         {
@@ -114,9 +115,9 @@ namespace Assets.Scripts.Controllers.Game
                 {
                     var rbSprite = reloadBar.GetComponent<tk2dBaseSprite>();
                     rbSprite.scale = new Vector3(1f, 1f, 1f);
-                    // Adds 8 to the bar's current x on every rearrange, so the bar drifts right
-                    // each time items are added or removed.
-                    GOManager.SetX(rbSprite.gameObject, rbSprite.transform.localPosition.x + 8f, true);
+                    // Adds 8 to the bar's x only the first time the entry is arranged.
+                    if (shiftedReloadBars.Add(nItem))
+                        GOManager.SetX(rbSprite.gameObject, rbSprite.transform.localPosition.x + 8f, true);
                 }
                 counter ++;
             }
