@@ -60,6 +60,8 @@ namespace Assets.Scripts.Controllers.Game
             _message.SetText(String.Empty);
             _clip.SetActive(false);
 
+            hasName = false;
+
             FrameCreator.RemoveNormal(AddPoints);
         }
 
