@@ -177,7 +177,14 @@ namespace Assets.Scripts.Controllers.Game
             // only schedules completion.
             if (_count >= _charImgs.Length)
             {
-               AddTimer(1, Oncomplete);
+               if (_playScore && _score != null)
+               {
+                   ScoreAnimation(_score);
+               }
+               else
+               {
+                   AddTimer(1, Oncomplete);
+               }
             }
             else
             {
