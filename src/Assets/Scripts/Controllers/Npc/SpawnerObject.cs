@@ -58,6 +58,7 @@ namespace Assets.Scripts.Controllers.Npc
                             break;
 
                         // A failed creation adds null to the result.
+                        _spawnTypeCount = j;
                         createdObjects.Add(CreateGameObject(tag));
 
                         curSpawnCount++;
@@ -71,7 +72,7 @@ namespace Assets.Scripts.Controllers.Npc
 
         private UObjectBase CreateGameObject(string tag = "")
         {
-            // _spawnTypeCount is never changed, so every object uses the first path.
+            // _spawnTypeCount selects which path is used for this object.
             var path = Pathes[_spawnTypeCount];
 
             var objectLayout = gameObject.GetComponent<ObjectLayout>();
