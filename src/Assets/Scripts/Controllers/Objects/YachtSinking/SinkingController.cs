@@ -230,9 +230,18 @@ namespace Assets.Scripts.Controllers.Objects.YachtSinking
     /// </summary>
     private void BothStages()
     {
-      // If a vehicle delays the first stage, the second may fire before it and be dropped by its
-      // guard.
+      // If a vehicle delays the first stage, the second is scheduled only once the first is active.
       FirstStage();
+      SecondStageAfterFirst();
+    }
+
+    private void SecondStageAfterFirst()
+    {
+      if (_firstStageActive == false)
+      {
+        AddTimer(60, SecondStageAfterFirst);
+        return;
+      }
       AddTimer(DELAY_AFTER_STAGE, SecondStage);
     }
 
