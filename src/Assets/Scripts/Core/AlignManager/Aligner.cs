@@ -93,7 +93,7 @@ namespace Assets.Scripts.Core.AlignManager
                 xDelta = (int)(OffsetX - (OffsetX - OffsetX * (DisplayController.Width / ScreenResolution.x)));
             
             if (Relative == RelativeToScreen.ToY || Relative == RelativeToScreen.ToXY)
-                yDelta = -(int)(OffsetY - (OffsetY - OffsetY * (DisplayController.Height / ScreenResolution.y)));
+                yDelta = (int)(OffsetY - (OffsetY - OffsetY * (DisplayController.Height / ScreenResolution.y)));
 
             // Each mode scales only its named axis; the other axis takes its raw offset.
             if (Relative == RelativeToScreen.ToX)
