@@ -62,9 +62,8 @@ namespace Assets.Scripts.Core.AlignManager
 
         private void UpdatePosition()
         {
-            // Both width and height must differ; a change on one axis alone does not trigger
-            // realignment.
-            if (Screen.width != _screenWidth && Screen.height != _screenHeight)
+            // A change in either width or height triggers realignment.
+            if (Screen.width != _screenWidth || Screen.height != _screenHeight)
             {
                 // Factors are taken before UpdateScreenSize overwrites the stored size, e.g. 1920
                 // over 1280 gives 1.5.
