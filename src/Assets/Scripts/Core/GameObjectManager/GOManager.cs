@@ -11,8 +11,8 @@ namespace Assets.Scripts.Core.GameObjectManager {
     /// </summary>
     public class GOManager {
         /// <summary>
-        /// Offsets in degrees that are subtracted from the aim angle in FaceObject. They state
-        /// which way the sprite's art points when it has no rotation.
+        /// Clockwise angles in degrees from the right, which FaceObject turns into the offset it
+        /// subtracts from the aim angle. They state which way the sprite's art points when it has no rotation.
         /// </summary>
         public enum FacingDirection {
             UP = 270,
@@ -139,12 +139,12 @@ namespace Assets.Scripts.Core.GameObjectManager {
         }
 
         /// <summary>
-        /// Example: a target straight up gives 90 degrees. With UP, 270 is subtracted, giving -180.
+        /// Example: a target straight up gives 90 degrees. With UP, 90 is subtracted, giving 0.
         /// </summary>
         public static Quaternion FaceObject(Vector2 startingPosition, Vector2 targetPosition, FacingDirection facing) {
             Vector2 target = targetPosition - startingPosition;
             var angle = Mathf.Atan2(target.y, target.x) * Mathf.Rad2Deg;
-            angle -= (int)facing;
+            angle -= (360 - (int)facing) % 360;
             return Quaternion.AngleAxis(angle, Vector3.forward);
         }
 
