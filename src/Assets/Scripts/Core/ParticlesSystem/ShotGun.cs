@@ -90,8 +90,8 @@ namespace Assets.Scripts.Core.ParticlesSystem
         void FixedUpdate()
         {
 
-            // The sound is stopped AudioTimer ticks after it starts, because Play adds AudioDelay
-            // to this counter.
+            // The sound is stopped AudioTimer ticks after it starts, because this counter only
+            // runs once the sound has played.
             if (_audioPlayed && _audioTimerCounter > 0)
             {
                 _audioTimerCounter--;
@@ -197,9 +197,9 @@ namespace Assets.Scripts.Core.ParticlesSystem
             if (_emitterEffect != null) _emitterEffect.PlayEmitter();
 
             _hitTimerCounter = HitTimer;
-            // Counts from the shot itself, so the sound plays for AudioTimer ticks once the delay
-            // has passed.
-            _audioTimerCounter = AudioTimer + AudioDelay;
+            // Counts from the start of the sound, so the sound plays for AudioTimer ticks once the
+            // delay has passed.
+            _audioTimerCounter = AudioTimer;
             _vibroDelaycounter = VibroDelay;
             _audioDelayCounter = AudioDelay;
 
