@@ -68,10 +68,9 @@ namespace Assets.Scripts.Cutscene.Controllers
 
                 var fs = name.Split(new char[] {'\n', ',', ' '});
 
-                // TakeWhile stops at the first empty token, so "a, b" handles only "a": the comma
-                // and space leave an empty entry before "b". Separate names with a single
-                // character.
-                foreach (var anim in fs.TakeWhile(anim => !string.IsNullOrEmpty(anim)))
+                // Empty tokens are skipped, so "a, b" handles both "a" and "b" even though the
+                // comma and space leave an empty entry before "b".
+                foreach (var anim in fs.Where(anim => !string.IsNullOrEmpty(anim)))
                     {
                         // An unknown name ends the whole call, and names after it are skipped.
                         // AnimationActed still runs so a waiting caller is not stuck.
