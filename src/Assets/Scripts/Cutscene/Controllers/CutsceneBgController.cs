@@ -111,16 +111,16 @@ namespace Assets.Scripts.Cutscene.Controllers
                         BgChangeComplete();
                     } 
                     break;
-                // Fade-out and fade-in both start now on the same front object, so the sprite swap
-                // happens in the fade-out callback while the fade-in is already running.
+                // Fade-out and fade-in run on the same front object; the sprite swap and the
+                // fade-in start in the fade-out callback.
                 case BgChangeEffects.Flicker:
                     {
                         _bgBack.SetActive(false);
                         FadeOutBg(frame, delay, () =>
                         {
                             SetBg(_bgFrontSp, BgName);
+                            FadeInBg(frame, delay, BgChangeComplete);
                         });
-                        FadeInBg(frame, delay, BgChangeComplete);
                     }
                     break;
                 // The new image is put on the back layer under the front, the front fades away,
@@ -191,9 +191,8 @@ namespace Assets.Scripts.Cutscene.Controllers
                                                 int loop,
                                                 Action callback)
         {
-            // Every separator counts on its own, so "a, b" gives three items, the middle one
-            // empty; that changes which case runs and passes an empty sprite name.
-            _bgs = bgName.Split('\n', ',', ' ', '\t');
+            // Empty entries are dropped, so "a, b" gives two items.
+            _bgs = bgName.Split(new[] { '\n', ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
             _loop = loop;
             _bgName = bgName;
             _frame = frame;
@@ -305,7 +304,7 @@ namespace Assets.Scripts.Cutscene.Controllers
                                 });
                         });
                     break;
-                // An empty-separated or over-long list is only logged; IsChanged stays false, so a
+                // An empty or over-long list is only logged; IsChanged stays false, so a
                 // caller waiting on it never goes on.
                 default:
                     Debug.Log("<color=red>Have not instruction</color>");
