@@ -55,9 +55,9 @@ namespace Assets.Scripts.Cutscene.Controllers
             IsActed = false;
             //Delete spaces
             var emmList = name.Split('\n', ',', ' ');
-            // TakeWhile stops at the first empty item, not just skipping it: in "a, b" the space
-            // after the comma gives an empty item, so only "a" is handled.
-            foreach (string emmiter in emmList.TakeWhile(emmiter => !string.IsNullOrEmpty(emmiter)))
+            // Empty items are skipped: in "a, b" the space after the comma gives an empty item,
+            // which is passed over so both "a" and "b" are handled.
+            foreach (string emmiter in emmList.Where(emmiter => !string.IsNullOrEmpty(emmiter)))
             {
                 // A missing name ends the whole command; names after it in the list are not
                 // handled.
