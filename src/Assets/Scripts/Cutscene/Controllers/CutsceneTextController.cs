@@ -30,8 +30,8 @@ namespace Assets.Scripts.Cutscene.Controllers
         }
 
         /// <summary>
-        /// Only stores the message and resets the counters; the typing itself is driven by
-        /// FixedUpdate while _showMess is true.
+        /// Only stores the message and resets the counters; the typing itself is started once by
+        /// FixedUpdate when _showMess is set.
         /// </summary>
         public static void ShowMessage(string mess, int perChar, int phrasePause, int phace)
         {
@@ -78,7 +78,7 @@ namespace Assets.Scripts.Cutscene.Controllers
         }
         /// <summary>
         /// Each call reveals one more character and schedules itself after _secPerChar; FixedUpdate
-        /// also calls it every physics step while _showMess is true.
+        /// makes the first call once when _showMess is set.
         /// </summary>
         public static void ShowMessage()
         {
@@ -127,7 +127,10 @@ namespace Assets.Scripts.Cutscene.Controllers
         public void FixedUpdate()
         {
             if (_showMess)
+            {
+                _showMess = false;
                 ShowMessage();
+            }
         }
 
         /// <summary>
