@@ -40,7 +40,7 @@ namespace Assets.Scripts.Cutscene
             {
                 // Also refreshes the edge fields that CorrectLayout and the gizmo drawing read.
                 CalcViewRect(Location, RectSize);
-                return new Rect(_x1, _y1, _x2, _y2);
+                return new Rect(_x1, _y1, _x2 - _x1, _y2 - _y1);
             }
         }
 
@@ -66,8 +66,8 @@ namespace Assets.Scripts.Cutscene
         /// </summary>
         public void CorrectLayout()
         {
-            // At strong zoom the vertical limit is lowered by 52 units; this changes the field, so
-            // it persists into later calls.
+            // At strong zoom the vertical limit is lowered by 52 units for this call only.
+            float y = this.y;
             if (Zoom >= 1.5)
                 y -= 52f;
             if (_x1 < -x)
