@@ -115,10 +115,12 @@ namespace Assets.Scripts.Item
 
         /// <summary>
         /// Translated once when the field is set; UpdateLangStatusBarText translates the stored
-        /// text again.
+        /// keys again.
         /// </summary>
         protected string statusBarText = Lang.Transl("use").ToUpper();
         protected string statusBarTextAlt = Lang.Transl("activate").ToUpper();
+        private string statusBarKey = "use";
+        private string statusBarKeyAlt = "activate";
 
         protected ItemTidE spawnedItem;
         protected string objPath;
@@ -240,12 +242,14 @@ namespace Assets.Scripts.Item
             // Lang.Transl a second time.
             this.statusBarText = Lang.Transl(statusBarText).ToUpper();
             this.statusBarTextAlt = Lang.Transl(statusBarTextAlt).ToUpper();
+            statusBarKey = statusBarText;
+            statusBarKeyAlt = statusBarTextAlt;
         }
 
         public void UpdateLangStatusBarText()
         {
-            statusBarText = Lang.Transl(statusBarText).ToUpper();
-            statusBarTextAlt = Lang.Transl(statusBarTextAlt).ToUpper();
+            statusBarText = Lang.Transl(statusBarKey).ToUpper();
+            statusBarTextAlt = Lang.Transl(statusBarKeyAlt).ToUpper();
         }
 
         /// <summary>
@@ -275,6 +279,8 @@ namespace Assets.Scripts.Item
             aiType = item.GetAiType();
             statusBarText = item.GetStatusBarText();
             statusBarTextAlt = item.GetStatusBarTextAlt();
+            statusBarKey = item.statusBarKey;
+            statusBarKeyAlt = item.statusBarKeyAlt;
             needVictimNearby = item.GetNeedVictimNearby();
             checkState();
 
