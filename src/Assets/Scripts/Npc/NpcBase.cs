@@ -441,9 +441,9 @@ namespace Assets.Scripts.Npc
             if (_npcCompsData.CharController != null)
             {
                 _npcCompsData.CharController.center = _defaultCharControllPos;
-                // Rotation is rebuilt with z and w set to zero, keeping only the x and y parts of
-                // the current rotation.
-                _npcCompsData.Clip.transform.rotation = new Quaternion(_npcCompsData.Clip.transform.rotation.x, _npcCompsData.Clip.transform.rotation.y, 0, 0);
+                // Rotation is rebuilt with the z angle set to zero, keeping only the x and y angles
+                // of the current rotation.
+                _npcCompsData.Clip.transform.rotation = Quaternion.Euler(_npcCompsData.Clip.transform.eulerAngles.x, _npcCompsData.Clip.transform.eulerAngles.y, 0);
             }
             return true;
         }
@@ -790,6 +790,7 @@ namespace Assets.Scripts.Npc
                 else
                 {
                     LaunchAnimation(AnimationTypeE.Dead);
+                    _npcCompsData.AnimatorComp.AnimationCompleted = null;
                 }
 
                 // Вычтем из счётчика Npc его, если он там был
@@ -1210,9 +1211,12 @@ namespace Assets.Scripts.Npc
             // from the sign anchor.
             var p2 = new Vector2(_rayVisionTarget.transform.position.x, _rayVisionTarget.transform.position.y + 25f);
             var distance = Vector2.Distance(_npcCompsData.SignAncor.transform.position, p2);
-            _npcCompsData.RayToDeadBody.dimensions = new Vector2(distance, 1);
+            if (_npcCompsData.RayToDeadBody != null)
+            {
+                _npcCompsData.RayToDeadBody.dimensions = new Vector2(distance, 1);
 
-            _npcCompsData.RayToDeadBody.transform.rotation = GameObjectManager.GOManager.FaceObject(_npcCompsData.SignAncor.transform.position, p2, GameObjectManager.GOManager.FacingDirection.RIGHT);
+                _npcCompsData.RayToDeadBody.transform.rotation = GameObjectManager.GOManager.FaceObject(_npcCompsData.SignAncor.transform.position, p2, GameObjectManager.GOManager.FacingDirection.RIGHT);
+            }
             _rayVisionCnt++;
 
             if (_rayVisionCnt > 30)
@@ -1270,6 +1274,7 @@ namespace Assets.Scripts.Npc
                 LaunchAnimation(AnimationTypeE.GetUp);
                 _npcCompsData.AnimatorComp.AnimationCompleted = (a, b) =>
                 {
+                    _npcCompsData.AnimatorComp.AnimationCompleted = null;
                     WakeUpAction();
                     _npcCompsData.GetNpc().AddLog("WakeNpc");
                     LaunchAnimation(AnimationTypeE.Stand);
