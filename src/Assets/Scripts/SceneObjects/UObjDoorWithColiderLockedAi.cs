@@ -26,7 +26,8 @@ namespace Assets.Scripts.SceneObjects
             AddTimer(RefreshRateSearch, SearchPlayerInRange, false);
             SearchMask = Layers.GENERIC_NPC_MASK | Layers.PLAYER_MASK;
 
-            InProgressAnimation = GOManager.GetChildByName(Clip,"InProgress").GetComponent<tk2dSpriteAnimator>();
+            GameObject inProgress = GOManager.GetChildByName(Clip,"InProgress");
+            InProgressAnimation = inProgress != null ? inProgress.GetComponent<tk2dSpriteAnimator>() : null;
             if (InProgressAnimation != null)
                 InProgressAnimation.gameObject.SetActive(false);
 
