@@ -36,6 +36,7 @@ namespace Assets.Scripts.SceneObjects
 			// The player's id is masked out so the weapon never hits the player.
 			_weapon.MaskId.Add(Controllers.Npc.NpcController.GetPlayerId());
 			InflictDamage();
+			AddTimer(RELOAD_TIME, Reload);
 		}
 		
 		public void LaunchSearchVictimProcess()
