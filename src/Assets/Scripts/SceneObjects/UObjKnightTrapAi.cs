@@ -37,7 +37,7 @@ namespace Assets.Scripts.SceneObjects {
       HighLight.SetActive(false);
       Active.SetActive(true);
       Normal.SetActive(false);
-      // With no available victim the trap stays in its Active state and no animation or damage
+      // With no available victim the trap returns to its Normal state and no animation or damage
       // runs.
       if (!IsAvailableVictim()) {
         return;
