@@ -97,14 +97,22 @@ namespace Assets.Scripts.SceneObjects
         {
             // Clearing OnFadeIn stops the pulse loop; the final fade to 0 then hides the smoke and
             // shows the burnt sprite.
-            redLightAlpha.OnFadeIn = null;
-            redLightAlpha.OnFadeOut = () =>
+            if (redLightAlpha != null)
+            {
+                redLightAlpha.OnFadeIn = null;
+                redLightAlpha.OnFadeOut = () =>
+                {
+                    InProgress.SetActive(false);
+                    Used.SetActive(true);
+                };
+
+                redLightAlpha.FadeOut(0, 10);
+            }
+            else
             {
                 InProgress.SetActive(false);
                 Used.SetActive(true);
-            };
-
-            redLightAlpha.FadeOut(0, 10);
+            }
             Normal.SetActive(false);
             Active.SetActive(false);
             AudioController.Instance.StopAudio(AudioController.Instance.S_FIRE);
