@@ -459,6 +459,7 @@ namespace Assets.Scripts.SceneObjects
 
             if (itemStatus)
             {
+                ShowUseButtonSign();
             }
             else
             {
@@ -587,13 +588,13 @@ namespace Assets.Scripts.SceneObjects
 
         /// <summary>
         /// Fires the dead callbacks at most once, for the first unmasked dead NPC. The no-dead
-        /// callbacks fire only when the last collider checked was not an NPC. If NPCs were found
-        /// but none qualified, neither list runs.
+        /// callbacks fire when no unmasked dead NPC was found.
         /// </summary>
         public void SearchAnyDeadInRange()
         {
             var npcColliders = Physics.OverlapSphere(GetRaycastPosition(), ActivationRadius, SearchMask);
             NpcBase nb = null;
+            bool foundDead = false;
             if (npcColliders.Length > 0)
             {
                 for (int i = 0; i < npcColliders.Length; i++)
@@ -601,6 +602,7 @@ namespace Assets.Scripts.SceneObjects
                     nb = NpcController.GetNpcFromObject(npcColliders[i].gameObject);
                     if (nb != null && nb.StatusData.IsDead && !IsInMask(nb.GetNpcCompsData().Clip.GetInstanceID(), ObjectIdMask))
                     {
+                        foundDead = true;
                         OnDeadNearbyList.ForEach(e =>
                         {
                             e();
@@ -609,7 +611,7 @@ namespace Assets.Scripts.SceneObjects
                     }
                 }
             }
-            if (nb == null)
+            if (!foundDead)
             {
                 OnNoDeadNearbyList.ForEach(e =>
                 {
@@ -620,8 +622,8 @@ namespace Assets.Scripts.SceneObjects
         }
 
         /// <summary>
-        /// Same shape as the dead search, for unmasked living NPCs. The same rule applies: nb holds
-        /// the last collider checked, not whether a match was found.
+        /// Same shape as the dead search, for unmasked living NPCs. Here nb holds the last
+        /// collider checked, not whether a match was found.
         /// </summary>
         public void SearchAnyLiveInRange()
         {
