@@ -648,11 +648,14 @@ namespace Assets.Scripts.View.Menu
             Debug.Log("_____ SAVE current level");
             // Confirming stores the highlighted level's id as both the current and the played
             // level, then saves right away.
-            int id = (int)currentItem.publishedFileId.m_PublishedFileId;
+            if (currentItem != null)
+            {
+              int id = (int)currentItem.publishedFileId.m_PublishedFileId;
 
-            SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = id;
-            SaveGameController.Instance.GetSaveGameData().PlayedLevelNum = id;
-            SaveGameController.Instance.Save();
+              SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = id;
+              SaveGameController.Instance.GetSaveGameData().PlayedLevelNum = id;
+              SaveGameController.Instance.Save();
+            }
 
             // Keyboard polling stops after a level is chosen, so further keys go to the items
             // menu. Opening the panel again adds the polling back.
@@ -687,12 +690,12 @@ namespace Assets.Scripts.View.Menu
         /// </summary>
         private void MoveUpItems(List<ButtonItem> itemsArray, ref int currentItemIndex)
         {
-          if (currentItemIndex > 0)
+          if (currentItemIndex > 0 && itemsArray.Count > 0)
           {
             currentItemIndex--;
             SetCurrentItem(itemsArray[currentItemIndex]);
           }
-          else if (currentItemIndex == 0)
+          else if (currentItemIndex == 0 && itemsArray.Count > 0)
           {
             currentItemIndex = itemsArray.Count - 1;
             SetCurrentItem(itemsArray[currentItemIndex]);
@@ -1260,9 +1263,8 @@ namespace Assets.Scripts.View.Menu
 
             _descriptionLabel.SetText(string.Empty + item.workshopItem.description.ToUpper());
 
-            // If an earlier preview is still loading, the queued tasks are dropped and any partly
-            // built image is removed before the new preview is queued. Without this, two previews
-            // could end up stacked under the preview parent.
+            // Steps of an earlier selection that are still queued stop waiting once ClearPreview has
+            // reset _loadingPreview.
             if (_loadingPreview)
             {
               taskManager.Clean();
@@ -1307,9 +1309,10 @@ namespace Assets.Scripts.View.Menu
 
           if (_levelPreview != null)
           {
-            GameObjectManager.GOManager.Destroy(_levelPreview);
+            GameObject.DestroyImmediate(_levelPreview);
             _levelPreview = null;
           }
+          _loadingPreview = false;
         }
 
         /// <summary>
@@ -1334,16 +1337,24 @@ namespace Assets.Scripts.View.Menu
         }
 
         /// <summary>
-        /// The loading flag is set when the download starts and cleared only in SetWebImage.
+        /// The loading flag is set when the download starts and cleared in SetWebImage and
+        /// ClearPreview.
         /// </summary>
         private void LoadPreviewImage()
         {
-          WebImageLoader.Load(_previewParent, currentItem.workshopItem.itemPrewiewPath);
-          _loadingPreview = true;
+          if (currentItem != null)
+          {
+            WebImageLoader.Load(_previewParent, currentItem.workshopItem.itemPrewiewPath);
+            _loadingPreview = true;
+          }
         }
 
         private bool IsPreviewLoaded()
         {
+          if (!_loadingPreview)
+          {
+            return true;
+          }
           _levelPreview = GameObjectManager.GOManager.GetChildByName(_previewParent, "ImageLoader");
           _webImage = GameObjectManager.GOManager.GetChildByName(_levelPreview, "WebImage");
 
@@ -1352,6 +1363,10 @@ namespace Assets.Scripts.View.Menu
 
         private void SetWebImage()
         {
+          if (!_loadingPreview)
+          {
+            return;
+          }
           _levelPreview.layer = _previewParent.layer;
           _webImage.layer = _previewParent.layer;
           // Sorting order 10, half scale and z = -2 put the downloaded image in front of the panel
@@ -1688,7 +1703,8 @@ namespace Assets.Scripts.View.Menu
                   // Header and loading-label children of the grid are kept by name. Every other
                   // child is destroyed.
                   if(child.name != "0_Top10Header" && child.name != "1_SubscribedHeader"
-                     && child.name != "0_SuggestedHeader" && child.name != "LoadingLabel")
+                     && child.name != "0_SuggestedHeader" && child.name != "0_FeaturedHeader"
+                     && child.name != "LoadingLabel")
                       GameObjectManager.GOManager.Destroy(child.gameObject);
               }
 
