@@ -296,7 +296,10 @@ namespace Assets.Scripts.Workshop
 			// WallComp is set, no target, object or NPC spawner is converted.
 			if (WallComp != null)
 			{
-				tempList.Add(WallCompToItem(wall));
+				if (wall != null)
+				{
+					tempList.Add(WallCompToItem(wall));
+				}
 			}
 			else 
 			{	
