@@ -379,7 +379,10 @@ public class RunNewAiAction : Conditional
         // The flag is reset before the list is processed because synchronous actions set it during
         // ProcessList.
         _actIsCompleted = false;
-        ProcessList(_aiCompList);
+        if (_aiCompList == null || _aiCompList.Count == 0)
+            _actIsCompleted = true;
+        else
+            ProcessList(_aiCompList);
     }
 
     //Update
