@@ -108,6 +108,11 @@ public class RunNewUObjAction : Conditional
     {
         // Only the success flag is reset here.
         _actIsCompleted = false;
+        if (_aiCompList == null || _aiCompList.Count == 0)
+        {
+            _actIsCompletedFailed = true;
+            return;
+        }
         ProcessList(_aiCompList);
     }
 
