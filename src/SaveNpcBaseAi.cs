@@ -143,12 +143,14 @@ public class SaveNpcCacheVar : Conditional
         }
         else if (GetNpcFromCurrentTarget) {
             // Reads the previously saved selection and replaces it with each NPC's current target;
-            // targets without an NpcBaseAi component add null to the list.
+            // targets without an NpcBaseAi component are skipped.
+            _aiCompList.Clear();
             foreach (NpcBaseAi variable in _sharedAiComp.Value) {
                 if (variable.Npc.GetCurrentTarget() != null) {
-                    _aiCompList.Add(
-                        variable.Npc.GetCurrentTarget().gameObject
-                            .GetComponent<NpcBaseAi>());
+                    var targetAi = variable.Npc.GetCurrentTarget().gameObject
+                            .GetComponent<NpcBaseAi>();
+                    if (targetAi != null)
+                        _aiCompList.Add(targetAi);
                 }
             }
         }
