@@ -109,20 +109,21 @@ public class TwitchPointCoinController
     }
 
     /// <summary>
-    /// Each too-close neighbour starts a recursive attempt shifted by (5, 15, 0); the call itself
+    /// The first too-close neighbour starts a recursive attempt shifted by (5, 15, 0); the call itself
     /// creates the coin only if every existing coin was far enough away.
     /// </summary>
     private void PickSuitablePositionAndCreate(Vector3 pos)
     {
 
         var count = list.Count;
-        for (var i = 0; i < count; i++)
+        for (var i = 0; i < list.Count; i++)
         {
             var el = list[i];
             if (!el.IsNewPositionSuitable(pos))
             {//if not suitable then we need to recalculate position and to check again
                 var _pos = pos + new Vector3(5, 15, 0);
                 PickSuitablePositionAndCreate(_pos);
+                return;
             }
             else
             {
