@@ -105,9 +105,11 @@ namespace Assets.Scripts.Controllers.Game.SaveGame
                     // The binder limits deserialization to the save-game types listed below, so
                     // the file cannot create any other type.
                     serializer.Binder = new SaveGameBinder();
-                    var tempFile = File.Open(Application.persistentDataPath + "/savedGames.gd", FileMode.Open);
-                    saveGame = (SaveGameData)serializer.Deserialize(tempFile);
-                    tempFile.Close();
+                    using (var tempFile = File.Open(Application.persistentDataPath + "/savedGames.gd", FileMode.Open))
+                    {
+                        saveGame = (SaveGameData)serializer.Deserialize(tempFile);
+                        tempFile.Close();
+                    }
 
                     // A save from another assembly version is thrown away in full, and all
                     // progress is lost.
