@@ -54,9 +54,9 @@ namespace Assets.Scripts.Cutscene.Controllers
         {
             IsShowed = false;
             var imgList = imgName.Split('\n', ',', ' ', '\t');
-            // As with emitters, the list stops at the first empty item, so extra separators cut it
+            // As with emitters, empty items are skipped, so extra separators do not cut the list
             // short.
-            foreach (string img in imgList.TakeWhile(emmiter => !string.IsNullOrEmpty(emmiter)))
+            foreach (string img in imgList.Where(emmiter => !string.IsNullOrEmpty(emmiter)))
             {
                 if (!Images.ContainsKey(img))
                 {
