@@ -281,7 +281,7 @@ namespace Assets.Scripts.Controllers.Game.Twitch
             currentState = TwitchInteractionStateE.checkResults;
             var max = 0;
             TwitchAction maxAction = null;
-            var xxx = 0;
+            var winnerIndex = 0;
 
             for (var i = 0; i < 3; i++)
             {
@@ -291,8 +291,8 @@ namespace Assets.Scripts.Controllers.Game.Twitch
                 {
                     max = activeList[i].GetVoteCount();
                     maxAction = activeList[i];
-                    xxx = i;
-                    Debug.Log("winner index = " + xxx + " count=" + max);
+                    winnerIndex = i;
+                    Debug.Log("winner index = " + winnerIndex + " count=" + max);
                 }
             }
 
@@ -304,8 +304,8 @@ namespace Assets.Scripts.Controllers.Game.Twitch
                 TriggerController.TriggerController.Instance.ProcessTriggerListener(maxAction.GetTriggerType(), maxAction.GetTriggerValue(), 1);
                 currentState = TwitchInteractionStateE.playResults;
                 twitchInteractionPanel.AnimateProgressBar(PAUSE_TIME);
-                Debug.Log("winner index second check = " + xxx);
-                twitchInteractionPanel.ChangeTwitchActionTo(xxx);
+                Debug.Log("winner index second check = " + winnerIndex);
+                twitchInteractionPanel.ChangeTwitchActionTo(winnerIndex);
 
                 twitchInteractionPanel.ShowPlayActionLogo();
                 twitchInteractionPanel.UpdateTwitchInfo(TwitchInteractionPanel.TWITCH_INFO_ACTIVATED);
