@@ -54,7 +54,7 @@ namespace Assets.Scripts.SceneObjects {
         _knightActiveComp.StopAndResetFrame();
         // Once three or more victims are counted, both counters are zeroed and Reset waits for the
         // DELAY timer; otherwise Reset runs at once.
-        if (_weapon.VictimsCount >= 3) {
+        if (_weapon.VictimsCount >= KILLS) {
           _weapon.VictimsCount = 0;
           _currentVictimsCount = 0;
           AddTimer(DELAY, () => {
