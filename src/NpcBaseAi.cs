@@ -1265,7 +1265,7 @@ public class NpcBaseAi : MonoBehaviour
 
         int distance = 5;
         // Random.Range on ints leaves out the upper bound, so each axis is shifted by -5 to 4.
-        Vector3 shift = new Vector3((float)UnityEngine.Random.Range(-distance, distance), UnityEngine.Random.Range(-distance, distance), 0);
+        Vector3 shift = new Vector3(UnityEngine.Random.Range(-distance, distance), UnityEngine.Random.Range(-distance, distance), 0);
         Vector3 Target = Npc.GetNpcCompsData().Clip.transform.position + shift;
 
         HOTween.To(Npc.GetNpcCompsData().Clip.transform, 0.5f, new TweenParms().Prop("position", Target).Ease(EaseType.EaseInExpo));

@@ -82,7 +82,7 @@ public class NpcComps {
         GOManager.SetParent(Face.gameObject, WinStar, true);
         // The star sits 25 units above the character and 15 units nearer the camera on z, measured
         // from the root's world position.
-        GOManager.SetPosition(WinStar, (Vector3) (Clip.transform.position + new Vector3(0, 25, -15)), false);
+        GOManager.SetPosition(WinStar, Clip.transform.position + new Vector3(0, 25, -15), false);
         Highlight = GOManager.GetChildByName(_npc.Face.gameObject, "HighLight");
         Positioning();
     }

@@ -6,7 +6,7 @@ public static class NGUITools
     /// <summary>A copy of the prefab as a child of the parent, keeping the prefab's local placement, on the parent's layer.</summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        var go = (GameObject)Object.Instantiate(prefab);
+        var go = Object.Instantiate(prefab);
         if (parent != null)
         {
             go.transform.SetParent(parent.transform, false);

@@ -58,7 +58,7 @@ namespace Assets.Scripts.SceneObjects
                 new TweenParms()
                     .Prop("localPosition", new Vector3(0, 5, 0), true)
                     .Ease(EaseType.Linear)
-                    .OnComplete((TweenDelegate.TweenCallback)MoveDown)
+                    .OnComplete(MoveDown)
             );
         }
         void MoveDown()
@@ -70,7 +70,7 @@ namespace Assets.Scripts.SceneObjects
                new TweenParms()
                   .Prop("localPosition", new Vector3(0, -5, 0), true)
                   .Ease(EaseType.Linear)
-                  .OnComplete((TweenDelegate.TweenCallback)MoveUp)
+                  .OnComplete(MoveUp)
             );
         }
         int index = 0;
@@ -178,7 +178,7 @@ namespace Assets.Scripts.SceneObjects
                 new TweenParms()
                     .Prop("position", GetArrivalPoint())
                     .Ease(EaseType.EaseOutSine)
-                    .OnComplete((TweenDelegate.TweenCallback)(() =>
+                    .OnComplete(() =>
                 {
                     VehiclePhase = DrivePhaseE.DrivedIn;
                     _rayGO.SetActive(true);
@@ -192,7 +192,7 @@ namespace Assets.Scripts.SceneObjects
                             GenerateNpc();
                         }, true);
 
-                }))
+                })
             );
             _rayAnim.AnimationCompleted = ((a, b) =>
                 {
@@ -246,7 +246,7 @@ namespace Assets.Scripts.SceneObjects
                 new TweenParms()
                 .Prop("position", GetLeavePoint())
                 .Ease(EaseType.EaseInOutSine)
-                .OnComplete((TweenDelegate.TweenCallback)Reset)
+                .OnComplete(Reset)
             );
         }
     }

@@ -53,7 +53,7 @@ namespace Assets.Scripts.SceneObjects
                 new TweenParms()
                     .Prop("position", GetLeavePoint())
                     .Ease(EaseType.EaseInBack)
-                    .OnComplete((TweenDelegate.TweenCallback)Reset)
+                    .OnComplete(Reset)
             );
         }
     }

@@ -24,7 +24,7 @@ namespace Assets.Scripts.SceneObjects
             base.Init(clip);
 
             ActivationRadius = 20;
-            ((BoxCollider)BoxcolliderComp).enabled = true;
+            BoxcolliderComp.enabled = true;
             // Both visuals follow _isOpen, which starts false, so the door starts closed.
             Used.SetActive(_isOpen);
             Normal.SetActive(!_isOpen);
@@ -52,7 +52,7 @@ namespace Assets.Scripts.SceneObjects
                 AudioController.Instance.SetSoundProps(AudioController.Instance.S_DOOR_CLOSED, Normal.transform.position, 150, 50);
             }
 			
-            ((BoxCollider)BoxcolliderComp).enabled = true;
+            BoxcolliderComp.enabled = true;
             // The _isClosing guard stops a second slide tween while one is running; _isOpen
             // changes only when the tween finishes.
             if (!_isClosing) 
@@ -73,7 +73,7 @@ namespace Assets.Scripts.SceneObjects
                 AudioController.Instance.SetSoundProps(AudioController.Instance.S_DOOR_OPEN, Normal.transform.position, 150, 75);
             }
             
-            ((BoxCollider)BoxcolliderComp).enabled = false;
+            BoxcolliderComp.enabled = false;
             if (!_isOpening) 
                 OpenProcess();
         }

@@ -20,7 +20,7 @@ namespace Assets.Scripts.SceneObjects
 
             IsDoor = true;
             ActivationRadius = 20;
-            ((BoxCollider)BoxcolliderComp).enabled = true;
+            BoxcolliderComp.enabled = true;
             // Used is shown when the door is open and Normal when closed; the two are kept
             // opposite at every switch.
             Used.SetActive(_isOpen);
@@ -46,7 +46,7 @@ namespace Assets.Scripts.SceneObjects
 
             // Sets the state first, so the visuals below match it in the same call.
             _isOpen = false;
-            ((BoxCollider)BoxcolliderComp).enabled = true;
+            BoxcolliderComp.enabled = true;
             Used.SetActive(_isOpen);
             Normal.SetActive(!_isOpen);
         }
@@ -62,7 +62,7 @@ namespace Assets.Scripts.SceneObjects
                 AudioController.Instance.SetSoundProps(AudioController.Instance.S_DOOR_OPEN, Normal.transform.position, 150, 75);
             }
 
-            ((BoxCollider)BoxcolliderComp).enabled = false;
+            BoxcolliderComp.enabled = false;
             _isOpen = true;
             Used.SetActive(_isOpen);
             Normal.SetActive(!_isOpen);

@@ -68,7 +68,7 @@ namespace Assets.Scripts.SceneObjects {
 
     public void DriveIn() {
       // Int Random.Range excludes 6, so the duration is 4 or 5 seconds.
-      HOTween.To(transform, (float)UnityEngine.Random.Range(4,6), new TweenParms().Prop("localPosition", new Vector3(-1000, 0, 0), true).Ease(EaseType.Linear).OnComplete(ResetPosition));
+      HOTween.To(transform, UnityEngine.Random.Range(4,6), new TweenParms().Prop("localPosition", new Vector3(-1000, 0, 0), true).Ease(EaseType.Linear).OnComplete(ResetPosition));
     }
 
     private void ResetPosition(){

@@ -73,7 +73,7 @@ namespace Assets.Scripts.Controllers.Game
             if (_lights != null)
             {
                 _lights.SetActive(false);
-                AddTimer((int) delay, () =>
+                AddTimer(delay, () =>
                 {
                     // CanPlay is checked again here because it may have been cleared while the
                     // delay was running.
@@ -86,7 +86,7 @@ namespace Assets.Scripts.Controllers.Game
         private void HideLight()
         {
             var time = UnityEngine.Random.Range(30, 75);
-            FadeOut(_lights,  (int) time, 0, Animate);
+            FadeOut(_lights,  time, 0, Animate);
         }
 
         private void SwitchColor()

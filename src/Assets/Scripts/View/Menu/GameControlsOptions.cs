@@ -164,7 +164,7 @@ namespace Assets.Scripts.View.Menu
       button.SetLabelColors((Color) Gui.GuiTextGreen, (Color) Gui.GuiTextBlue);
       ControlButtonsSubMenu controlButtonsSubMenu = new ControlButtonsSubMenu(_menuButtonsGO[index], index, this);
       _menuButtons.Add(button);
-      _submenuList.Add((SubmenuContext) controlButtonsSubMenu);
+      _submenuList.Add(controlButtonsSubMenu);
       _controlButtonsSubMenus.Add(controlButtonsSubMenu);
     }
 
@@ -282,7 +282,7 @@ namespace Assets.Scripts.View.Menu
       zero.x = zero.y = 0.2f;
       succesSprite.scale = zero;
       successStatusClip.SetActive(true);
-      HOTween.To((object) succesSprite, 0.3f, new TweenParms().Prop("scale", Vector3.one).Ease(EaseType.EaseInOutBack).OnComplete(() => SetActiveSuccessLabels(true)));
+      HOTween.To(succesSprite, 0.3f, new TweenParms().Prop("scale", Vector3.one).Ease(EaseType.EaseInOutBack).OnComplete(() => SetActiveSuccessLabels(true)));
     }
 
     private void ShowErrorStatus()
@@ -291,7 +291,7 @@ namespace Assets.Scripts.View.Menu
       zero.x = zero.y = 0.2f;
       errorSprite.scale = zero;
       errorStatusClip.SetActive(true);
-      HOTween.To((object) errorSprite, 0.3f, new TweenParms().Prop("scale", Vector3.one).Ease(EaseType.EaseInOutBack).OnComplete(() => SetActiveErrorLabels(true)));
+      HOTween.To(errorSprite, 0.3f, new TweenParms().Prop("scale", Vector3.one).Ease(EaseType.EaseInOutBack).OnComplete(() => SetActiveErrorLabels(true)));
     }
 
     private void HideErrorStatus()
@@ -301,7 +301,7 @@ namespace Assets.Scripts.View.Menu
       // Hides the labels first so they do not sit over the shrinking sprite. The clip is
       // deactivated only when the tween ends.
       SetActiveErrorLabels(false);
-      HOTween.To((object) errorSprite, 0.3f, new TweenParms().Prop("scale", zero).Ease(EaseType.EaseInOutBack).OnComplete(() => errorStatusClip.SetActive(false)));
+      HOTween.To(errorSprite, 0.3f, new TweenParms().Prop("scale", zero).Ease(EaseType.EaseInOutBack).OnComplete(() => errorStatusClip.SetActive(false)));
     }
 
     private void HideSuccessStatus()
@@ -309,7 +309,7 @@ namespace Assets.Scripts.View.Menu
       Vector3 zero = Vector3.one;
       zero.x = zero.y = 0.2f;
       SetActiveSuccessLabels(false);
-      HOTween.To((object) succesSprite, 0.3f, new TweenParms().Prop("scale", zero).Ease(EaseType.EaseInOutBack).OnComplete(() => successStatusClip.SetActive(false)));
+      HOTween.To(succesSprite, 0.3f, new TweenParms().Prop("scale", zero).Ease(EaseType.EaseInOutBack).OnComplete(() => successStatusClip.SetActive(false)));
     }
 
     /// <summary>
