@@ -116,6 +116,41 @@ namespace AssemblyCSharp.Tests
             Assert.Empty(PlayerLoop.Exceptions);
         }
 
+        [Fact]
+        public void ClickingTheSecondRowOfTheBoardsWorkshopListOpensItsItemsMenu()
+        {
+            WorkshopPublishingTests.Publish("Beach party", "");
+            WorkshopPublishingTests.Publish("Pool party", "");
+            OpenTheBoardFromTheTitle();
+
+            // W opens the list with the first row's preview loading; a click on the second row replaces it.
+            Press(KeyCode.W);
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardWorkshopMenu.currentItem != null, 100));
+            Click("1_SubscribeItem3");
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardItemsMenu.IsShow(), 100));
+            Assert.Same(Gui.BoardScrn.boardItemsMenu, MenuInputManager.Instance.menu);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void UpAndReturnOnAnEmptyListOfTheBoardsWorkshopPanelThrowNothing()
+        {
+            WorkshopPublishingTests.Publish("Beach party", "");
+            WorkshopPublishingTests.Publish("Pool party", "");
+            OpenTheBoardFromTheTitle();
+
+            // The featured list, chosen after a step down the first list, has no rows.
+            Press(KeyCode.W);
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardWorkshopMenu.currentItem != null, 100));
+            Press(KeyCode.DownArrow);
+            Click("FeaturedListButton");
+            Assert.Null(Gui.BoardScrn.boardWorkshopMenu.currentItem);
+            Press(KeyCode.UpArrow);
+            Assert.Empty(PlayerLoop.Exceptions);
+            Press(KeyCode.Return);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
         /// <summary>
         /// A start of the main menu scene on the board, which shows levels 1 and 2 open, not 3 (a
         /// button's look: Normal open, Disable closed).

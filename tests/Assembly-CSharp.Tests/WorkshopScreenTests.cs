@@ -76,5 +76,21 @@ namespace AssemblyCSharp.Tests
             Assert.NotNull(GameObject.Find("AssetRoot/Level/UObjectsContainer/DynamicZ/Telephone"));
             Assert.Empty(PlayerLoop.Exceptions);
         }
+
+        [Fact]
+        public void PlayAfterChoosingASecondRowStartsTheLevel()
+        {
+            WorkshopPublishingTests.Publish("Beach party", "");
+            WorkshopPublishingTests.Publish("Pool party", "");
+            OpenWorkshopScreenFromTheTitle();
+            Click("SuggestedListButton");
+            Click("1_SubscribeItem2");
+            Click("1_SubscribeItem3");
+
+            Click("PlayButton");
+            Assert.True(PlayerLoop.RunUntil(() => Gui.GameScrn.IsShow() && !Gui.Shadow.IsShow(), 200));
+            Assert.NotNull(GameObject.Find("AssetRoot/Level/UObjectsContainer/DynamicZ/Telephone"));
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
     }
 }
