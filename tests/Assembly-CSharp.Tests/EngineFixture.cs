@@ -30,7 +30,8 @@ namespace AssemblyCSharp.Tests
         /// <summary>
         /// Also puts back what a new process starts with that a test's scenes leave, for the tests
         /// after: no workshop level being played or made and no loaded level data, the first
-        /// cutscene to play, the common character, no frame callbacks, no interface's screens made
+        /// cutscene to play, the common character, no guests counted on the score board (as leaving
+        /// a level resets it), no frame callbacks, no interface's screens made
         /// (no pause screen, no fade shadow up), and the options of no options file (language,
         /// volumes, Twitch), read once the save folder is gone.
         /// </summary>
@@ -42,6 +43,7 @@ namespace AssemblyCSharp.Tests
             LevelManager.LastLoadedData = null;
             EnterPointCutscene.Cutscene = CutsceneController.CutscenesEn.Intro;
             GameController.CurrentPlayerType = NpcStatusData.PlayerTypeE.Common;
+            ScoreGui.ResetCounter();
             FrameCreator.CleanFixed();
             FrameCreator.CleanNormal();
             FrameCreator.CleanLateUpdate();

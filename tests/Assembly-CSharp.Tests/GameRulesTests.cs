@@ -80,6 +80,40 @@ namespace AssemblyCSharp.Tests
         }
 
         [Fact]
+        public void TheScoreBoardShowsTheLevelsGuestsToKillAndASixDigitScore()
+        {
+            RunningLevel.Start();
+            Transform board = GameController.Instance.MainScreenScore.transform;
+            // Level 1's three guests, in the counter's last digit (a sprite's id is the character's code).
+            Assert.Equal('3', board.Find("count/digit4").GetComponent<tk2dBaseSprite>().spriteId);
+
+            // A combo's score, as ComboBase adds it: the five digits show its last five.
+            GameController.Instance.AddComboScore(123456, "X2");
+            Assert.Equal('2', board.Find("digit0").GetComponent<tk2dBaseSprite>().spriteId);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void PlayerWokenFromAStunDoesNotGetControlBackOnceItIsTakenAgain()
+        {
+            RunningLevel.Start();
+            NpcBase player = NpcController.GetPlayer();
+            PlayerLoop.Run(2);
+            player.StunNpc();
+            player.WakeNpc();
+            // The get-up plays out and gives the control back.
+            PlayerLoop.Run(30);
+            Assert.True(GameController.Instance.PlayerCanControll);
+
+            // Then something takes it, as a screenplay's SwitchPlayerControll does.
+            GameController.Instance.PlayerCanControll = false;
+            PlayerLoop.Run(30);
+
+            Assert.False(GameController.Instance.PlayerCanControll);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
         public void KillingEveryKillableGuestWinsTheLevel()
         {
             RunningLevel.Start();

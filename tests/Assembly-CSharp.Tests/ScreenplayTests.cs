@@ -1,5 +1,6 @@
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Cutscene;
+using Assets.Scripts.Cutscene.Controllers;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using UnityEngine;
@@ -29,6 +30,23 @@ namespace AssemblyCSharp.Tests
             PlayerLoop.Run(2);
             Assert.True(CutsceneController.IsPaused);
             Assert.False(GameController.Instance.PlayerCanControll);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void CutsceneMessageIsTypedOneCharacterPerStepOfItsPace()
+        {
+            // The cutscene scene binds the text controller to its cinematic camera's text.
+            Assert.True(Program.Load("cutscene"));
+            GameObject camera = GameObject.Find("CameraCinematic");
+
+            // As MessageCS shows its message: 16 characters, typed in full, 5 frames each.
+            CutsceneTextController.ShowMessage("A PARTY TONIGHT!", 5, 70, 16);
+            PlayerLoop.Run(12);
+
+            Assert.Equal("A ", camera.transform.Find("Cinematic/Text").GetComponent<tk2dTextMesh>().text);
+            // Then the rest, and the pause after it, which ends the message.
+            Assert.True(PlayerLoop.RunUntil(() => CutsceneTextController.IsShown, 200));
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

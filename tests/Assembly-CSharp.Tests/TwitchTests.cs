@@ -94,6 +94,24 @@ namespace AssemblyCSharp.Tests
         }
 
         [Fact]
+        public void PointCoinsDroppedApartAllComeUpWithTheirCodes()
+        {
+            StartLevel();
+            UsersPanel();
+
+            // As a kill drops a coin over each victim (GameController.NotifyKillNpc): three victims 100 apart.
+            for (int i = 0; i < 3; i++)
+            {
+                GameController.Instance.twitchPointCoinController.AddPointCoin(RunningLevel.At(100 * i, 0));
+            }
+
+            // Each coin shows once the server has given it its code.
+            Assert.True(Wait(() => GameObject.FindObjectsOfType<tk2dTextMesh>()
+                .Count(text => text.transform.parent.name == "TSPointCoin(Clone)" && text.text.Length == 4) == 3));
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
         public void LostConnectionsAreShown()
         {
             StartLevel();

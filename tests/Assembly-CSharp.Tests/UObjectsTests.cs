@@ -70,6 +70,23 @@ namespace AssemblyCSharp.Tests
         }
 
         [Fact]
+        public void RefrigeratorUsedWithNoOneInReachCanBeUsedAgainOnceReloaded()
+        {
+            RunningLevel.Start();
+            // A refrigerator's part (the shotgun's view has the states it switches), far from the guests.
+            UObjectBase refrigerator = UObjectsController.CreateUObj(RunningLevel.At(100, 100), "Shotgun", UObjectBase.ObjectAiTypeE.Refrigerator,
+                ItemTemplate.ItemTidE.no, ItemTemplate.ItemTidE.no, false, 0f, null);
+            Assert.Equal(1, PlayerUses(refrigerator));
+            Assert.Equal(0, PlayerUses(refrigerator));
+
+            // Its reload takes 100 frames.
+            PlayerLoop.Run(150);
+
+            Assert.Equal(1, PlayerUses(refrigerator));
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
         public void UsedShotgunCannotBeUsedAgain()
         {
             RunningLevel.Start();
