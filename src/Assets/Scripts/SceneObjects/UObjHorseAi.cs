@@ -48,8 +48,8 @@ namespace Assets.Scripts.SceneObjects
             Active.SetActive(true);
             Normal.SetActive(false);
 
-            // The sprite switch above runs even when no victim is available; only the sound,
-            // animation and damage are skipped.
+            // The sprite switch above runs even when no victim is available, and the check then
+            // resets it; the sound, animation and damage are skipped.
             if (!IsAvailableVictim())
             {
                 return;

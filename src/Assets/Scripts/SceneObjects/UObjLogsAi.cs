@@ -38,7 +38,7 @@ namespace Assets.Scripts.SceneObjects {
       Active.SetActive(true);
       Normal.SetActive(false);
       bool available = IsAvailableVictim();
-      // With no available victim nothing is hooked up and the logs stay in their Active state.
+      // With no available victim nothing is hooked up and the logs return to their Normal state.
       if (!available) {
         return;
       }

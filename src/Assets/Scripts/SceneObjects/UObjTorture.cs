@@ -41,8 +41,8 @@ namespace Assets.Scripts.SceneObjects
 
             _weapon.MaskId.Add(NpcController.GetPlayerId());
 
-            // The device is already shown as active before this check; without a victim it returns
-            // and Reset is not called.
+            // The device is already shown as active before this check; without a victim the check
+            // resets it and it returns.
             if (!IsAvailableVictim())
                 return;
 
