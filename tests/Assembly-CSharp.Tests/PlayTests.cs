@@ -99,14 +99,8 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void OneDownMovesOneRowInTheBoardsWorkshopList()
         {
-            WorkshopPublishingTests.Publish("Beach party", "");
-            WorkshopPublishingTests.Publish("Pool party", "");
-            OpenTheBoardFromTheTitle();
-
-            // W opens the list on its first row; of two rows, a second step would wrap back to it.
-            BoardWorkshopMenu list = Gui.BoardScrn.boardWorkshopMenu;
-            Press(KeyCode.W);
-            Assert.True(PlayerLoop.RunUntil(() => list.currentItem != null, 100));
+            // Of two rows, a second step would wrap back to the first.
+            BoardWorkshopMenu list = OpenTheBoardsWorkshopListOfTwoLevels();
             string first = list.currentItem.workshopItem.title;
             Press(KeyCode.DownArrow);
             Assert.NotEqual(first, list.currentItem.workshopItem.title);
@@ -119,13 +113,8 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void ClickingTheSecondRowOfTheBoardsWorkshopListOpensItsItemsMenu()
         {
-            WorkshopPublishingTests.Publish("Beach party", "");
-            WorkshopPublishingTests.Publish("Pool party", "");
-            OpenTheBoardFromTheTitle();
-
-            // W opens the list with the first row's preview loading; a click on the second row replaces it.
-            Press(KeyCode.W);
-            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardWorkshopMenu.currentItem != null, 100));
+            // The first row's preview is loading; a click on the second row replaces it.
+            OpenTheBoardsWorkshopListOfTwoLevels();
             Click("1_SubscribeItem3");
             Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardItemsMenu.IsShow(), 100));
             Assert.Same(Gui.BoardScrn.boardItemsMenu, MenuInputManager.Instance.menu);
@@ -135,13 +124,8 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void UpAndReturnOnAnEmptyListOfTheBoardsWorkshopPanelThrowNothing()
         {
-            WorkshopPublishingTests.Publish("Beach party", "");
-            WorkshopPublishingTests.Publish("Pool party", "");
-            OpenTheBoardFromTheTitle();
-
             // The featured list, chosen after a step down the first list, has no rows.
-            Press(KeyCode.W);
-            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardWorkshopMenu.currentItem != null, 100));
+            OpenTheBoardsWorkshopListOfTwoLevels();
             Press(KeyCode.DownArrow);
             Click("FeaturedListButton");
             Assert.Null(Gui.BoardScrn.boardWorkshopMenu.currentItem);
@@ -149,6 +133,17 @@ namespace AssemblyCSharp.Tests
             Assert.Empty(PlayerLoop.Exceptions);
             Press(KeyCode.Return);
             Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        /// <summary>Two published levels, the board, then W: the board's workshop list opens on its first row.</summary>
+        private static BoardWorkshopMenu OpenTheBoardsWorkshopListOfTwoLevels()
+        {
+            WorkshopPublishingTests.Publish("Beach party", "");
+            WorkshopPublishingTests.Publish("Pool party", "");
+            OpenTheBoardFromTheTitle();
+            Press(KeyCode.W);
+            Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardWorkshopMenu.currentItem != null, 100));
+            return Gui.BoardScrn.boardWorkshopMenu;
         }
 
         /// <summary>

@@ -63,32 +63,19 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void PlayOnAPublishedLevelStartsItAndLeavesNoWorkshopMenu()
         {
+            WorkshopPublishingTests.Publish("Beach party", "");
             WorkshopPublishingTests.Publish("Pool party", "");
             OpenWorkshopScreenFromTheTitle();
             Click("SuggestedListButton");
+            // A second row chosen while the first one's preview loads replaces it.
             Click("1_SubscribeItem2");
+            Click("1_SubscribeItem3");
 
             Click("PlayButton");
             Assert.True(PlayerLoop.RunUntil(() => Gui.GameScrn.IsShow() && !Gui.Shadow.IsShow(), 200));
             Assert.False(Gui.WorkshopMainScrn.IsShow());
             Assert.Null(GameObject.Find("WorkshopScreenMenu"));
             Assert.Null(MenuInputManager.Instance.menu);
-            Assert.NotNull(GameObject.Find("AssetRoot/Level/UObjectsContainer/DynamicZ/Telephone"));
-            Assert.Empty(PlayerLoop.Exceptions);
-        }
-
-        [Fact]
-        public void PlayAfterChoosingASecondRowStartsTheLevel()
-        {
-            WorkshopPublishingTests.Publish("Beach party", "");
-            WorkshopPublishingTests.Publish("Pool party", "");
-            OpenWorkshopScreenFromTheTitle();
-            Click("SuggestedListButton");
-            Click("1_SubscribeItem2");
-            Click("1_SubscribeItem3");
-
-            Click("PlayButton");
-            Assert.True(PlayerLoop.RunUntil(() => Gui.GameScrn.IsShow() && !Gui.Shadow.IsShow(), 200));
             Assert.NotNull(GameObject.Find("AssetRoot/Level/UObjectsContainer/DynamicZ/Telephone"));
             Assert.Empty(PlayerLoop.Exceptions);
         }
