@@ -565,10 +565,6 @@ namespace App.View.Interface
 				_authorLabel.SetText(item.workshopItem.title.ToUpper());
 				_descriptionLabel.SetText(string.Empty + item.workshopItem.description.ToUpper());
 
-				if (_loadingPreview)
-				{
-					taskManager.Clean();
-				}
 				// Selecting a row queues three steps on the shared executor: start the download,
 				// wait until the loader has created the "WebImage" child, then lay it out. Steps
 				// of an earlier selection that are still queued stop waiting once ClearPreview has
@@ -602,10 +598,6 @@ namespace App.View.Interface
 			_authorLabel.SetText(item.workshopItem.title.ToUpper());
 			_descriptionLabel.SetText(string.Empty + item.workshopItem.description.ToUpper());
 
-			if (_loadingPreview)
-			{
-				taskManager.Clean();
-			}
 			taskManager.AddInstantTask(new TaskAction(LoadPreviewImage));
 			taskManager.AddTask(new TaskFunction(IsPreviewLoaded));
 			taskManager.AddInstantTask(new TaskAction(SetWebImage));

@@ -1265,12 +1265,6 @@ namespace Assets.Scripts.View.Menu
 
             // Steps of an earlier selection that are still queued stop waiting once ClearPreview has
             // reset _loadingPreview.
-            if (_loadingPreview)
-            {
-              taskManager.Clean();
-              ClearPreview();
-            }
-
             taskManager.AddInstantTask(new TaskAction(LoadPreviewImage));
             // This is polled until the loader has created its "WebImage" child. The layer, sorting
             // and scale setup in SetWebImage needs that object to exist.
@@ -1323,12 +1317,6 @@ namespace Assets.Scripts.View.Menu
         {
           currentItem = item;
           _descriptionLabel.SetText(string.Empty + item.workshopItem.description.ToUpper());
-
-          if (_loadingPreview)
-          {
-              taskManager.Clean();
-              ClearPreview();
-          }
 
           taskManager.AddInstantTask(new TaskAction(LoadPreviewImage));
           taskManager.AddTask(new TaskFunction(IsPreviewLoaded));
