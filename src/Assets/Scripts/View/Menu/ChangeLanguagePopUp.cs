@@ -1,8 +1,6 @@
-using App.Core.ButtonsManager;
 using App.View;
 using App.View.Interface;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Core.Localization;
 using UnityEngine;
 
 namespace Assets.Scripts.View.Menu
@@ -29,17 +27,8 @@ namespace Assets.Scripts.View.Menu
 
         protected override void CreateButtons()
         {
-            GestureButton yes = new GestureButton(_menuButtonsGO[0], OnClickYes);
-            yes.SetLabel(Lang.Transl("Yes").ToUpper());
-            yes.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
-            _menuButtons.Add(yes);
-            _forvardButton = yes;
-
-            GestureButton no = new GestureButton(_menuButtonsGO[1], OnClickNo);
-            no.SetLabel(Lang.Transl("No").ToUpper());
-            no.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
-            _menuButtons.Add(no);
-            _backButton = no;
+            _forvardButton = AddButton(0, "Yes", OnClickYes);
+            _backButton = AddButton(1, "No", OnClickNo);
             buttonsCreated = true;
         }
 

@@ -1,8 +1,6 @@
-using App.Core.ButtonsManager;
 using App.View;
 using App.View.Interface;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Core.Localization;
 
 namespace Assets.Scripts.View.Menu
 {
@@ -24,11 +22,7 @@ namespace Assets.Scripts.View.Menu
 
         protected override void CreateButtons()
         {
-            GestureButton back = new GestureButton(_menuButtonsGO[0], OnClickBack);
-            back.SetLabel(Lang.Transl("Back").ToUpper());
-            back.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
-            _menuButtons.Add(back);
-            _backButton = back;
+            _backButton = AddButton(0, "Back", OnClickBack);
             buttonsCreated = true;
         }
 

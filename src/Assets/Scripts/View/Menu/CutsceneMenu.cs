@@ -1,10 +1,8 @@
 using System;
 using System.Text.RegularExpressions;
-using App.Core.ButtonsManager;
 using App.View;
 using App.View.Interface;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Cutscene;
 
 namespace Assets.Scripts.View.Menu
@@ -34,18 +32,11 @@ namespace Assets.Scripts.View.Menu
             for (int i = 0; i < cutscenes.Length && i < _menuButtonsGO.Count - 1; i++)
             {
                 var cutscene = (CutsceneController.CutscenesEn)cutscenes.GetValue(i);
-                GestureButton button = new GestureButton(_menuButtonsGO[i], () => Play(cutscene));
                 // The cutscene's name in words ("FirstMurder": "First Murder"), as the other menus' keys.
-                button.SetLabel(Lang.Transl(Regex.Replace(cutscene.ToString(), "\\B([A-Z])", " $1")).ToUpper());
-                button.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
-                _menuButtons.Add(button);
+                AddButton(i, Regex.Replace(cutscene.ToString(), "\\B([A-Z])", " $1"), () => Play(cutscene));
             }
 
-            GestureButton back = new GestureButton(_menuButtonsGO[_menuButtonsGO.Count - 1], OnClickBack);
-            back.SetLabel(Lang.Transl("Back").ToUpper());
-            back.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
-            _menuButtons.Add(back);
-            _backButton = back;
+            _backButton = AddButton(_menuButtonsGO.Count - 1, "Back", OnClickBack);
             buttonsCreated = true;
         }
 

@@ -1,8 +1,6 @@
-using App.Core.ButtonsManager;
 using App.View;
 using App.View.Interface;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Core.Localization;
 
 namespace Assets.Scripts.View.Menu
 {
@@ -29,11 +27,7 @@ namespace Assets.Scripts.View.Menu
 
         protected override void CreateButtons()
         {
-            GestureButton button = new GestureButton(_menuButtonsGO[0], OnClickContinue);
-            button.SetLabel(Lang.Transl("Continue").ToUpper());
-            button.SetLabelColors(Gui.GuiTextGreen, Gui.GuiTextBlue);
-            _menuButtons.Add(button);
-            _forvardButton = button;
+            _forvardButton = AddButton(0, "Continue", OnClickContinue);
             buttonsCreated = true;
         }
 
