@@ -174,7 +174,17 @@ namespace GameServer
                 while (true)
                 {
                     HttpListenerContext context = _listener.GetContext();
-                    Thread serve = new Thread(() => Serve(context));
+                    Thread serve = new Thread(() =>
+                    {
+                        try
+                        {
+                            Serve(context);
+                        }
+                        catch (Exception)
+                        {
+                            // The listener was stopped while the request came in.
+                        }
+                    });
                     serve.IsBackground = true;
                     serve.Start();
                 }
