@@ -16,8 +16,6 @@ namespace UnityEngine
             set { _enabled = value; }
         }
 
-        public bool isTrigger { get; set; }
-
         /// <summary>The world box of the collider.</summary>
         public virtual Bounds bounds
         {
@@ -150,7 +148,7 @@ namespace UnityEngine
 
         internal static IEnumerable<Collider> Solids(CharacterController mover)
         {
-            return Colliders(AllLayers).Where(c => !c.isTrigger && c.gameObject != mover.gameObject && !GetIgnoreLayerCollision(c.gameObject.layer, mover.gameObject.layer));
+            return Colliders(AllLayers).Where(c => c.gameObject != mover.gameObject && !GetIgnoreLayerCollision(c.gameObject.layer, mover.gameObject.layer));
         }
 
         /// <summary>The colliders whose bounds come within the radius of the position.</summary>
