@@ -39,7 +39,6 @@ namespace AssemblyCSharp.Tests
         {
             GameController.Instance.playWorkshopLevel = false;
             GameController.Instance.IsWorkshop = false;
-            GameController.Instance.IsWorkshopPlayMode = false;
             LevelManager.LastLoadedData = null;
             EnterPointCutscene.Cutscene = CutsceneController.CutscenesEn.Intro;
             GameController.CurrentPlayerType = NpcStatusData.PlayerTypeE.Common;
@@ -54,6 +53,13 @@ namespace AssemblyCSharp.Tests
             // Reading them makes the save folder anew, empty.
             GameOptionsController.Instance.LoadGameOptions();
             Directory.Delete(DataPath, true);
+        }
+
+        /// <summary>The main menu scene as the Player loads it, opening on the given screen.</summary>
+        internal static void LoadMainMenu(AppLoaderMainMenu.AppLoaderAction action)
+        {
+            AppLoaderMainMenu.appLoaderAction = action;
+            Assert.True(Program.Load("MainMenu"));
         }
 
         /// <summary>Presses the keys one after another, each past the key mapper's repeat delay for menu keys (15 frames).</summary>

@@ -29,8 +29,7 @@ namespace AssemblyCSharp.Tests
             RunningLevel.Start();
             NpcBase player = NpcController.GetPlayer();
             NpcBase[] guests = RunningLevel.Guests();
-            NpcBase near = guests[0];
-            near.SetPostion(RunningLevel.At(8, 0));
+            NpcBase near = RunningLevel.Guest(0, 8, 0);
             PlayerLoop.Run(2);
 
             RunningLevel.Attack();
@@ -54,12 +53,9 @@ namespace AssemblyCSharp.Tests
         public void WitnessOfABodyGrowsSuspiciousAndCallsThePolice()
         {
             RunningLevel.Start();
-            NpcBase victim = RunningLevel.Guests()[0];
-            NpcBase witness = RunningLevel.Guests()[1];
-            NpcBase faraway = RunningLevel.Guests()[2];
-            victim.SetPostion(RunningLevel.At(8, 0));
-            witness.SetPostion(RunningLevel.At(50, 0));
-            faraway.SetPostion(RunningLevel.At(0, 300));
+            NpcBase victim = RunningLevel.Guest(0, 8, 0);
+            NpcBase witness = RunningLevel.Guest(1, 50, 0);
+            NpcBase faraway = RunningLevel.Guest(2, 0, 300);
             PlayerLoop.Run(2);
             RunningLevel.Attack();
             Assert.True(victim.StatusData.IsDead);
@@ -121,8 +117,7 @@ namespace AssemblyCSharp.Tests
             Assert.Equal(3, NpcController.GetLiveKillableNpcCount());
             PlayerLoop.Run(2);
 
-            NpcBase[] guests = RunningLevel.Guests();
-            guests[0].SetPostion(RunningLevel.At(8, 0));
+            RunningLevel.Guest(0, 8, 0);
             RunningLevel.Attack();
             Assert.Equal(2, NpcController.GetLiveKillableNpcCount());
             Assert.False(GameController.Instance.IsWinGame);

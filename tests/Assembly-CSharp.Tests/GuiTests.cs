@@ -11,13 +11,6 @@ namespace AssemblyCSharp.Tests
 {
     public class GuiTests : EngineTest
     {
-        /// <summary>The main menu scene as the Player loads it, opening on the given screen.</summary>
-        private static void LoadMainMenu(AppLoaderMainMenu.AppLoaderAction action)
-        {
-            AppLoaderMainMenu.appLoaderAction = action;
-            Assert.True(Program.Load("MainMenu"));
-        }
-
         [Fact]
         public void AKeyCutsTheSplashShortForTheTitleScreen()
         {

@@ -14,8 +14,7 @@ namespace AssemblyCSharp.Tests
         /// <summary>The main menu scene as the Player loads it, then PLAY, until the board has come in.</summary>
         private static void OpenTheBoardFromTheTitle()
         {
-            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
-            Assert.True(Program.Load("MainMenu"));
+            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
             PlayerLoop.Run(5);
             Press(KeyCode.Return);
             Assert.True(PlayerLoop.RunUntil(() => Gui.CurrentScreen == Gui.BoardScrn, 100));
@@ -152,8 +151,7 @@ namespace AssemblyCSharp.Tests
         /// </summary>
         private static void StartOnTheBoardWithLevel2Open()
         {
-            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen;
-            Assert.True(Program.Load("MainMenu"));
+            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenBoardScreen);
             Assert.True(PlayerLoop.RunUntil(() => Gui.BoardScrn.boardLevelsMenu.IsShow(), 100));
             PlayerLoop.Run(30);
             Assert.NotNull(GameObject.Find("BoardLevelsMenu/Menu/Buttons/Button1/Bg/Normal"));

@@ -22,8 +22,7 @@ namespace AssemblyCSharp.Tests
             SaveGameController.Instance.CreateNewSaveGameData();
             SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
             SaveGameController.Instance.Save();
-            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenGame;
-            Assert.True(Program.Load("MainMenu"));
+            EngineTest.LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenGame);
             Assert.True(PlayerLoop.RunUntil(() => NpcController.GetPlayer() != null && Guests().Length > 0, 100));
         }
 
@@ -31,6 +30,14 @@ namespace AssemblyCSharp.Tests
         public static Vector3 At(float x, float y)
         {
             return GameObject.Find("AssetRoot/Level/Spawners/Player").transform.position + new Vector3(x, y, 0);
+        }
+
+        /// <summary>A guest of the level, placed at that offset from the player's start.</summary>
+        public static NpcBase Guest(int index, float x, float y)
+        {
+            NpcBase guest = Guests()[index];
+            guest.SetPostion(At(x, y));
+            return guest;
         }
 
         /// <summary>The guests that the level's guests' spawner brought.</summary>

@@ -9,9 +9,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void MainMenuSceneShowsTheSplashThenTheTitleScreen()
         {
-            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.ShowSplash;
-
-            Assert.True(Program.Load("MainMenu"));
+            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.ShowSplash);
             Assert.True(PlayerLoop.RunUntil(() => Gui.SplashScrn.IsShow(), 100));
 
             Assert.True(PlayerLoop.RunUntil(() => Gui.TitleScrn.IsShow(), 400));

@@ -130,8 +130,7 @@ namespace AssemblyCSharp.Tests
         [Fact]
         public void TwitchConfigStepsTheTwitchOptionsIntoTheFile()
         {
-            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
-            Assert.True(Program.Load("MainMenu"));
+            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
             PlayerLoop.Run(5);
             // OPTIONS, third on the title menu; TWITCH CONFIG, fifth on the options.
             Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return);

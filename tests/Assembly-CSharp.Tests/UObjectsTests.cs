@@ -18,14 +18,6 @@ namespace AssemblyCSharp.Tests
                 ItemTemplate.ItemTidE.no, ItemTemplate.ItemTidE.no, false, 0f, null);
         }
 
-        /// <summary>A guest of the level, placed at that offset from the player's start.</summary>
-        private static NpcBase Guest(int index, float x, float y)
-        {
-            NpcBase guest = RunningLevel.Guests()[index];
-            guest.SetPostion(RunningLevel.At(x, y));
-            return guest;
-        }
-
         /// <summary>The player in range presses use: the controller uses the object in range.</summary>
         private static int PlayerUses(UObjectBase uObj)
         {
@@ -40,8 +32,8 @@ namespace AssemblyCSharp.Tests
         {
             RunningLevel.Start();
             UObjectBase shotgun = Shotgun();
-            NpcBase victim = Guest(0, 105, 100);
-            NpcBase farGuest = Guest(1, 200, 100);
+            NpcBase victim = RunningLevel.Guest(0, 105, 100);
+            NpcBase farGuest = RunningLevel.Guest(1, 200, 100);
             NpcBase cop = RunningLevel.Bring(NpcAiController.NpcAiTypeE.Cop, RunningLevel.At(95, 100));
             PlayerLoop.Run(5);
             int score = GameController.Instance.GetScore();
@@ -92,7 +84,7 @@ namespace AssemblyCSharp.Tests
             RunningLevel.Start();
             UObjectBase shotgun = Shotgun();
             PlayerUses(shotgun);
-            NpcBase latecomer = Guest(0, 100, 100);
+            NpcBase latecomer = RunningLevel.Guest(0, 100, 100);
             PlayerLoop.Run(5);
 
             Assert.Equal(0, PlayerUses(shotgun));

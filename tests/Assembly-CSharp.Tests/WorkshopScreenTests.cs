@@ -25,8 +25,7 @@ namespace AssemblyCSharp.Tests
         /// <summary>The main menu scene as the Player loads it, then WORKSHOP (second on the title menu) until its lists are loaded.</summary>
         internal static void OpenWorkshopScreenFromTheTitle()
         {
-            AppLoaderMainMenu.appLoaderAction = AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu;
-            Assert.True(Program.Load("MainMenu"));
+            LoadMainMenu(AppLoaderMainMenu.AppLoaderAction.OpenTitleMenu);
             Assert.True(PlayerLoop.RunUntil(() => Gui.TitleScrn.IsShow(), 50));
             Press(KeyCode.DownArrow, KeyCode.Return);
             Assert.True(PlayerLoop.RunUntil(() => Gui.WorkshopMainScrn.completeLoad, 200));
