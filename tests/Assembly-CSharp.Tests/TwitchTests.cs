@@ -212,8 +212,9 @@ namespace AssemblyCSharp.Tests
                         _seenInChat.Enqueue(line);
                     }
                 }
-                catch (IOException)
+                catch (Exception)
                 {
+                    // The watcher was closed (IOException, or ObjectDisposedException once its stream is gone).
                 }
             }) { IsBackground = true }.Start();
             Assert.True(Wait(() => _chat.Members("#" + Channel).Contains("watcher")));
