@@ -93,6 +93,9 @@ namespace AssemblyCSharp.Tests
             Assert.Equal("SECOND PARTY", GameObject.Find("WinPlayNextWindow/Camera/MainScreen/Background/TitleLabel").GetComponent<UILabel>().text);
             Press(KeyCode.Return);
             RunUntilSceneRequested("MainMenu");
+            // The LOADING console, up while the level was readied, is gone once it is asked for.
+            PlayerLoop.Run(3);
+            Assert.False(Gui.ConsoleScreen.IsShow());
             Assert.Equal(AppLoaderMainMenu.AppLoaderAction.OpenGame, AppLoaderMainMenu.appLoaderAction);
             Assert.Equal((int)next.m_PublishedFileId, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
             Assert.True(File.Exists(Path.Combine(GameController.Instance.workshopLevelPath, "level")));

@@ -125,15 +125,11 @@ namespace App.View.Interface
             bool IfSubscribed = WorkshopContentController.GetIfSubscribedItem(_currentItem);
             if (IfSubscribed)
             {
-                // The nested task puts the LOADING console after the shadow in the queue, so the
-                // shadow is shown first.
+                // The shadow, then the LOADING console, both before the pause.
                 taskManager.AddInstantTask(new TaskAction(() =>
                 {
-                    taskManager.AddInstantTask(new TaskAction(() =>
-                    {
-                        Gui.ConsoleScreen.ShowConsole("LOADING");
-                    }));
                     Gui.Shadow.ShowServerShadow();
+                    Gui.ConsoleScreen.ShowConsole("LOADING");
                 }));
                 // The pause lets the loading screen show before the level reload begins.
                 taskManager.Pause(15);
