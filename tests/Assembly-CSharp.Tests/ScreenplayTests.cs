@@ -51,6 +51,17 @@ namespace AssemblyCSharp.Tests
         }
 
         [Fact]
+        public void ABackgroundListLongerThanSevenFadesThroughToItsEnd()
+        {
+            Assert.True(Program.Load("cutscene"));
+
+            CutsceneBgController.ChangeBackground("a, b, c, d, e, f, g, h", CutsceneBgController.BgChangeEffects.FadeList, 2, 0, 1);
+
+            Assert.True(PlayerLoop.RunUntil(() => CutsceneBgController.IsChanged, 200));
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
         public void RedFlashRampsUpThenFadesOutAndHides()
         {
             // The level's red light, from its view: hidden, transparent red.

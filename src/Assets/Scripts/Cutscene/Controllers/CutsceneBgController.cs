@@ -182,7 +182,7 @@ namespace Assets.Scripts.Cutscene.Controllers
             }
         }
         /// <summary>
-        /// Plays up to seven backgrounds in order, each cross-faded over frame steps, and repeats
+        /// Plays the backgrounds in order, each cross-faded over frame steps, and repeats
         /// the whole list loop times. The callback argument is never called; finishing is reported
         /// through BgListComplete.
         /// </summary>
@@ -304,10 +304,13 @@ namespace Assets.Scripts.Cutscene.Controllers
                                 });
                         });
                     break;
-                // An empty or over-long list is only logged; IsChanged stays false, so a
-                // caller waiting on it never goes on.
+                // A longer list is chained one step at a time by FadeCallback. An empty list is
+                // only logged; IsChanged stays false, so a caller waiting on it never goes on.
                 default:
-                    Debug.Log("<color=red>Have not instruction</color>");
+                    if (_bgs.Length > 0)
+                        FadeBg(_bgs[0], frame, FadeCallback(_bgs, 0));
+                    else
+                        Debug.Log("<color=red>Have not instruction</color>");
                     break;
             }
         }
