@@ -173,6 +173,11 @@ public class RunNewAiAction : Conditional
             npcAi.ChangeCopCurrTargetToSelf();
             _actIsCompleted = true;
         }
+        else if (act == ActionE.ChangeCopTargetToPlayer)
+        {
+            NpcController.Instance.ChangeCopCurrTarget(NpcController.GetPlayer());
+            _actIsCompleted = true;
+        }
             //------------------------------------------
         else if (act == ActionE.PickBody)
         {
@@ -266,7 +271,7 @@ public class RunNewAiAction : Conditional
             _actIsCompleted = true;
         }
         //------------------------------------------
-        else if (act == ActionE.GenerateInvisibleItemSpawner)
+        else if (act == ActionE.GenerateInvisibleItemSpawner || act == ActionE.OpenPortal)
         {
             // Completes without doing anything for the NPC.
             _actIsCompleted = true;

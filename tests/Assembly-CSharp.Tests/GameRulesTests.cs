@@ -13,7 +13,10 @@ using Assets.Scripts.Core.AlignManager;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.View.Interface;
+using Assets.Scripts.Workshop.LevelManagement;
+using Assets.Runtime.Variables;
 using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
 using Steamworks;
 using UnityEngine;
 using Xunit;
@@ -125,6 +128,59 @@ namespace AssemblyCSharp.Tests
             RunningLevel.KillEveryGuest();
             Assert.Equal(0, NpcController.GetLiveKillableNpcCount());
             Assert.True(GameController.Instance.IsWinGame);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void TwitchPointsBlinkOnALevelStartedWithARescanPending()
+        {
+            // A node removed as the last level ended, its rescan not yet run.
+            TargetController.NeedRescanAstar();
+            RunningLevel.Start();
+            for (int i = 0; i < 12; i++)
+            {
+                TargetController.CreateTarget(new TargetSpawnerData());
+            }
+            TargetController.IterateNodesAndCreateForTwitch();
+            GameObject label = TargetController.GetTargetByLabel("P11").transform.GetChild(0).gameObject;
+            Assert.True(label.activeSelf);
+
+            PlayerLoop.Run(1210);
+            Assert.False(label.activeSelf);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void NodesOfAnAreaDisabledBeforeARefreshComeBackWhenTheAreaIsOpened()
+        {
+            RunningLevel.Start();
+            TargetMono node = TargetController.CreateTarget(new TargetSpawnerData());
+            AreaManager.AreaAction(AreaManager.AreaActions.CastOutAndDisableArea, node.Location);
+            Assert.False(node.gameObject.activeSelf);
+
+            TargetController.RefreshTargets();
+            AreaManager.AreaAction(AreaManager.AreaActions.UnlockDisabled, node.Location);
+            Assert.True(node.gameObject.activeSelf);
+            Assert.Empty(PlayerLoop.Exceptions);
+        }
+
+        [Fact]
+        public void ATreeTurningThePoliceOnThePlayerDoesItAndGoesOn()
+        {
+            RunningLevel.Start();
+            NpcBase guest = RunningLevel.Guests()[0];
+            var tree = ScriptableObject.CreateInstance<ExternalBehavior>();
+            var turn = new RunNewAiAction { act = RunNewAiAction.ActionE.ChangeCopTargetToPlayer };
+            tree.Tasks.Add(turn);
+            BehaviourController.RunNewBehTree(guest.BaseAiComp, tree);
+            // The NPCs that the tree's earlier tasks would have kept: the guest.
+            var kept = new SharedNpcBaseAi();
+            kept.Value.Add(guest.BaseAiComp);
+            guest.BaseAiComp.BehaviourTree.SetVariable("NpcBaseScript", kept);
+
+            PlayerLoop.Run(5);
+            Assert.Same(NpcController.GetPlayer(), GameController.Instance.PoliceArrestNpc);
+            Assert.Equal(TaskStatus.Success, turn.OnUpdate());
             Assert.Empty(PlayerLoop.Exceptions);
         }
 

@@ -62,11 +62,8 @@ namespace Assets.Scripts.Controllers.Npc
             // from that container.
             RefreshTargets();
 
-            // The handler is only registered when no rescan is pending at Init.
-            if (!needRescanAstar)
-            {
-                FrameManager.FrameCreator.AddNormal(RescanAstarHandler, 0);
-            }
+            // Registered whether or not a rescan is pending; AddNormal keeps a single entry.
+            FrameManager.FrameCreator.AddNormal(RescanAstarHandler, 0);
         }
 
         public static void RescanAstar()
@@ -264,9 +261,9 @@ namespace Assets.Scripts.Controllers.Npc
         public static void RefreshTargets()
         {
             _instance._targetsList.Clear();
-            // GetComponentsInChildren skips inactive objects by default, so targets disabled
-            // through SetActive(false) drop out of the list on refresh.
-            _instance._targetsList = _instance._targetsContainer.GetComponentsInChildren<TargetMono>().ToList();
+            // Inactive targets are included, so targets disabled through SetActive(false) stay in
+            // the list and can be enabled again.
+            _instance._targetsList = _instance._targetsContainer.GetComponentsInChildren<TargetMono>(true).ToList();
             _instance._targetsList.ForEach(e =>
             {
                 // Location is cached here from the position at refresh time; the area filters
