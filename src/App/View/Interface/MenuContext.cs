@@ -90,6 +90,7 @@ namespace App.View.Interface
 
         protected override void DestructChilds()
 		{
+			FrameCreator.RemoveNormal(UpdateState);
 			UpdateMenu(true);
 			_menuButtonsGO.Clear();
 			_menuButtonsGO = null;
